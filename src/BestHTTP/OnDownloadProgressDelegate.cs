@@ -1,0 +1,7 @@
+namespace BestHTTP
+{
+	/// <summary>
+	/// The byte counts here are int, while upload progress uses long.
+	/// </summary>
+	public delegate void OnDownloadProgressDelegate(HTTPRequest originalRequest, int downloaded, int downloadLength);
+}

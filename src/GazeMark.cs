@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Marker component with no members of its own.
+/// </summary>
+public class GazeMark: MonoBehaviour  
+{
+}

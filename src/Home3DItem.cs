@@ -1,0 +1,204 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+
+
+
+//实现 _3D 的界面
+public class Home3DItem : BaseHomeItem
+{
+    public GameObject posterPrefab;
+
+    public override void ChangeStatus(HomeItemStatus status, bool isEnable)
+    {
+        base.ChangeStatus(status, isEnable);
+        TweenPosition.Begin(this.Item, this.durationTime, status.Positon);
+        TweenAlpha.Begin(this.Item, this.durationTime, status.Alpha);
+        this.SetCurrentPageEnable(isEnable);
+    }
+
+    public override void ChangePositon(Vector3 positon)
+    {
+        if (this.Item != null)
+        {
+            TweenPosition.Begin(this.Item, 0, positon);
+        }
+    }
+
+    /// <summary>
+    /// 总共页数
+    /// </summary>
+    public override int PagerCount()
+    {
+        return this.allPoster.Count % this.pageSize == 0 ? this.allPoster.Count / this.pageSize : this.allPoster.Count / this.pageSize + 1;
+    }
+
+    /// <summary>
+    /// 下一页
+    /// </summary>
+    public override bool NextPager()
+    {
+        //总共页数
+        if (this.currentPager + 1 > this.PagerCount())
+        {
+            return false;
+        }
+        else
+        {
+            TweenPosition.Begin(scrollView, .5f, new Vector3(scrollView.transform.localPosition.x - 300, 0, 0));
+            currentPager++;
+            //当滑到最后一页的时候
+            if (currentPager == this.PagerCount())
+            {
+                HomeManager.Instance.RightArrow.SetActive(false);
+            }
+            HomeManager.Instance.LeftArrow.SetActive(true);
+            //当滑到下一页的时候 需要激活当前和上一页
+            for (int i = (this.currentPager - 2) * this.pageSize; i < this.currentPager * this.pageSize; i++)
+            {
+                if (i < 0||i>=allPoster.Count)
+                {
+                    continue;
+                }
+                if (i / pageSize == currentPager - 2)
+                {
+                    TweenAlpha.Begin(this.allPoster[i], .5f, 0);
+                    this.allPoster[i].GetComponent<BoxCollider>().enabled = false;
+                }
+                else if (i / pageSize == currentPager - 1)
+                {
+                    TweenAlpha.Begin(this.allPoster[i], .5f, 1);
+                    this.allPoster[i].GetComponent<BoxCollider>().enabled = true;
+                }
+            }
+           
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// 上一页
+    /// </summary>
+    public override bool PrePager()
+    {
+        Debug.Log("我执行了，" + currentPager + "," + this.allPoster.Count);
+        if (this.currentPager <= 1)
+        {
+            return false;
+        }
+        else
+        {
+            TweenPosition.Begin(scrollView, .5f, new Vector3(scrollView.transform.localPosition.x + 300, 0, 0));
+            currentPager--;
+            if (currentPager == 1)
+            {
+                HomeManager.Instance.LeftArrow.SetActive(false);
+            }
+            HomeManager.Instance.RightArrow.SetActive(true);
+
+            //当滑到上一页的时候 需要激活当前和下一页
+            for (int i = (this.currentPager - 1) * this.pageSize; i < (this.currentPager + 1) * this.pageSize; i++)
+            {
+                if (i < 0 || i >= allPoster.Count)
+                {
+                    continue;
+                }
+                if (i / pageSize == currentPager - 1)
+                {
+                    TweenAlpha.Begin(this.allPoster[i], .5f, 1);
+
+                    this.allPoster[i].GetComponent<BoxCollider>().enabled = true;
+                }
+                else if (i / pageSize == currentPager)
+                {
+                    TweenAlpha.Begin(this.allPoster[i], .5f, 0);
+                    this.allPoster[i].GetComponent<BoxCollider>().enabled = false;
+                }
+            }
+            return true;
+
+        }
+    }
+
+    public override void SetState()
+    {
+        base.SetState();
+    }
+
+    /// <summary>
+    /// 设置当前页 是否可以点击
+    /// </summary>
+    /// <param name="isEnable"></param>
+    public override void SetCurrentPageEnable(bool isEnable)
+    {
+        base.SetCurrentPageEnable(isEnable);
+        for (int i = (this.currentPager - 1) * this.pageSize; i < this.currentPager * this.pageSize; i++)
+        {
+            if (i < 0 || i > this.allPoster.Count - 1)
+            {
+                continue;
+            }
+            this.allPoster[i].GetComponent<BoxCollider>().enabled = isEnable;
+        }
+    }
+
+
+    public override void BindData(HomeItemModel model)
+    {
+        base.BindData(model);
+
+        GameObject item = this.gameObject;
+        List<MVideoModel> list = model.PosterList;
+        if (list == null)
+        {
+            return;
+        }
+
+        int count = 0;
+        foreach (MVideoModel m in list)
+        {
+
+            GameObject go;
+
+
+            if (count < PreInitPoster.Count)
+            {
+                go = PreInitPoster[count];
+            }
+            else
+            {
+                //生成海报
+                go = Instantiate(posterPrefab, new Vector3(0, 0, 0), scrollView.transform.localRotation) as GameObject;
+                go.transform.parent = scrollView.transform;
+
+                // Same five-per-page layout as the 2D row: count 5 sits at 300 - 112 = 188.
+                go.transform.localPosition = new Vector3(count / 5 * this.offset + count % 5 * 55 - 112, 0, 0);
+                go.transform.localScale = new Vector3(1, 1, 1);
+
+              
+            }
+
+            go.name = System.Guid.NewGuid().ToString();
+            go.layer = 15;
+            go.transform.FindChild("SideBar").gameObject.layer = 15;
+            PosterControl Poster = go.GetComponent<PosterControl>();
+            Poster.selfIndx = (Constant.ListIndexType)count + 1; // NOTE：Key 从 1 开始
+            Poster.VideoModel = m;
+            allPoster.Add(go);
+            allModels.Add(m);
+                // Posters past the first page of five start transparent; NextPager fades them in
+                // later.
+                if (count > 4)
+                {
+                    TweenAlpha.Begin(go, 0, 0);
+                   
+                }
+            // Clickability is granted later by SetCurrentPageEnable for the current page only.
+            go.GetComponent<BoxCollider>().enabled = false;
+            count++;
+
+        }
+
+
+    }
+}

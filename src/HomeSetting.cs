@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Start is empty; the component adds no behaviour.
+/// </summary>
+public class HomeSetting : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+}

@@ -1,0 +1,7 @@
+namespace LegacySystem
+{
+	/// <summary>
+	/// This thread start takes no arguments.
+	/// </summary>
+	public delegate void ThreadStart();
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class LocalRefresh_Screen : BScreen
+{
+
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+
+}

@@ -1,0 +1,23 @@
+/// <summary>
+/// The stereo layout is part of each name, for example UPDOWN, LEFTRIGHT or 3D180_UPDOWN.
+/// PVR_MOVIE_UNKNOW is last, so inserting members earlier shifts its value.
+/// </summary>
+public enum MovieType
+{
+	PVR_MOVIE_2D,
+	PVR_MOVIE_3D,
+	PVR_MOVIE_360,
+	PVR_MOVIE_UPDOWN,
+	PVR_MOVIE_DOWNUP,
+	PVR_MOVIE_LEFTRIGHT,
+	PVR_MOVIE_RIGHTLEFT,
+	PVR_MOVIE_3D_UPDOWN,
+	PVR_MOVIE_3D_DOWNUP,
+	PVR_MOVIE_3D_RIGHTLEFT,
+	PVR_MOVIE_180,
+	PVR_MOVIE_3D180_UPDOWN,
+	PVR_MOVIE_3D180_DOWNUP,
+	PVR_MOVIE_3D180_LEFTRIGHT,
+	PVR_MOVIE_3D180_RIGHTLEFT,
+	PVR_MOVIE_UNKNOW
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class OnLineRefresh_Screen : BScreen
+{
+
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+
+}

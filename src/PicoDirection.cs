@@ -1,0 +1,8 @@
+/// <summary>
+/// Horizontal is 0, and Vertical is 1.
+/// </summary>
+public enum PicoDirection
+{
+	Horizontal,
+	Vertical
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// UNKNOWN is 0 and is the default for an uninitialised field.
+/// </summary>
+public enum PicoElementState
+{
+	UNKNOWN,
+	ACTIVE,
+	HIGHLIGHTED,
+	PRESSED,
+	DISABLED,
+	HIDDEN
+}

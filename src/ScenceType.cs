@@ -1,0 +1,9 @@
+/// <summary>
+/// Normal is 0, which makes it the default scene value.
+/// </summary>
+public enum ScenceType
+{
+	Normal,
+	Cinimal,
+	Beach
+}

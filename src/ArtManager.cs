@@ -1,5 +1,5 @@
 using DG.Tweening;
-using SDKNative;
+using static SDKNative;
 using System.Collections.Generic;
 using UnityEngine;
 

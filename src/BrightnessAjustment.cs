@@ -1,4 +1,4 @@
-using SDKNative;
+using static SDKNative;
 using UnityEngine;
 
 /// <summary>

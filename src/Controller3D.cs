@@ -3,7 +3,7 @@ using System.Collections;
 using DG.Tweening;
 using System.Threading;
 using UnityEngine.UI;
-using SDKNative;
+using static SDKNative;
 
 /// <summary>
 /// Controller panel for 3D playback: hover colliders show and hide the controls, a long press

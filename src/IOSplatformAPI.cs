@@ -451,7 +451,7 @@ public class IOSplatformAPI :BaseAPI
 
     public override bool isFrameUpdate() { return true; }
 
-    public override void SetVelbebexMsgReciverObject(string name) { IOSAPI.setVelbebexMsgReciverObject(name); }
+    public override void SetPicoMsgReciverObject(string name) { IOSAPI.setVelbebexMsgReciverObject(name); }
 
     public override void SetInputManagerObject(String name) { IOSAPI.setInputManagerObject(name); }
 

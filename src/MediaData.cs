@@ -1,4 +1,3 @@
-using SDKNative.WebSocketHandle;
 using System;
 
 #region MediaData

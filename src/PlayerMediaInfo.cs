@@ -24,6 +24,7 @@ public enum VideoEyeStereoMode
     right = 2,  //player将根据设置切换为右眼媒体
 }
 
+#if false // the other version's MovieType: MovieType.cs is the one built
 public enum MovieType//"movie/360","movie/180","movie/3D180","movie/3D360","movelist/360","movelist/180","3D180","3D360","config"
 {
     PVR_MOVIE_360 = 1,
@@ -39,6 +40,7 @@ public enum MovieType//"movie/360","movie/180","movie/3D180","movie/3D360","move
 
     PVR_MOVIE_INVALID = 0
 };
+#endif
 
 public enum MovieModel//"movie电影模式，independent文件夹模式独立"
 {

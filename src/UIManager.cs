@@ -101,7 +101,7 @@ public class UIManager : MonoBehaviour
         }
 
         PicoInput.SetCrosshairActive(true);
-        Pvr_UnitySDKAPI.SDKNative.instance.setHamingBirdShow(true);
+        SDKNative.instance.setHamingBirdShow(true);
     }
 
     public void HidePanel(PanelType panelType)
@@ -146,7 +146,7 @@ public class UIManager : MonoBehaviour
             BackGameObjects.SetActive(false);
         }
         PicoInput.SetCrosshairActive(false);
-        Pvr_UnitySDKAPI.SDKNative.instance.setHamingBirdShow(false);
+        SDKNative.instance.setHamingBirdShow(false);
 
         // Started by name, so renaming showflag breaks this call without a compile error.
         StartCoroutine("showflag");
@@ -182,12 +182,12 @@ public class UIManager : MonoBehaviour
             if(PlayerMain.playertype!=PlayerType.Player3D)
             {
                 PlayerMain.instance.UIRoot.parent.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 1.0f);
-                PlayerMain.instance.UIRoot.parent.Rotate(new Vector3(0, Pvr_UnitySDKAPI.SDKNative.instance.head.transform.localRotation.eulerAngles.y, 0));
+                PlayerMain.instance.UIRoot.parent.Rotate(new Vector3(0, SDKNative.instance.head.transform.localRotation.eulerAngles.y, 0));
             }
           
         }
         AddPanel(panelType);
-        Pvr_UnitySDKAPI.SDKNative.instance.setHamingBirdShow(true);
+        SDKNative.instance.setHamingBirdShow(true);
     }
 
     #endregion

@@ -1,7 +1,5 @@
 using DG.Tweening;
-using SDKNative;
-using SDKNative.DMR;
-using SDKNative.WebSocketHandle;
+using static SDKNative;
 using System;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-using SDKNative;
+using static SDKNative;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

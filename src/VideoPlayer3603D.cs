@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using SDKNative;
+using static SDKNative;
 
 /// <summary>
 /// Maps stereo video onto a screen whose layout (top-bottom or left-right) is picked once from the

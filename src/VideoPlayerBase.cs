@@ -1,5 +1,5 @@
 using LitJson;
-using SDKNative;
+using static SDKNative;
 using System;
 using System.Collections;
 using UnityEngine;

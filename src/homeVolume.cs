@@ -1,6 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
-using SDKNative;
+using static SDKNative;
 
 /// <summary>
 /// Vertical volume bar for the home screen: hover shows a tip that follows the pointer and click

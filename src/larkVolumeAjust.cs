@@ -1,5 +1,5 @@
 using UnityEngine;
-using SDKNative;
+using static SDKNative;
 using UnityEngine.UI;
 using DG.Tweening;
 

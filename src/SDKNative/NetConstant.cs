@@ -1,9 +1,18 @@
 using UnityEngine;
+using static SDKNative;
 
-namespace SDKNative
-{
+    /// <summary>
+    /// The content service's address and the fields every request carries. They come from the
+    /// device when setWebServer runs.
+    /// </summary>
     public class NetConstant
     {
+        public static string baseURL = string.Empty;
+        public static string apikey = string.Empty;
+        public static string mPlatform = string.Empty;
+        public static string phoneType = string.Empty;
+        public static string ua = string.Empty;
+
         /// <summary>
         /// Must run before any web request, because it fills every Web endpoint from the device
         /// settings.
@@ -32,6 +41,10 @@ namespace SDKNative
             Web.MediaApiServerURL = DeviceAPI.GetMediaApiServerURL();
             Web.PayInfoServerURL = DeviceAPI.GetPayInfoServerURL();
             Web.PayApiServerUrl = DeviceAPI.GetPayApiServerURL();
+
+            baseURL = Web.MovieURL;
+            apikey = DeviceAPI.ReadSetting("apikey");
+            mPlatform = Application.platform == RuntimePlatform.IPhonePlayer ? "ios" : "android";
+            phoneType = DeviceAPI.GetPhoneType();
         }
     }
-}

@@ -1,0 +1,104 @@
+// The scenes of the app as the engine would load them: scene 0 holds `start`, "Main" holds `Main`, "Home"
+// holds the managers and the headset rig, with the scene prefabs that SceneManager instantiates. Only the
+// objects and components that the code looks up are made; there is no layout.
+using System.Reflection;
+using com.unity3d.player;
+using Device;
+using UnityEngine;
+
+public static class Scenes
+{
+    /// <summary>Boots the app on the Android platform with the launcher's action.</summary>
+    public static void Start(string action)
+    {
+        Engine.platform = RuntimePlatform.Android;
+        UnityPlayer.currentActivity = new VideoActivity();
+        UnityPlayer.currentActivity.launchAction = action;
+        Register();
+        Engine.LoadScene(0);
+    }
+
+    public static void Register()
+    {
+        Engine.RegisterScene("start", () => new GameObject("start").AddComponent<start>());
+        Engine.RegisterScene("Main", () => new GameObject("Main").AddComponent<Main>());
+        Engine.RegisterScene("Home", BuildHome);
+    }
+
+    static void BuildHome()
+    {
+        GameObject root = new GameObject("Home");
+        SceneManager manager = Child(root, "SceneManager").AddComponent<SceneManager>();
+        Serialize(manager, "_scenePrefabs", new SceneManager.VelbebexScenePrefabs[]
+        {
+            ScenePrefab(SceneManager.SceneTypePrefabs.movie, Engine.Prefab("MovieScreen", null)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.player, Engine.Prefab("Main", null)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.detail, Engine.Prefab("Details", null)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.search, Engine.Prefab("SearchScreen", null)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.lark2_reset, Engine.Prefab("lark2_reset", null)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.lark2_guide, Engine.Prefab("lark2_guide", null)),
+        });
+        Serialize(manager, "_commonPrefabs", new SceneManager.VelbebexCommonPrefabs[]
+        {
+            CommonPrefab(SceneManager.CommonTypePrefabs.Home, Engine.Prefab("Home", go => Child(go, "UI Root"))),
+            CommonPrefab(SceneManager.CommonTypePrefabs.LarkVolume, Engine.Prefab("LarkVolume", null)),
+            CommonPrefab(SceneManager.CommonTypePrefabs.VolumeAjust, Engine.Prefab("VolumeAjust", null)),
+            CommonPrefab(SceneManager.CommonTypePrefabs.Camera, Engine.Prefab("Camera", null)),
+        });
+        Child(root, "VelbebexInitData").AddComponent<VelbebexInitData>();
+        Child(root, "VelbebexMsgReciver").AddComponent<VelbebexMsgReciver>();
+        Child(root, "InputManager").AddComponent<InputManager>();
+        BuildRig(Child(root, "SDKNative"));
+    }
+
+    // The headset rig: the head camera (with the UI camera) carries the gaze dot; the lark2 controller
+    // model hangs under the controller.
+    static void BuildRig(GameObject go)
+    {
+        SDKNative rig = go.AddComponent<SDKNative>();
+        rig.head = Child(go, "Head");
+        rig.head.AddComponent<Camera>();
+        rig.head.AddComponent<UICamera>();
+        rig.sdk = rig.head.AddComponent<Pvr_UnitySDKEyeManager>();
+        rig.dot = Child(rig.head, "Dot");
+        rig.dot.AddComponent<SpriteRenderer>();
+        rig.dot.AddComponent<VelbebexCross>();
+        rig.point = Child(rig.head, "Point");
+        rig.lark2recent = Child(go, "lark2recent");
+        rig.lark2recent.SetActive(false);
+        GameObject controller = Child(go, "Controller");
+        controller.AddComponent<Pvr_Controller>();
+        rig.lark2pad = Child(controller, "lark2pad");
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+
+    static SceneManager.VelbebexScenePrefabs ScenePrefab(SceneManager.SceneTypePrefabs type, GameObject prefab)
+    {
+        SceneManager.VelbebexScenePrefabs p = new SceneManager.VelbebexScenePrefabs();
+        p.type = type;
+        p.scenePrefabs = prefab;
+        p.localscale = Vector3.one;
+        return p;
+    }
+
+    static SceneManager.VelbebexCommonPrefabs CommonPrefab(SceneManager.CommonTypePrefabs type, GameObject prefab)
+    {
+        SceneManager.VelbebexCommonPrefabs p = new SceneManager.VelbebexCommonPrefabs();
+        p.type = type;
+        p.commonPrefabs = prefab;
+        p.localscale = Vector3.one;
+        return p;
+    }
+
+    // What the engine's deserializer does for a [SerializeField] private field.
+    static void Serialize(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+    }
+}

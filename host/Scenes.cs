@@ -12,6 +12,7 @@ public static class Scenes
     public static void Start(string action)
     {
         Engine.platform = RuntimePlatform.Android;
+        VelbebexDebug.EnableLog = true;
         UnityPlayer.currentActivity = new VideoActivity();
         UnityPlayer.currentActivity.launchAction = action;
         Register();

@@ -13,12 +13,12 @@ public class AndroidNativeInterfaces : BaseNativeInterfaces
 	{
         if (Application.platform == RuntimePlatform.Android)
         {
-			PicoDebug.Log("[dawn] init AndroidNative Interfaces ");
+			VelbebexDebug.Log("[dawn] init AndroidNative Interfaces ");
 			// The activity is read once here, so a device that is not yet set up leaves it null
 			// and later calls return false with a warning.
 			if(picoUnityAcvity == null){
 				picoUnityAcvity = (DralaVikManager.SDK.currentDevice as DralaVikAndroidDevice).activity ;
-				PicoDebug.Log("[dawn] init AndroidNative Interfaces success");
+				VelbebexDebug.Log("[dawn] init AndroidNative Interfaces success");
 			}
     	}
 	}
@@ -30,19 +30,19 @@ public class AndroidNativeInterfaces : BaseNativeInterfaces
 		}
 
 		if (picoUnityAcvity == null) {
-			PicoDebug.LogWarning("Object is null when calling method "+name);
+			VelbebexDebug.LogWarning("Object is null when calling method "+name);
 			return false;
 		}
 
 		try {
-			PicoDebug.Log ("[dawn] AndroidNative callobjectMethod_pico:   " + name);
+			VelbebexDebug.Log ("[dawn] AndroidNative callobjectMethod_pico:   " + name);
 			// The name must match a method on the activity exactly, and the args must match its
 			// Java parameter types, or an AndroidJavaException is caught below.
 			picoUnityAcvity.Call (name, args);
-			PicoDebug.Log ("[dawn] AndroidNative callobjectMethod_pico:   " + name + "   success");
+			VelbebexDebug.Log ("[dawn] AndroidNative callobjectMethod_pico:   " + name + "   success");
 			return true;
 		} catch (AndroidJavaException e) {
-			PicoDebug.LogError ("[dawn] Exception calling method " + name + ": " + e + "   failure");
+			VelbebexDebug.LogError ("[dawn] Exception calling method " + name + ": " + e + "   failure");
 			return false;
 		}
 	}
@@ -54,19 +54,19 @@ public class AndroidNativeInterfaces : BaseNativeInterfaces
 		}
 
 		if (picoUnityAcvity == null) {
-			PicoDebug.LogWarning("Object is null when calling method "+name);
+			VelbebexDebug.LogWarning("Object is null when calling method "+name);
 			return false;
 		}
 
 		try {
-			PicoDebug.Log("[dawn] AndroidNative callobjectMethod_pico:   "+name);
+			VelbebexDebug.Log("[dawn] AndroidNative callobjectMethod_pico:   "+name);
 			// T must be a type that AndroidJavaObject.Call<T> can convert from the Java return
 			// value.
 			result = picoUnityAcvity.Call<T>(name);
-			PicoDebug.Log("[dawn] AndroidNative callobjectMethod_pico:   "+name+"   success");
+			VelbebexDebug.Log("[dawn] AndroidNative callobjectMethod_pico:   "+name+"   success");
 			return true;
 		} catch(AndroidJavaException e) {
-			PicoDebug.LogError("[dawn] Exception calling method "+name+": "+e+"   failure");
+			VelbebexDebug.LogError("[dawn] Exception calling method "+name+": "+e+"   failure");
 			return false;
 		}
 	}
@@ -78,18 +78,18 @@ public class AndroidNativeInterfaces : BaseNativeInterfaces
 		}
 
 		if (picoUnityAcvity == null) {
-			PicoDebug.LogError("Object is null when calling method "+name);
+			VelbebexDebug.LogError("Object is null when calling method "+name);
 			return false;
 		}
 
 		try {
-			PicoDebug.Log("[dawn] AndroidNative callobjectMethod_pico:   "+name);
+			VelbebexDebug.Log("[dawn] AndroidNative callobjectMethod_pico:   "+name);
 			result = picoUnityAcvity.Call<T>(name,args);
-			PicoDebug.Log("[dawn] AndroidNative callobjectMethod_pico:   "+name+"   success");
+			VelbebexDebug.Log("[dawn] AndroidNative callobjectMethod_pico:   "+name+"   success");
 
 			return true;
 		} catch(AndroidJavaException e) {
-			PicoDebug.LogError("[dawn] Exception calling method "+name+": "+e+"   failure");
+			VelbebexDebug.LogError("[dawn] Exception calling method "+name+": "+e+"   failure");
 			return false;
 		}
 	}

@@ -57,7 +57,7 @@ public abstract class BaseInterface
 		mDictionary.Add ("platform", NetConstant.mPlatform);
 		mDictionary.Add ("phone_type", NetConstant.phoneType);
 		mDictionary.Add ("ua", NetConstant.ua);
-		if (UserData.IsLogin)
+		if (UserData.IsUserLogin)
 			mDictionary.Add ("token", UserData.Token);
 		return mDictionary;
 	}

@@ -95,7 +95,7 @@ public class BigDataManager : SingleTon<BigDataManager>
         var provider = SingletonForInstance<MovieData>.Instance.PlayModel.Provider;
         // Other providers return before Reset, so the stored values are kept.
         if (provider != MovieProvider.PVR_PROVIDER_LOCAL &&
-            provider != MovieProvider.PVR_PROVIDER_PPTV &&
+            provider != MovieProvider.PVR_PROVIDER_ZENVIDEX &&
             provider != MovieProvider.PVR_PROVIDER_ZENVIDEX)
         {
             return;

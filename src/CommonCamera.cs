@@ -48,7 +48,7 @@ public class CommonCamera : MonoBehaviour {
             // frame. So the cancel that closes the preview is ignored there instead of also acting
             // as back or exit.
             if (CameraData.IsCameraShow) {//显示相机画面下，点击菜单键，取消录像
-            if (Input.GetKeyDown(KeyCode.Keypad2) || PicoInput.GetKeyDown(PicoKeyCode.CANCEL)) {
+            if (Input.GetKeyDown(KeyCode.Keypad2) || VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL)) {
                     HideCamera();
                 }
             }else{//不显示相机画面下，热键打开相机

@@ -28,7 +28,7 @@ public class ControlManager : MonoBehaviour
 	void Update ()
 	{
 		// Cancel acts only in Player and Player360; other scenes ignore it
-		if(PicoInput.GetKeyDown(PicoKeyCode.CANCEL))
+		if(VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL))
 		{
 			switch (CurrentPicoScene)
 			{
@@ -56,7 +56,7 @@ public class ControlManager : MonoBehaviour
 
 		// Movie and Game go back to the Launcher scene, while Player, Player360 and Settings go to
 		// the host's home. Launcher does nothing
-		if(PicoInput.GetKeyDown(PicoKeyCode.LOCKSCREEN))
+		if(VelbebexInput.GetKeyDown(PicoKeyCode.LOCKSCREEN))
 		{
 			switch (CurrentPicoScene)
 			{
@@ -112,12 +112,12 @@ public class ControlManager : MonoBehaviour
 	
 	void Recenter ()
 	{
-		PicoInput.Recenter ();
+		VelbebexInput.Recenter ();
 	}
 	
 	void LockScreen()
 	{
-		PicoInput.LockScreen ();
+		VelbebexInput.LockScreen ();
 	}
 	
 	void ShowSettings ()

@@ -43,7 +43,7 @@ public class CountDown : MonoBehaviour
         // returns.
         if (!ishow)
         {
-            PicoInput.SetCrosshairActive(false);
+            VelbebexInput.SetCrosshairActive(false);
             SDKNative.instance.setHamingBirdShow(false);
             StartCoroutine("waitAnimation");
         }
@@ -54,7 +54,7 @@ public class CountDown : MonoBehaviour
         // during the count. They go off again before the screenshot and come back after it.
         if (SceneManager._sceneType != SceneManager.SceneTypePrefabs.player)
         {
-            PicoInput.SetCrosshairActive(true);
+            VelbebexInput.SetCrosshairActive(true);
             SDKNative.instance.setHamingBirdShow(true);
         }
         int currentTime = 0;
@@ -79,7 +79,7 @@ public class CountDown : MonoBehaviour
 
         if (SceneManager._sceneType != SceneManager.SceneTypePrefabs.player)
         {
-            PicoInput.SetCrosshairActive(false);
+            VelbebexInput.SetCrosshairActive(false);
             SDKNative.instance.setHamingBirdShow(false);
         }
         // Waits longer than the 0.3 s alpha tween in Hide before the screenshot is taken.
@@ -93,7 +93,7 @@ public class CountDown : MonoBehaviour
         CameraFader.Instance.FadeTo(1f, 0f, 2f);
         if (SceneManager._sceneType != SceneManager.SceneTypePrefabs.player)
         {
-            PicoInput.SetCrosshairActive(true);
+            VelbebexInput.SetCrosshairActive(true);
             SDKNative.instance.setHamingBirdShow(true);
         }
     }

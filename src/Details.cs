@@ -100,7 +100,7 @@ public class Details : MonoBehaviour,IMsgHandle {
 	{
 		if(go == btn_favorate)
 		{
-			if(UserData.IsLogin)
+			if(UserData.IsUserLogin)
 			{
 				if(mMediaInfo != null)
 				{
@@ -282,7 +282,7 @@ public class Details : MonoBehaviour,IMsgHandle {
 		
 		
 		SingleTon<PlayManager>.Instance.PlayVideo(mMedium);
-		if(UserData.IsLogin) {
+		if(UserData.IsUserLogin) {
 			SingleTon<VideoRequestManager>.Instance.AddHistoryVideo(mMedium.Mid,null,null);
 		}
 	}
@@ -392,7 +392,7 @@ public class Details : MonoBehaviour,IMsgHandle {
 				btn_download.transform.GetChild(1).GetComponent<UISprite>().spriteName = "ic_download_Uncanny clicker";
 			}
 			
-			if (UserData.IsLogin)
+			if (UserData.IsUserLogin)
 			{
 				SingleTon<VideoRequestManager>.Instance.GetUserMediaInfo (mMedium.Mid);
 			} 
@@ -501,7 +501,7 @@ public class Details : MonoBehaviour,IMsgHandle {
 			SetArtIntroduce(list[0].Date);
 		}
 		SingletonForInstance<MovieData>.Instance.Episodes = list;
-		if(UserData.IsLogin) {
+		if(UserData.IsUserLogin) {
 			SingleTon<VideoRequestManager>.Instance.GetUserMediaInfo(mMedium.Mid);
 		}
 		

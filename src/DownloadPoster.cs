@@ -304,7 +304,7 @@ public class DownloadPoster : BaseScrollItem {
         mSelectBox.SetActive(false);
         SingleTon<PlayManager>.Instance.PlayDownloadVideo(mDownloadModel.Mid, mDownloadModel.Itemid);
 
-        if (UserData.IsLogin)
+        if (UserData.IsUserLogin)
         {
             SingleTon<VideoRequestManager>.Instance.AddHistoryVideo(mDownloadModel.Mid, mDownloadModel.Itemid, null);
         }

@@ -162,25 +162,25 @@ public class EXGameDownloadModel
 		string str = string.Empty;
 		// Values not listed return an empty string.
 		switch (GameType) {
-		case GameType.WELVAVIO_GAME_TYPE_NULL:
+		case GameType.PVR_GAME_TYPE_NULL:
 			str = "推荐";
 			break;
-		case GameType.WELVAVIO_GAME_TYPE_RPG:
+		case GameType.PVR_GAME_TYPE_RPG:
 			str = "角色扮演";
 			break;
-		case GameType.WELVAVIO_GAME_TYPE_FLIGHT:
+		case GameType.PVR_GAME_TYPE_FLIGHT:
 			str = "飞行射击";
 			break;
-		case GameType.WELVAVIO_GAME_TYPE_SCENE:
+		case GameType.PVR_GAME_TYPE_SCENE:
 			str = "场景体验";
 			break;
-		case GameType.WELVAVIO_GAME_TYPE_SPORTS:
+		case GameType.PVR_GAME_TYPE_SPORTS:
 			str = "动作冒险";
 			break;
-		case GameType.WELVAVIO_GAME_TYPE_ACTION:
+		case GameType.PVR_GAME_TYPE_ACTION:
 			str = "体育竞速";
 			break;
-		case GameType.WELVAVIO_GAME_TYPE_PUZZLE:
+		case GameType.PVR_GAME_TYPE_PUZZLE:
 			str = "益智休闲";
 			break;
 		}

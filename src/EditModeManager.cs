@@ -42,7 +42,7 @@ public class EditModeManager : MonoBehaviour {
             } else if (SingletonForInstance<MovieData>.Instance.VideoType == "My" && SingletonForInstance<MovieData>.Instance.SubVideoType == "History") {
                 // Logged-in history is cleared on the server. Otherwise only the history stored on
                 // the device is deleted.
-                if (UserData.IsLogin) {
+                if (UserData.IsUserLogin) {
                     SingleTon<VideoRequestManager>.Instance.DelHistoryVideo("0");
                     SDKNative.DeviceAPI.UpdateHistoryList();
                 }
@@ -159,7 +159,7 @@ public class EditModeManager : MonoBehaviour {
             if (SingletonForInstance<MovieData>.Instance.Mediums == null || SingletonForInstance<MovieData>.Instance.Mediums.Count <= 0) {
                 // An empty favourites list while logged out is reported as not logged in rather
                 // than as empty.
-                if (UserData.IsLogin)
+                if (UserData.IsUserLogin)
                 {
                     SingleTon<WingToastManager>.Instance.Show(Localization.Get("Movie_Toast_No_CollectVideo"), true);
                     return;

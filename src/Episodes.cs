@@ -133,7 +133,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
 
         // Logged-out users get their watched ids from the device, delivered as MediaLookIdsMsg.
         // Logged-in users get them through OnGetUserMediaInfo.
-        if (!UserData.IsLogin)
+        if (!UserData.IsUserLogin)
         {
             if (mMedium.MediaType == MediaType.PVR_MEDIA_ART
                || mMedium.MediaType == MediaType.PVR_MEDIA_TV
@@ -164,7 +164,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
 
         string[] ids = media.IsLooked.Split(',');
 
-        if (UserData.IsLogin)
+        if (UserData.IsUserLogin)
         {
             // currentTransform is set only by ShowMediumItems, so this depends on the list having
             // been built first.
@@ -367,7 +367,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
 
         SingleTon<PlayManager>.Instance.PlayEpisode(episode, mMedium, _Mmsec);
 
-        if (UserData.IsLogin)
+        if (UserData.IsUserLogin)
         {
             SingleTon<VideoRequestManager>.Instance.AddHistoryVideo(episode.Mid, episode.ItemId, null);
 

@@ -9,7 +9,7 @@ public class GamesScreen : BaseScreen {
 	void Update () {
 		// Cancel is read only while this screen is current, so screens that share the key do not
 		// all react at once.
-		if (UIManager.Instance.currentScreenId == VelbebexScreen.GamesScreen && VelbebexInput.GetKeyDown(VelbebexKeyCode.CANCEL))
+		if (UIManager.Instance.currentScreenId == VelbebexScreen.GamesScreen && VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL))
 		{
 			UIManager.Instance.GoToScreen(VelbebexScreen.HomeScreen, true);
 		}

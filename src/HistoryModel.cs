@@ -1,6 +1,5 @@
 using System;
 using LitJson;
-using Velbebex_drabevia_system;
 
 /// <summary>
 /// A watch-history entry, built either from the server's JSON (snake_case keys) or from local

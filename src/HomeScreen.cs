@@ -22,7 +22,7 @@ public class HomeScreen : BaseScreen {
     void Update () {
         // Keys are only handled while this is the active screen.
         if (UIManager.Instance.currentScreenId == this.id) {
-            if (PicoInput.GetKeyDown(PicoKeyCode.CANCEL)) {
+            if (VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL)) {
         
                 // Cancel belongs to the camera preview while it is showing.
                 if (CameraData.IsCameraShow) {//显示相机画面下，点击菜单键，取消录像
@@ -56,15 +56,15 @@ public class HomeScreen : BaseScreen {
         isExitClick = false;
     }
 
-    public override void SetState(PicoElementState newState, bool withTransition)
+    public override void SetState(VelbebexElementState newState, bool withTransition)
     {
         // Entering the screen resets the exit state, so one back press on another screen cannot
         // count toward exiting.
-        if (newState == PicoElementState.ACTIVE || newState == PicoElementState.DISABLED) {
+        if (newState == VelbebexElementState.ACTIVE || newState == VelbebexElementState.DISABLED) {
             homeBtn.transform.localPosition = new Vector3 (0, 0, 0);
             TweenAlpha.Begin(this.currentObject, withTransition ? TRANSITION_DURATION : 0.0f, 1.0f);
             isExitClick = false;
-        } else if (newState == PicoElementState.HIDDEN) {
+        } else if (newState == VelbebexElementState.HIDDEN) {
             TweenAlpha.Begin(this.currentObject, withTransition ? TRANSITION_DURATION : 0.0f, 0.0f);
             //隐藏主界面按钮高光
 			for (int i = 0; i < btns.Length; i++) {

@@ -91,7 +91,7 @@ public class Home_Screen : BScreen
                     string jsonResult = resp.DataAsText;
                     Debug.Log("JsonResult: " + jsonResult);
 
-                    List<HomeItemModel> mhomelist = JsonDataUtil.PauseHomePageVideoData(jsonResult, ref CODE);
+                    List<HomeItemModel> mhomelist = JsonDataUtil.PauseHomePageVideoData(jsonResult, out CODE);
 
 
                     // The list is filled before Init is called on the manager; CODE is filled by

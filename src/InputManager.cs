@@ -175,7 +175,7 @@ public class InputManager : MonoBehaviour
 			//矫正时，如果打开取消遮罩，要把它隐藏
 			WingConfirmManager.Instance.Hide();
 		}
-		PicoInput.SetCrosshairActive (true);//设置准星可见
+		VelbebexInput.SetCrosshairActive (true);//设置准星可见
 		SDKNative.instance.setHamingBirdShow(true);
 	}
 
@@ -275,7 +275,7 @@ public class InputManager : MonoBehaviour
 		   || Input.GetKeyDown(KeyCode.Backspace)
 		)
 		{
-			PicoDebug.Log("BLE BACK");
+			VelbebexDebug.Log("BLE BACK");
 			// Back closes in this order: an open camera first, then the confirm dialog, and
 			// otherwise OnBack is raised.
 			if(SceneManager.instance.IsCameraOpen == true)
@@ -301,28 +301,28 @@ public class InputManager : MonoBehaviour
 		}
 		//上
 		if(Input.GetKeyUp(KeyCode.UpArrow ) && Input.GetAxis("Vertical") > 0){
-			PicoDebug.Log("BLE UP1");
+			VelbebexDebug.Log("BLE UP1");
 			OnUp();
 		}
 
 		//下
 		if(Input.GetKeyUp(KeyCode.DownArrow)&& Input.GetAxis("Vertical") < 0 )
 		{
-			PicoDebug.Log("BLE OnDown1");
+			VelbebexDebug.Log("BLE OnDown1");
 			OnDown();
 		}
 
 		//左
 		if(Input.GetKeyUp(KeyCode.LeftArrow )&& Input.GetAxis("Horizontal") < 0)
 		{
-			PicoDebug.Log("BLE OnLeft1");
+			VelbebexDebug.Log("BLE OnLeft1");
 			OnLeft();
 		}
 
 		//右
 		if(Input.GetKeyUp(KeyCode.RightArrow)&& Input.GetAxis("Horizontal") > 0)
 		{
-			PicoDebug.Log("BLE OnRight1");
+			VelbebexDebug.Log("BLE OnRight1");
 			OnRight();
 		}
 	}
@@ -344,7 +344,7 @@ public class InputManager : MonoBehaviour
 		Debug.Log("BLE Android_SendBluetoothStatusToUnity" + msg);
 		if(String.IsNullOrEmpty(msg))
 		{
-			PicoDebug.LogError(" Native_SendBluetoothToUnity the msg is null!");
+			VelbebexDebug.LogError(" Native_SendBluetoothToUnity the msg is null!");
 		}
 
 		if(msg == "0")
@@ -363,7 +363,7 @@ public class InputManager : MonoBehaviour
 
 		if(String.IsNullOrEmpty(msg))
 		{
-			PicoDebug.LogError(" IOSChangeClickEvent the msg is null!");
+			VelbebexDebug.LogError(" IOSChangeClickEvent the msg is null!");
 			return;
 		}
 		int value;
@@ -417,8 +417,8 @@ public class InputManager : MonoBehaviour
 		if(val)
 		{
 			// The sensor state is stored before any message is sent, so listeners can read
-			// PicoData.pSonser while handling it.
-			PicoData.pSonser = PicoData.pSonserType.pSonserNear;
+			// VelbebexData.pSonser while handling it.
+			VelbebexData.pSonser = VelbebexData.pSonserType.pSonserNear;
 			//机子靠脸
 
 			if(SceneManager._sceneType == SceneManager.SceneTypePrefabs.player && !SceneManager.instance.IsCameraOpen)
@@ -431,7 +431,7 @@ public class InputManager : MonoBehaviour
 		}
 		else
 		{
-			PicoData.pSonser = PicoData.pSonserType.pSonserFar;
+			VelbebexData.pSonser = VelbebexData.pSonserType.pSonserFar;
 			if(SceneManager._sceneType == SceneManager.SceneTypePrefabs.player)	
 			{
 				MsgManager.Instance.SendMsg(MsgID.PSonserFar,null);

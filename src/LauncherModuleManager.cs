@@ -455,13 +455,13 @@ public class LauncherModuleManager : BaseManager
       ItemMove(direction);
     }
     //回中，锁视角
-    if (PicoInput.GetKeyDown(PicoKeyCode.RECENTER))
+    if (VelbebexInput.GetKeyDown(PicoKeyCode.RECENTER))
     {
-      PicoInput.Recenter();
+      VelbebexInput.Recenter();
     }
-    if (PicoInput.GetKeyDown(PicoKeyCode.LOCKSCREEN))
+    if (VelbebexInput.GetKeyDown(PicoKeyCode.LOCKSCREEN))
     {
-      PicoInput.LockScreen();
+      VelbebexInput.LockScreen();
     }
   }
 

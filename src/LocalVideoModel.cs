@@ -80,7 +80,7 @@ public class LocalVideoModel : BaseModel
         item.PlayURL = JsonDataUtil.GetString(videoJson, VIDEO_PLAYURL);
         
         item.flyScreenFlag = false;
-        PicoDebug.Log("devuser local test1:" + item.PlayURL);
+        VelbebexDebug.Log("devuser local test1:" + item.PlayURL);
         return item;
     }
 

@@ -13,7 +13,7 @@ public class MovieChooserScreen : BaseScreen {
 	void Update () {
 		// Switches screens and then loads the launcher scene, so the home transition may not
 		// finish before the scene unloads.
-		if (UIManager.Instance.currentScreenId == id && VelbebexInput.GetKeyDown(VelbebexKeyCode.CANCEL))
+		if (UIManager.Instance.currentScreenId == id && VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL))
 		{
 			UIManager.Instance.GoToScreen(VelbebexScreen.HomeScreen, true);
 

@@ -14,7 +14,7 @@ public class MovieDetailPanel : MonoBehaviour {
 	void Update () { 
         // Cancel is handled only while this screen owns input; clearing the event mask right after
         // blocks further clicks until the poster's return tween restores the chooser in DoDone.
-        if (UIManager.Instance.currentScreenId == VelbebexScreen.MovieDetailScreen && VelbebexInput.GetKeyDown(VelbebexKeyCode.CANCEL))
+        if (UIManager.Instance.currentScreenId == VelbebexScreen.MovieDetailScreen && VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL))
         {
             HideMovieDetail();
             UIManager.Instance.uiCamera.eventReceiverMask = 0;

@@ -120,6 +120,6 @@ public class MovieMenuButton : MonoBehaviour
 
     void OnDone() {
         UIManager.Instance.uiCamera.eventReceiverMask = 512;
-        UIManager.Instance.currentScreenId = PicoScreen.MovieChooserScreen;
+        UIManager.Instance.currentScreenId = VelbebexScreen.MovieChooserScreen;
     }
 }

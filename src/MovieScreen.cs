@@ -1,9 +1,7 @@
-using WELVAVIO.SDK;
 using System;
 using System.Security.Cryptography;
 using UnityEngine;
 using UnityEngine.UI;
-using WingCore;
 
 public class MovieScreen : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using WingCore;
 
 public class MovieSubCategory : MonoBehaviour
 {

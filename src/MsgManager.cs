@@ -35,7 +35,7 @@ public class MsgManager : SingleTon<MsgManager>
     /// </summary>
     /// <param name="id"></param>
     /// <param name="bundle"></param>
-	public void SendMsg(MsgID id,Bundle bundle)
+	public void SendMsg(MsgID id,Bundle bundle = null)
 	{
 
         // Ids with no handlers are dropped; a handler that registers during a send of the same id
@@ -44,4 +44,12 @@ public class MsgManager : SingleTon<MsgManager>
             foreach (var v in map[id])
                 v.HandleMessage(id,bundle);
 	}
+    /// <summary>
+    /// 注销事件
+    /// </summary>
+    public void RemoveMsg(MsgID id, IMsgHandle msg)
+    {
+        if (map.ContainsKey(id))
+            map[id].Remove(msg);
+    }
 }

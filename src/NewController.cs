@@ -138,7 +138,7 @@ public class NewController : PlayerControllerBase
         // press is not over a UI object.
         if (!isfirst)
         {
-            if (UIManager.Instance.panelType == UIManager.PanelType.Procontroller && !UIManager.Instance.isShowPanel && !SceneManager.instance.IsCameraOpen && !VelbebexData.LockingState && VelbebexData.HMD != BaseAPI.hmdType.none)
+            if (UIManager.Instance.panelType == UIManager.PanelType.Procontroller && !UIManager.Instance.isShowPanel && !SceneManager.instance.IsCameraOpen && !VelbebexData.LockingState && VelbebexData.HMD != BaseAPI.hmdType.unknown)
             {
 
                 UIManager.Instance.Button_ShowOnclick();
@@ -151,7 +151,7 @@ public class NewController : PlayerControllerBase
             {
                 lockingManage.Instance.setView();
             }
-            else if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller && InputManager.instance.hovergameobject == null && VelbebexData.HMD != BaseAPI.hmdType.none)
+            else if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller && InputManager.instance.hovergameobject == null && VelbebexData.HMD != BaseAPI.hmdType.unknown)
             {
                 UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 isfirst = true;
@@ -490,7 +490,7 @@ public class NewController : PlayerControllerBase
                 Home_Manager.Instance.showTran.GetComponent<BoxCollider>().enabled = true;
                 // Returning from the camera resumes only when the headset is worn or no sensor
                 // state is known.
-                if (VelbebexData.pSonser == VelbebexData.pSonserType.pSonserNear || VelbebexData.pSonser == VelbebexData.pSonserType.none)
+                if (VelbebexData.pSonser == VelbebexData.pSonserType.pSonserNear || VelbebexData.pSonser == VelbebexData.pSonserType.unknown)
                 {
                     OnVideoPause(false);
                 }

@@ -19,7 +19,7 @@ public class PicoUnityNative
 	/// </summary>
 	private static bool CurrentNativeObject ()
 	{
-		PicoDebug.Log("[dawn]+AndroidNativeInterfaces");
+		VelbebexDebug.Log("[dawn]+AndroidNativeInterfaces");
 		if (Application.platform == RuntimePlatform.Android) {
 			callNativeObject = new AndroidNativeInterfaces ();
 			return true;
@@ -32,13 +32,13 @@ public class PicoUnityNative
 	{
 		try {
 			if (callNativeObject == null && !CurrentNativeObject ()) {
-				PicoDebug.LogError("PicoUnityNative.cs 定义平台接口出错");
+				VelbebexDebug.LogError("PicoUnityNative.cs 定义平台接口出错");
 				return false;
 			}
 			// A failed call is logged but still returns true, so the return value only reports
 			// that a bridge exists.
 			if (!callNativeObject.CallObjectMethod (name, args)) {
-				PicoDebug.LogError("PicoUnityNative.cs  调用方法有误");
+				VelbebexDebug.LogError("PicoUnityNative.cs  调用方法有误");
 			}
 			return true;
 		} catch (Exception) {

@@ -155,11 +155,11 @@ public class Player360UIControl : MonoBehaviour
         // The crosshair follows panel visibility, so it is hidden whenever the panel is.
         if(visible)
         {
-            PicoInput.ShowCrosshair();
+            VelbebexInput.ShowCrosshair();
         }
         else
         {
-            PicoInput.HideCrosshair();
+            VelbebexInput.HideCrosshair();
         }
     }
 

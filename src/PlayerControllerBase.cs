@@ -1,5 +1,4 @@
 using UnityEngine;
-using PicoPlayer;
 using Pvr_UnitySDKAPI;
  /// <summary>
  /// Base for player controllers: subscribes to player messages in Start, owns the on-screen prompt
@@ -344,7 +343,7 @@ using Pvr_UnitySDKAPI;
         // A null array logs an error and returns null; callers must check the result.
         if (_commonPlayer == null)
         {
-            PicoDebug.LogError("there is no any CommonContrrol!");
+            VelbebexDebug.LogError("there is no any CommonContrrol!");
             return go;
         }
         // If two entries share a type, each is created and the slot keeps the last, so the earlier
@@ -414,7 +413,7 @@ using Pvr_UnitySDKAPI;
             _projector = GameObject.Find("ForProjector");
             if (_projector == null)
             {
-                PicoDebug.LogError("can not find the projector!");
+                VelbebexDebug.LogError("can not find the projector!");
                 return;
             }
         }
@@ -423,7 +422,7 @@ using Pvr_UnitySDKAPI;
         {
             _projector.SetActive(!islight);
         }
-        PicoDebug.Log("set projector " + islight);
+        VelbebexDebug.Log("set projector " + islight);
     }
 
     /// <summary>
@@ -508,7 +507,7 @@ using Pvr_UnitySDKAPI;
         DestroyCommonContrrol(commonPlayerController.Loading);
         
      
-        PicoDebug.Log("palyer ccontroller base  destroy ");
+        VelbebexDebug.Log("palyer ccontroller base  destroy ");
     }
 
 }

@@ -24,6 +24,7 @@ public enum DownloadStatus
     PVR_DOWNLOAD_USER_PAUSE, // 用户暂停
     PVR_DOWNLOAD_NETWORK_PAUSE, // 网络暂停
     PVR_DOWNLOAD_COMPLETED, // 完成
+    PVR_DOWNLOAD_STOP, // 停止
     /// <summary>
     /// The last member is a count, not a status.
     /// </summary>

@@ -312,7 +312,7 @@ public class PlayerMain : MonoBehaviour
 
         if (_Scences == null)
         {
-            PicoDebug.LogError("LoadScence : there is no any scences!!!");
+            VelbebexDebug.LogError("LoadScence : there is no any scences!!!");
             return;
         }
 
@@ -407,7 +407,7 @@ public class PlayerMain : MonoBehaviour
         GameObject _go = null;
         if (_Screens == null)
         {
-            PicoDebug.LogError("there is no any screens!");
+            VelbebexDebug.LogError("there is no any screens!");
             return _go;
         }
 
@@ -450,7 +450,7 @@ public class PlayerMain : MonoBehaviour
         GameObject _go = null;
         if (_CommonPrefabs == null)
         {
-            PicoDebug.LogError("there is no any CommonPrefabs!");
+            VelbebexDebug.LogError("there is no any CommonPrefabs!");
             return _go;
         }
 

@@ -83,13 +83,13 @@ public class PlayerMediaInfo : MonoBehaviour
     /// <returns></returns>
     public void getCurrentPlayingVideoAttr()
     {
-        PicoDebug.Log("[kasey] getNowPlayUriAttr");
+        VelbebexDebug.Log("[kasey] getNowPlayUriAttr");
     }
 
     public IEnumerator UpdateMediaInfo()
     {
         Init();
-        PicoDebug.Log("[kasey] UpdateMediaInfo");
+        VelbebexDebug.Log("[kasey] UpdateMediaInfo");
         // Waits one frame before reading the attributes, so values set during that frame are
         // picked up.
         yield return 0;
@@ -102,14 +102,14 @@ public class PlayerMediaInfo : MonoBehaviour
             // Parsed as double and truncated, so "12.9" becomes 12; a non-numeric value throws
             // FormatException and ends the coroutine before instance is set.
             InitplayedTime = (long)Convert.ToDouble(CurrentPlayingVideoAttr[3]);
-            PicoDebug.Log("[kasey] URL:" + MediaName + "  " + CurrentPlayingVideoAttr[1]);
-            PicoDebug.Log("[kasey] MediaName:" + MediaName + "  " + CurrentPlayingVideoAttr[2]);
-            PicoDebug.Log("[kasey] VideoType:" + InitplayedTime + "  " + CurrentPlayingVideoAttr[0]);
-            PicoDebug.Log("[kasey] InitplayedTimeInitplayedTime:" + InitplayedTime + "  " + CurrentPlayingVideoAttr[3]);
+            VelbebexDebug.Log("[kasey] URL:" + MediaName + "  " + CurrentPlayingVideoAttr[1]);
+            VelbebexDebug.Log("[kasey] MediaName:" + MediaName + "  " + CurrentPlayingVideoAttr[2]);
+            VelbebexDebug.Log("[kasey] VideoType:" + InitplayedTime + "  " + CurrentPlayingVideoAttr[0]);
+            VelbebexDebug.Log("[kasey] InitplayedTimeInitplayedTime:" + InitplayedTime + "  " + CurrentPlayingVideoAttr[3]);
         }
         else
         {
-            PicoDebug.LogError("[kasey] the attr lenght is less then five");
+            VelbebexDebug.LogError("[kasey] the attr lenght is less then five");
         }
         instance = this;
     }

@@ -321,7 +321,7 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
         if (Input.GetKeyDown(KeyCode.Keypad7))
         {
             onVideoPause(false);
-            PicoInput.Recenter();
+            VelbebexInput.Recenter();
         }
         else if (Input.GetKeyDown(KeyCode.Keypad8))
         {
@@ -445,7 +445,7 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
                 // The system info objects are activated first, then faded in after 0.2 s.
                 TweenAlpha.Begin(SystemInfoObjs[i], 0f, 1f).delay = .2f;
             }
-            PicoInput.ShowCrosshair();
+            VelbebexInput.ShowCrosshair();
         }
         else
         {
@@ -478,7 +478,7 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
             {
                 Debug.Log("Instances.VolumeProgressBar is null!");
             }
-            PicoInput.HideCrosshair();
+            VelbebexInput.HideCrosshair();
         }
         // The flag is updated after the visuals. Timer_Elapsed and OnJoystickOkButtonClicked read
         // it to decide whether a change is needed.

@@ -163,7 +163,7 @@ public class PlayerViewLock : MonoBehaviour {
 		case LockState.Lock:
 			UnlockScreenButton.SetActive(false);
 
-			PicoInput.HideCrosshair();
+			VelbebexInput.HideCrosshair();
 			CurrentLockState = LockState.Lock;
 			// On the first lock from Start, initial is still false, so the controller panel is not
 			// touched before setup finishes.
@@ -188,7 +188,7 @@ public class PlayerViewLock : MonoBehaviour {
 		case LockState.Unlock:
 			UnlockScreenButton.SetActive(false);
 
-			PicoInput.ShowCrosshair();
+			VelbebexInput.ShowCrosshair();
 			CurrentLockState = LockState.Unlock;
 			if (IsFullScreenViewLock && CardboardMainInstance != null)
 			{
@@ -236,7 +236,7 @@ public class PlayerViewLock : MonoBehaviour {
 
 			UnlockScreenButton.SetActive(true);
 
-			PicoInput.HideCrosshair();
+			VelbebexInput.HideCrosshair();
 			CurrentLockState = LockState.Waiting_Unlock;
 			PlayerVideoPlayerController.IsObjectHover = false;
 

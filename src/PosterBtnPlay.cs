@@ -1,6 +1,5 @@
 using System.Collections;
 using DG.Tweening;
-using Localization.LocalizationMain;
 using UnityEngine;
 
 public class PosterBtnPlay : MonoBehaviour

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using UnityEngine;
-using WingCore;
 using Debug = UnityEngine.Debug;
 
 
@@ -242,28 +241,28 @@ public class PosterItem : BaseScrollItem
 		LogoType mlogo = historyModel.Logo;
 		switch (mlogo)
 		{
-			case LogoType.WELVAVIO_LOGO_ACTIVITY:
+			case LogoType.PVR_LOGO_ACTIVITY:
 				mLeftLabel.spriteName = "bg_label_activity";
 				break;
-			case LogoType.WELVAVIO_LOGO_FEE:
+			case LogoType.PVR_LOGO_FEE:
 				mLeftLabel.spriteName = "bg_label_charge";
 				break;
-			case LogoType.WELVAVIO_LOGO_NEW:
+			case LogoType.PVR_LOGO_NEW:
 				mLeftLabel.spriteName = "bg_label_new";
 				break;
-			case LogoType.WELVAVIO_LOGO_PLAN:
+			case LogoType.PVR_LOGO_PLAN:
 				mLeftLabel.spriteName = "bg_label_hot";
 				break;
-			case LogoType.WELVAVIO_LOGO_HOT:
+			case LogoType.PVR_LOGO_HOT:
 				mLeftLabel.spriteName = "popular";
 				break;
-			case LogoType.WELVAVIO_LOGO_SPECIAL:
+			case LogoType.PVR_LOGO_SPECIAL:
 				mLeftLabel.spriteName = "bg_label_project";
 				break;
-			case LogoType.WELVAVIO_LOGO_EXTEND:
+			case LogoType.PVR_LOGO_EXTEND:
 				mLeftLabel.spriteName = "bg_label_promote";
 				break;
-			case LogoType.WELVAVIO_LOGO_VIP:
+			case LogoType.PVR_LOGO_VIP:
 				mLeftLabel.spriteName = "bg_label_members";
 				break;
 			default:
@@ -279,17 +278,17 @@ public class PosterItem : BaseScrollItem
 		MovieType mtype = historyModel.Movietype;
 		switch (mtype)
 		{
-			case MovieType.WELVAVIO_MOVIE_360:
-			case MovieType.WELVAVIO_MOVIE_UPDOWN:
-			case MovieType.WELVAVIO_MOVIE_DOWNUP:
-			case MovieType.WELVAVIO_MOVIE_LEFTRIGHT:
-			case MovieType.WELVAVIO_MOVIE_RIGHTLEFT:
+			case MovieType.PVR_MOVIE_360:
+			case MovieType.PVR_MOVIE_UPDOWN:
+			case MovieType.PVR_MOVIE_DOWNUP:
+			case MovieType.PVR_MOVIE_LEFTRIGHT:
+			case MovieType.PVR_MOVIE_RIGHTLEFT:
 				mRightLabel1.spriteName = "bg_label_360";
 				break;
-			case MovieType.WELVAVIO_MOVIE_3D:
+			case MovieType.PVR_MOVIE_3D:
 				mRightLabel1.spriteName = "bg_label_3d";
 				break;
-			case MovieType.WELVAVIO_MOVIE_2D:
+			case MovieType.PVR_MOVIE_2D:
 				mRightLabel1.spriteName = "bg_label_2d";
 				break;
 			default:
@@ -308,28 +307,28 @@ public class PosterItem : BaseScrollItem
 		LogoType mlogo = _Medium.LogoType;
 		switch (mlogo)
 		{
-			case LogoType.WELVAVIO_LOGO_ACTIVITY:
+			case LogoType.PVR_LOGO_ACTIVITY:
 				mLeftLabel.spriteName = "bg_label_activity";
 				break;
-			case LogoType.WELVAVIO_LOGO_FEE:
+			case LogoType.PVR_LOGO_FEE:
 				mLeftLabel.spriteName = "bg_label_charge";
 				break;
-			case LogoType.WELVAVIO_LOGO_NEW:
+			case LogoType.PVR_LOGO_NEW:
 				mLeftLabel.spriteName = "bg_label_new";
 				break;
-			case LogoType.WELVAVIO_LOGO_PLAN:
+			case LogoType.PVR_LOGO_PLAN:
 				mLeftLabel.spriteName = "bg_label_hot";
 				break;
-			case LogoType.WELVAVIO_LOGO_HOT:
+			case LogoType.PVR_LOGO_HOT:
 				mLeftLabel.spriteName = "popular";
 				break;
-			case LogoType.WELVAVIO_LOGO_SPECIAL:
+			case LogoType.PVR_LOGO_SPECIAL:
 				mLeftLabel.spriteName = "bg_label_project";
 				break;
-			case LogoType.WELVAVIO_LOGO_EXTEND:
+			case LogoType.PVR_LOGO_EXTEND:
 				mLeftLabel.spriteName = "bg_label_promote";
 				break;
-			case LogoType.WELVAVIO_LOGO_VIP:
+			case LogoType.PVR_LOGO_VIP:
 				mLeftLabel.spriteName = "bg_label_members";
 				break;
 			default:
@@ -356,17 +355,17 @@ public class PosterItem : BaseScrollItem
 			MovieType mtype = _Medium.MovieType;
 			switch (mtype)
 			{
-				case MovieType.WELVAVIO_MOVIE_360:
-				case MovieType.WELVAVIO_MOVIE_UPDOWN:
-				case MovieType.WELVAVIO_MOVIE_DOWNUP:
-				case MovieType.WELVAVIO_MOVIE_LEFTRIGHT:
-				case MovieType.WELVAVIO_MOVIE_RIGHTLEFT:
+				case MovieType.PVR_MOVIE_360:
+				case MovieType.PVR_MOVIE_UPDOWN:
+				case MovieType.PVR_MOVIE_DOWNUP:
+				case MovieType.PVR_MOVIE_LEFTRIGHT:
+				case MovieType.PVR_MOVIE_RIGHTLEFT:
 					mRightLabel1.spriteName = "bg_label_360";
 					break;
-				case MovieType.WELVAVIO_MOVIE_3D:
+				case MovieType.PVR_MOVIE_3D:
 					mRightLabel1.spriteName = "bg_label_3d";
 					break;
-				case MovieType.WELVAVIO_MOVIE_2D:
+				case MovieType.PVR_MOVIE_2D:
 					mRightLabel1.spriteName = "bg_label_2d";
 					break;
 				default:
@@ -498,7 +497,7 @@ public class PosterItem : BaseScrollItem
 
 		else if (SingletonForInstance<MovieData>.Instance.VideoType == "My" && SingletonForInstance<MovieData>.Instance.SubVideoType == "History")
 		{
-			if (historyModel.Logo == LogoType.WELVAVIO_LOGO_VIP && !UserData.IsVIP)
+			if (historyModel.Logo == LogoType.PVR_LOGO_VIP && !UserData.IsVIP)
 			{
 				SingleTon<WingToastManager>.Instance.Show(Localization.Get("Profile_VIP_Toast"), true);
 				return;
@@ -530,14 +529,14 @@ public class PosterItem : BaseScrollItem
 				third["id"] = "mediatype";
 				switch (_Medium.MovieType)
 				{
-					case MovieType.WELVAVIO_MOVIE_2D:
+					case MovieType.PVR_MOVIE_2D:
 						third["value"] = "2DVideo";
 						break;
-					case MovieType.WELVAVIO_MOVIE_3D:
+					case MovieType.PVR_MOVIE_3D:
 						third["value"] = "3DVideo";
 						break;
-					case MovieType.WELVAVIO_MOVIE_360:
-					case MovieType.WELVAVIO_MOVIE_180:
+					case MovieType.PVR_MOVIE_360:
+					case MovieType.PVR_MOVIE_180:
 						third["value"] = "360Video";
 						break;
 					default://其他情况默认360

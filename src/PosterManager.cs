@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using UI;
 
 public class PosterManager : MonoBehaviour, IMsgHandle {
 
@@ -259,7 +258,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 			}
 			else if (SingletonForInstance<MovieData>.Instance.SubVideoType == "History") {
 				ShowLoading();
-				if (UserData.IsLogin) {
+				if (UserData.IsUserLogin) {
 					SingleTon<VideoRequestManager>.Instance.DelHistoryVideo(item.HistoryModel.Mid);
 					SDKNative.DeviceAPI.UpdateHistoryList();
 					currDeleteMid = item.HistoryModel.Mid;
@@ -438,7 +437,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 		case 0:
 			SingletonForInstance<MovieData>.Instance.SubVideoType = "Favourite";
 			editButtons.SetActive(true);
-			if (UserData.IsLogin) {
+			if (UserData.IsUserLogin) {
 				if (VelbebexTool.InternetReachability(true)) {
 					ShowLoading();
 					SingletonForInstance<MovieData>.Instance.MPageRequest = true;
@@ -452,7 +451,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 		case 1:
 			SingletonForInstance<MovieData>.Instance.SubVideoType = "History";
 			editButtons.SetActive(true);
-			if (UserData.IsLogin) {
+			if (UserData.IsUserLogin) {
 				// The history check passes a position for its network prompt, unlike the other
 				// checks.
 				if (VelbebexTool.InternetReachability(new Vector3(0, 0, 900), true)) {
@@ -563,7 +562,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 				SingleTon<VideoRequestManager>.Instance.GetLocalVideoList();
 			}
 		} else if (SingletonForInstance<MovieData>.Instance.VideoType == "My" && SingletonForInstance<MovieData>.Instance.SubVideoType == "History") {
-			if (UserData.IsLogin) {
+			if (UserData.IsUserLogin) {
 				if (VelbebexTool.InternetReachability(true)) {
 					ShowLoading();
 					ResetPosterItems();
@@ -586,7 +585,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 		else if (SingletonForInstance<MovieData>.Instance.VideoType == "Recommand" || SingletonForInstance<MovieData>.Instance.VideoType == "Theme") {
 			onInitMediums(true);
 		} else if (SingletonForInstance<MovieData>.Instance.VideoType == "My" && SingletonForInstance<MovieData>.Instance.SubVideoType == "Favourite") {
-			if (UserData.IsLogin) {
+			if (UserData.IsUserLogin) {
 				if (VelbebexTool.InternetReachability(true)) {
 					ShowLoading();
 					SingletonForInstance<MovieData>.Instance.MPageRequest = true;
@@ -631,7 +630,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 				// On iPhone, leaving only happens when no headset type is set. It tears down the
 				// native side, reloads scene 0 and destroys the shared movie data.
 				if (Application.platform == RuntimePlatform.IPhonePlayer) {
-					if (VelbebexData.HMD == HMDType.NONE) {
+					if (VelbebexData.HMD == BaseAPI.hmdType.unknown) {
 						SDKNative.DeviceAPI.Release();
 						// The user info is cleared and the data object destroyed after the level
 						// load is requested, because LoadLevel only takes effect at the end of the
@@ -647,7 +646,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 					// toast's callback destroys the data and goes back to the previous scene.
 					VelbebexData.HMD = SDKNative.DeviceAPI.GethmdType();
 					VelbebexDebug.Log("BLE GetBLESwitchWhetherOn     " + VelbebexData.HMD);
-					if (VelbebexData.HMD == HMDType.NONE) {
+					if (VelbebexData.HMD == BaseAPI.hmdType.unknown) {
 						SingleTon<WingToastManager>.Instance.Show("Launcher_Exit_message", new Vector3(1, 0, 0), 1, () => {
 							Destroy(SingletonForInstance<MovieData>.Instance.gameObject);
 							Resources.UnloadUnusedAssets();
@@ -709,7 +708,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 					SingleTon<VideoRequestManager>.Instance.GetFavouriteVideoList(SingletonForInstance<MovieData>.Instance.MCurrentPage, SingletonForInstance<MovieData>.Instance.MPageCount);
 				}
 			} else if (SingletonForInstance<MovieData>.Instance.SubVideoType == "History") {
-				if (UserData.IsLogin) {
+				if (UserData.IsUserLogin) {
 					if (VelbebexTool.InternetReachability(true)) {
 						ShowLoading();
 						SingletonForInstance<MovieData>.Instance.MPageRequest = true;

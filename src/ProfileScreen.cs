@@ -19,26 +19,26 @@ public class ProfileScreen : BaseScreen {
         if (UIManager.Instance.currentScreenId == this.id) {
             // Cancel and lock-screen both go back to home, except while the camera preview is
             // showing.
-            if (PicoInput.GetKeyDown(PicoKeyCode.CANCEL) || PicoInput.GetKeyDown(PicoKeyCode.LOCKSCREEN)) {
+            if (VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL) || VelbebexInput.GetKeyDown(PicoKeyCode.LOCKSCREEN)) {
 
                 if (CameraData.IsCameraShow) {//显示相机画面下，点击菜单键，取消录像
                     return;
                 }
-                UIManager.Instance.GoToScreen(PicoScreen.HomeScreen, true);
+                UIManager.Instance.GoToScreen(VelbebexScreen.HomeScreen, true);
             }
         }
     }
 
-    public override void SetState(PicoElementState newState, bool withTransition)
+    public override void SetState(VelbebexElementState newState, bool withTransition)
     {
         // The base state change runs first, and the view and fade-in follow.
         base.SetState(newState, withTransition);
-        if (newState == PicoElementState.ACTIVE) {
+        if (newState == VelbebexElementState.ACTIVE) {
             // Login state is checked again each time the screen opens, so a login made elsewhere
             // shows up.
             this.getUserInfo();
             TweenAlpha.Begin(this.currentObject, withTransition ? TRANSITION_DURATION : 0.0f, 1.0f);
-        } else if (newState == PicoElementState.HIDDEN) {
+        } else if (newState == VelbebexElementState.HIDDEN) {
 
         }
     }

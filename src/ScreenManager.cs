@@ -128,7 +128,7 @@ public class ScreenManager : MonoBehaviour
 			Initialise ();
 		}
 		if (Input.GetKeyDown (KeyCode.Keypad7)) {
-			PicoInput.Recenter ();
+			VelbebexInput.Recenter ();
 		}
 	}
 
@@ -158,7 +158,7 @@ public class ScreenManager : MonoBehaviour
 		currentPosStatus = PosStatus.UP;
 		screenUpId = VideoHomeScreen;
 		screenDownId = VideoLocalScreen;
-		VideoHomeScreen.SetState (PicoElementState.ACTIVE, ScreenType.VideoHomeScreen);
+		VideoHomeScreen.SetState (VelbebexElementState.ACTIVE, ScreenType.VideoHomeScreen);
 		// Lower screens start inactive so that only the home screen is visible.
 		hideDownObj ();
 		gotoTopObj.SetActive(false);
@@ -218,7 +218,7 @@ public class ScreenManager : MonoBehaviour
 		TweenAlpha.Begin (TitleObj, durationTime, alpha1);
 		gotoTopObj.SetActive (false);
 		from.SetAlpha (durationTime, alpha0);
-		OtherButtonScreen.SetState (PicoElementState.HIDDEN);
+		OtherButtonScreen.SetState (VelbebexElementState.HIDDEN);
 
 		currentPosStatus = PosStatus.UP;
 		// Deactivation waits for the tween; doing it now would hide the lower screens before they
@@ -368,14 +368,14 @@ public class ScreenManager : MonoBehaviour
 		// Both SetState overloads run for each side: the plain one changes the state, and the
 		// typed one passes the other screen's type.
 		nextScreen = to;
-		currentScreen.SetState (PicoElementState.HIDDEN);
-		currentScreen.SetState (PicoElementState.HIDDEN, to.screenType);
+		currentScreen.SetState (VelbebexElementState.HIDDEN);
+		currentScreen.SetState (VelbebexElementState.HIDDEN, to.screenType);
 		// Input is limited to layers of the target screen type plus Always, so the screen that is
 		// leaving cannot get clicks.
 		SetUICameraMaskByScreenType (to.screenType);
 
-		nextScreen.SetState (PicoElementState.ACTIVE);
-		nextScreen.SetState (PicoElementState.ACTIVE, currentScreen.screenType);
+		nextScreen.SetState (VelbebexElementState.ACTIVE);
+		nextScreen.SetState (VelbebexElementState.ACTIVE, currentScreen.screenType);
 		currentScreen = nextScreen;
 
 
@@ -442,7 +442,7 @@ public class ScreenManager : MonoBehaviour
 			}
 		}
 		id.SetAlpha (durationTime, alpha0);
-		OtherButtonScreen.SetState (PicoElementState.HIDDEN);
+		OtherButtonScreen.SetState (VelbebexElementState.HIDDEN);
 
 		Invoke ("hideDownObj", durationTime);
 	}

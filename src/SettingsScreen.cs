@@ -9,7 +9,7 @@ public class SettingsScreen : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Any cancel press goes back to the Android side; no screen id is checked here.
-		if (VelbebexInput.GetKeyDown(VelbebexKeyCode.CANCEL))
+		if (VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL))
 		{
 			VelbebexUnityActivity.CallObjectMethod("backToLastAction");
 		}

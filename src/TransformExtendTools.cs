@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Unity common util.
 /// </summary>
-public class TransformExtendTools
+public static class TransformExtendTools
 {
     /// <summary>
     /// 设置本地坐标x
@@ -42,13 +42,13 @@ public class TransformExtendTools
     /// <summary>
     /// 初始化GameObject数据
     /// </summary>
-    public static void InitGameObjectData(GameObject go, Transform root)
+    public static void InitGameObjectData(this GameObject go, Transform root)
     {
         // Defaults are zero position, no rotation and unit scale.
         InitGameObjectData(go, root, Vector3.zero,Vector3.zero,Vector3.one);
     }
 
-    public static void InitGameObjectData(GameObject go, Transform root, Vector3 localpos, Vector3 localrotate, Vector3 localscal)
+    public static void InitGameObjectData(this GameObject go, Transform root, Vector3 localpos, Vector3 localrotate, Vector3 localscal)
     {
         Transform transform = go.transform;
         // Setting parent keeps the world position, so the local values below must be set after it
@@ -58,5 +58,15 @@ public class TransformExtendTools
         // localrotate is read as Euler angles in degrees.
         transform.localRotation = Quaternion.Euler(localrotate);
         transform.localScale = localscal;
+    }
+
+    /// <summary>
+    /// 重置本地坐标、旋转和缩放
+    /// </summary>
+    public static void Reset(this Transform tran)
+    {
+        tran.localPosition = Vector3.zero;
+        tran.localRotation = Quaternion.identity;
+        tran.localScale = Vector3.one;
     }
 }

@@ -25,7 +25,8 @@ public class UIManager : MonoBehaviour
         Lock,
         back,
         Art,
-        Local
+        Local,
+        Procontroller
     }
 
   
@@ -100,7 +101,7 @@ public class UIManager : MonoBehaviour
             BackGameObjects.SetActive(true);
         }
 
-        PicoInput.SetCrosshairActive(true);
+        VelbebexInput.SetCrosshairActive(true);
         SDKNative.instance.setHamingBirdShow(true);
     }
 
@@ -145,7 +146,7 @@ public class UIManager : MonoBehaviour
         {
             BackGameObjects.SetActive(false);
         }
-        PicoInput.SetCrosshairActive(false);
+        VelbebexInput.SetCrosshairActive(false);
         SDKNative.instance.setHamingBirdShow(false);
 
         // Started by name, so renaming showflag breaks this call without a compile error.
@@ -159,7 +160,7 @@ public class UIManager : MonoBehaviour
     IEnumerator showflag()
     {
         yield return new WaitForSeconds(0.2f);
-        if (PicoData.showController)
+        if (VelbebexData.showController)
         {
             Instance.isShowPanel = false;
         }
@@ -173,8 +174,8 @@ public class UIManager : MonoBehaviour
         }
         isShowPanel = true;
         
-        PicoInput.SetCrosshairActive(true);
-        PicoInput.isshowcontroller = true;
+        VelbebexInput.SetCrosshairActive(true);
+        VelbebexInput.isshowcontroller = true;
         if (SceneManager._sceneType == SceneManager.SceneTypePrefabs.player)
         {
             // Outside 3D playback, the menu's parent is reset and then turned by the head's yaw

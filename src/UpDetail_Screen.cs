@@ -17,13 +17,13 @@ public class UpDetail_Screen : BScreen {
 
 
 
-	public override void SetState (PicoElementState newState)
+	public override void SetState (VelbebexElementState newState)
 	{
 		base.SetState (newState);
-		if (newState == PicoElementState.ACTIVE) {
+		if (newState == VelbebexElementState.ACTIVE) {
 		}
 
-		if(newState == PicoElementState.HIDDEN){
+		if(newState == VelbebexElementState.HIDDEN){
 			// Closes any network dialog when this screen hides, so it cannot stay over the next
 			// screen.
 			NetDialogManager.Instance.ShowDialog(false);

@@ -43,7 +43,7 @@ public class UserData
         set { picture = value; }
     }
 
-    public static bool IsLogin
+    public static bool IsUserLogin
     {
         // Logged in means the token is not empty; clearUserInfo logs the user out.
         get { return !string.IsNullOrEmpty(token); }     

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Common.Xml;
 using DG.Tweening;
 using BestHTTP;
 using System;
@@ -73,7 +72,7 @@ public class UserInfoScreen : MonoBehaviour,IMsgHandle
 		}
 		string userInfoString = SDKNative.DeviceAPI.GetUserInfo();
 		UserData.initUserInfo(userInfoString);
-		if(UserData.IsLogin){
+		if(UserData.IsUserLogin){
 			SetUserInfo();
 			LoadTexture(UserData.Picture);
 		}

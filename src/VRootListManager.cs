@@ -1,5 +1,4 @@
 using UnityEngine;
-using DralaVik.ListView;
 
 /// <summary>
 /// Pages a vertical list screen left and right using three child list objects, and only reacts

@@ -1,5 +1,5 @@
 using UnityEngine;
-using BaseAPI;
+using static BaseAPI;
 
 /// <summary>
 /// Crosshair helpers; both do nothing on the lark2 headset.
@@ -7,6 +7,43 @@ using BaseAPI;
 public class VelbebexInput
 {
     public static bool isshowcontroller = false;
+
+    /// <summary>
+    /// The headset keys come through the input manager's buttons and the arrow keys.
+    /// </summary>
+    public static bool GetKeyDown(PicoKeyCode key)
+    {
+        switch (key)
+        {
+            case PicoKeyCode.SUBMIT:
+                return Input.GetButtonDown("Submit");
+            case PicoKeyCode.CANCEL:
+                return Input.GetButtonDown("Cancel");
+            case PicoKeyCode.RECENTER:
+                return Input.GetButtonDown("Recenter");
+            case PicoKeyCode.UP:
+                return Input.GetKeyDown(KeyCode.UpArrow);
+            case PicoKeyCode.DOWN:
+                return Input.GetKeyDown(KeyCode.DownArrow);
+            case PicoKeyCode.LEFT:
+                return Input.GetKeyDown(KeyCode.LeftArrow);
+            case PicoKeyCode.RIGHT:
+                return Input.GetKeyDown(KeyCode.RightArrow);
+            case PicoKeyCode.LOCKSCREEN:
+                return Input.GetKeyDown(KeyCode.L);
+        }
+        return false;
+    }
+
+    public static float GetAxis(VelbebexDirection direction)
+    {
+        return Input.GetAxis(direction.ToString());
+    }
+
+    public static void Recenter()
+    {
+        InputManager.instance.Recenter();
+    }
     public static void LockScreen()
     {
 

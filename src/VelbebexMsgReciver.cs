@@ -2,8 +2,6 @@ using static SDKNative;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PVR;
-using PVR.ButtonWarn;
 
 
 /// <summary>
@@ -445,7 +443,7 @@ public class VelbebexMsgReciver : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Q))
         {
-            PVR.MoreManage.Instance.Show();
+            MoreManage.Instance.Show();
         }
         if (Input.GetKeyDown(KeyCode.Z))
         {
@@ -464,13 +462,13 @@ public class VelbebexMsgReciver : MonoBehaviour
             {
                 SceneManager.SetCommonType(SceneManager.CommonTypePrefabs.LarkVolume);
                 SceneManager.instance.CreatCommonPrefab().transform.FindChild("LarkHeadSet").
-                    GetComponent<PVR.ButtonWarn.larkVolumeAjust>().show(curvolume);
+                    GetComponent<larkVolumeAjust>().show(curvolume);
             }
             else
             {
                 Home_Manager.Instance.volumeChanged.SetActive(true);
                 Home_Manager.Instance.volumeChanged.transform.FindChild("LarkHeadSet")
-                    .GetComponent<PVR.ButtonWarn.larkVolumeAjust>().show(curvolume);
+                    .GetComponent<larkVolumeAjust>().show(curvolume);
             }
         }
     }

@@ -149,7 +149,7 @@ public class VideoFormat : MonoBehaviour
     /// </summary>
     public void Native_GetAction(string action)
     {
-        PicoDebug.Log("[dawn player] Native_GetAction_home");
+        VelbebexDebug.Log("[dawn player] Native_GetAction_home");
 
         // An unknown code sets no player type, yet the scene is still created with whatever type
         // was set before.

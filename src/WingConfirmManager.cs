@@ -26,7 +26,7 @@ public class WingConfirmManager : SingleTon<WingConfirmManager>
         GameObject gameObject = GameObject.Find("UI Root");
         if (gameObject == null)
         {
-            PicoDebug.LogError("UI Root not exist");
+            VelbebexDebug.LogError("UI Root not exist");
             return;
         }
 
@@ -88,7 +88,7 @@ public class WingConfirmManager : SingleTon<WingConfirmManager>
         GameObject gameObject = GameObject.Find("UI Root");
         if (gameObject == null)
         {
-            PicoDebug.LogError("UI Root not exist");
+            VelbebexDebug.LogError("UI Root not exist");
             return;
         }
 

@@ -39,7 +39,7 @@ public class reLoadPlayer : MonoBehaviour
 			
 			AnimationManager.DOLocalMoveZ (go, -50, 0.3f);
 			rectGo.SetActive (true);
-			PicoInput.SetCrosshairActive(true);
+			VelbebexInput.SetCrosshairActive(true);
 			SDKNative.instance.setHamingBirdShow (true);
 			
 		} else {
@@ -55,7 +55,7 @@ public class reLoadPlayer : MonoBehaviour
 	}
 	public void OnReload_key(GameObject go)
 	{
-		PicoData.erroState = false;
+		VelbebexData.erroState = false;
 		// The reload handlers run before clearEvent, so they fire once and are then dropped.
 		OnReload ();
 		clearEvent ();
@@ -69,7 +69,7 @@ public class reLoadPlayer : MonoBehaviour
 		// The error flag is reset after the object is destroyed. Code run by OnPlayerBack still
 		// sees it as true.
 		UnityEngine.Object.DestroyImmediate(this.gameObject);
-		PicoData.erroState = false;
+		VelbebexData.erroState = false;
 	}
 	public void clearEvent() {
 		OnReload = () => { };

@@ -25,7 +25,7 @@ public class restart : MonoBehaviour {
 
 			if (ishover) {
 				
-				PicoInput.SetCrosshairActive(true);
+				VelbebexInput.SetCrosshairActive(true);
 				SDKNative.instance.setHamingBirdShow(true);
 			}
 		};
@@ -33,7 +33,7 @@ public class restart : MonoBehaviour {
 		UIEventListener.Get (Back_click).onHover = delegate(GameObject go, bool ishover) {
 			
 			if (ishover) {
-				PicoInput.SetCrosshairActive(true);
+				VelbebexInput.SetCrosshairActive(true);
 				SDKNative.instance.setHamingBirdShow(true);
 			}
 		};

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.Xml;
 using DG.Tweening;
 using BestHTTP;
 using System;
@@ -19,7 +18,7 @@ public class userLogin : MonoBehaviour {
 		texture0 = new Texture2D(512, 256, UnityEngine.TextureFormat.ETC_RGB4, true); 
 		string userInfoString = SDKNative.DeviceAPI.GetUserInfo();
 		UserData.initUserInfo(userInfoString);
-		if(UserData.IsLogin){
+		if(UserData.IsUserLogin){
 			SetUserInfo();
 			LoadTexture(UserData.Picture);
 		}else{

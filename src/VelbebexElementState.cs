@@ -1,7 +1,7 @@
 /// <summary>
 /// UNKNOWN is 0 and is the default for an uninitialised field.
 /// </summary>
-public enum PicoElementState
+public enum VelbebexElementState
 {
 	UNKNOWN,
 	ACTIVE,

@@ -1,7 +1,7 @@
 /// <summary>
 /// Horizontal is 0, and Vertical is 1.
 /// </summary>
-public enum PicoDirection
+public enum VelbebexDirection
 {
 	Horizontal,
 	Vertical

@@ -6,14 +6,13 @@ using com.unity3d.player;
 using Device;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>Boots the app on the Android platform with the launcher's action.</summary>
     public static void Start(string action)
     {
         Engine.platform = RuntimePlatform.Android;
         VelbebexDebug.EnableLog = true;
-        UnityPlayer.currentActivity = new VideoActivity();
         UnityPlayer.currentActivity.launchAction = action;
         Register();
         Engine.LoadScene(0);
@@ -32,10 +31,10 @@ public static class Scenes
         SceneManager manager = Child(root, "SceneManager").AddComponent<SceneManager>();
         Serialize(manager, "_scenePrefabs", new SceneManager.VelbebexScenePrefabs[]
         {
-            ScenePrefab(SceneManager.SceneTypePrefabs.movie, Engine.Prefab("MovieScreen", null)),
-            ScenePrefab(SceneManager.SceneTypePrefabs.player, Engine.Prefab("Main", null)),
-            ScenePrefab(SceneManager.SceneTypePrefabs.detail, Engine.Prefab("Details", null)),
-            ScenePrefab(SceneManager.SceneTypePrefabs.search, Engine.Prefab("SearchScreen", null)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.movie, Engine.Prefab("MovieScreen", BuildLobby)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.player, Engine.Prefab("Main", BuildPlayer)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.detail, Engine.Prefab("Details", BuildDetail)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.search, Engine.Prefab("SearchScreen", BuildSearch)),
             ScenePrefab(SceneManager.SceneTypePrefabs.lark2_reset, Engine.Prefab("lark2_reset", null)),
             ScenePrefab(SceneManager.SceneTypePrefabs.lark2_guide, Engine.Prefab("lark2_guide", null)),
         });
@@ -72,7 +71,7 @@ public static class Scenes
         rig.lark2pad = Child(controller, "lark2pad");
     }
 
-    static GameObject Child(GameObject parent, string name)
+    public static GameObject Child(GameObject parent, string name)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent.transform, false);

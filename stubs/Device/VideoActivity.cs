@@ -20,6 +20,8 @@ namespace Device
         public bool wlanAllow = true;
         public readonly Dictionary<string, string> settings = new Dictionary<string, string>();
         public string inputManagerObject;
+        /// <summary>What the app asked of the device, as "name(arg, ...)", for a run or a test to read.</summary>
+        public readonly List<string> calls = new List<string>();
         bool launched;
 
         public VideoActivity()
@@ -30,6 +32,17 @@ namespace Device
         static string Setting(string name, string fallback)
         {
             return Environment.GetEnvironmentVariable(name) ?? fallback;
+        }
+
+        void Record(string name, params object[] args)
+        {
+            calls.Add(name + "(" + string.Join(", ", args) + ")");
+        }
+
+        /// <summary>A native message to the object registered with setInputManagerObject.</summary>
+        public void Send(string method, string arg)
+        {
+            UnityPlayer.UnitySendMessage(inputManagerObject, method, arg);
         }
 
         public void setInputManagerObject(string name)

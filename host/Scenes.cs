@@ -41,14 +41,37 @@ public static partial class Scenes
         Serialize(manager, "_commonPrefabs", new SceneManager.VelbebexCommonPrefabs[]
         {
             CommonPrefab(SceneManager.CommonTypePrefabs.Home, Engine.Prefab("Home", go => Child(go, "UI Root"))),
-            CommonPrefab(SceneManager.CommonTypePrefabs.LarkVolume, Engine.Prefab("LarkVolume", null)),
-            CommonPrefab(SceneManager.CommonTypePrefabs.VolumeAjust, Engine.Prefab("VolumeAjust", null)),
+            CommonPrefab(SceneManager.CommonTypePrefabs.LarkVolume, Engine.Prefab("LarkVolume", go => LarkHeadSet(go))),
+            CommonPrefab(SceneManager.CommonTypePrefabs.VolumeAjust, Engine.Prefab("VolumeAjust", BuildVolumeAjust)),
             CommonPrefab(SceneManager.CommonTypePrefabs.Camera, Engine.Prefab("Camera", null)),
         });
         Child(root, "VelbebexInitData").AddComponent<VelbebexInitData>();
         Child(root, "VelbebexMsgReciver").AddComponent<VelbebexMsgReciver>();
         Child(root, "InputManager").AddComponent<InputManager>();
         BuildRig(Child(root, "SDKNative"));
+    }
+
+    // The volume overlays: the phone's volume bar and the lark headset's volume steps.
+    static void BuildVolumeAjust(GameObject go)
+    {
+        VolumeStatusChange change = go.AddComponent<VolumeStatusChange>();
+        change.shoujiAjust = Child(go, "shoujiAjust");
+        change.shoujiAjust.AddComponent<UIPanel>();
+        change.shoujiAjust.AddComponent<volumeManager>();
+        Child(change.shoujiAjust, "bar").AddComponent<UISprite>();
+        change.larkHeadSet = LarkHeadSet(go);
+    }
+
+    static GameObject LarkHeadSet(GameObject parent)
+    {
+        GameObject go = Child(parent, "LarkHeadSet");
+        larkVolumeAjust lark = go.AddComponent<larkVolumeAjust>();
+        lark.LarkHeadSetPic = Child(go, "LarkHeadSetPic");
+        lark.LarkHeadSetPic.AddComponent<UIPanel>();
+        lark.bgTexture = Child(lark.LarkHeadSetPic, "bg");
+        lark.bgTexture.AddComponent<UITexture>();
+        lark.dot = Child(lark.LarkHeadSetPic, "dot");
+        return go;
     }
 
     // The headset rig: the head camera (with the UI camera) carries the gaze dot; the lark2 controller

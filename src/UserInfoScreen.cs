@@ -253,8 +253,7 @@ public class UserInfoScreen : MonoBehaviour,IMsgHandle
 		{
 			LeftIcon.GetComponent<UISprite>().spriteName = "volume_small";
 			RightIcon.GetComponent<UISprite>().spriteName = "volume_big";
-			// The volume is read into the shared VolumeAdjustment.Volume, which the VolumeChanged
-			// handler also reads.
+			// The volume is read into the shared VolumeAdjustment.Volume.
 			VolumeAdjustment.Volume=SDKNative.DeviceAPI.GetVolume();
 			progressSlider.value = VolumeAdjustment.Volume;
 			ProgressText.text = Mathf.RoundToInt(progressSlider.value*100)+"%";
@@ -512,7 +511,7 @@ public class UserInfoScreen : MonoBehaviour,IMsgHandle
                         userSettingState = 4;
                         SetSettingState(userSettingState);
                     }
-                    progressSlider.value = VolumeAdjustment.Volume;
+                    progressSlider.value = VelbebexData.currentVolume;
                     ProgressText.text = Mathf.RoundToInt(progressSlider.value * 100) + "%";
 
                 break;

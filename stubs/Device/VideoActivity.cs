@@ -5,6 +5,7 @@
 // Not the device's code.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using com.unity3d.player;
 
 namespace Device
@@ -42,6 +43,7 @@ namespace Device
         /// <summary>A native message to the object registered with setInputManagerObject.</summary>
         public void Send(string method, string arg)
         {
+            if (inputManagerObject == null) return;
             UnityPlayer.UnitySendMessage(inputManagerObject, method, arg);
         }
 
@@ -59,8 +61,17 @@ namespace Device
         public bool isWlanAllow() { return wlanAllow; }
         public float getVolume() { return volume; }
         public float getBrightness() { return brightness; }
-        public void setVolume(float value) { volume = Math.Clamp(value, 0f, 1f); }
-        public void setBrightness(float value) { brightness = Math.Clamp(value, 0f, 1f); }
+        /// <summary>The device reports each new volume and brightness to the app.</summary>
+        public void setVolume(float value)
+        {
+            volume = Math.Clamp(value, 0f, 1f);
+            Send("Native_SendVolumeToUnity", volume.ToString(CultureInfo.InvariantCulture));
+        }
+        public void setBrightness(float value)
+        {
+            brightness = Math.Clamp(value, 0f, 1f);
+            Send("Native_SendBrightnessToUnity", brightness.ToString(CultureInfo.InvariantCulture));
+        }
         public void adjustVolume(bool up) { setVolume(volume + (up ? 0.1f : -0.1f)); }
         public void adjustBrightness(bool up) { setBrightness(brightness + (up ? 0.1f : -0.1f)); }
         public string readSetting(string key) { string v; return settings.TryGetValue(key, out v) ? v : ""; }

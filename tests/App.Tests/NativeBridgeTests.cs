@@ -1,0 +1,200 @@
+using System.Linq;
+using ContentService;
+using UnityEngine;
+using Xunit;
+
+public class NativeBridgeTests : ServiceTest
+{
+    static string ToastText()
+    {
+        GameObject toast = SingleTon<WingToastManager>.Instance.ToastGameobj;
+        return toast == null ? null : toast.GetComponent<ToastScreen>().mLabel.text;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        return Scenes.Child(parent, name);
+    }
+
+    // The header of the lobby's user panel, with the children UserInfoScreen looks up.
+    static UserInfoScreen UserInfo()
+    {
+        GameObject root = new GameObject("UI Root");
+        GameObject go = Child(root, "UserInfoScreen");
+        go.SetActive(false);
+        UserInfoScreen screen = go.AddComponent<UserInfoScreen>();
+        screen.Bluetooth = Child(go, "Bluetooth").AddComponent<UISprite>();
+        screen.Wifi = Child(go, "Wifi").AddComponent<UISprite>();
+        screen.SystemTime = Child(go, "SystemTime").AddComponent<UILabel>();
+        screen.Battery = Child(go, "Battery").AddComponent<UISprite>();
+        screen.BatteryProgress = Child(go, "BatteryProgress").AddComponent<UISprite>();
+        screen.ProfilePicture = Child(go, "ProfilePicture");
+        screen.ProfilePicture.AddComponent<UITexture>();
+        screen.UnloginPic = Child(go, "UnloginPic");
+        screen.UserName = Child(go, "UserName").AddComponent<UILabel>();
+        screen.UserScore = Child(go, "UserScore").AddComponent<UILabel>();
+        screen.ProgressText = Child(go, "ProgressText").AddComponent<UILabel>();
+        screen.Vip = Child(go, "Vip");
+        foreach (string name in new[] { "Myopia", "Brightness", "Volume", "Camera", "Calibration", "BackBtn" })
+            typeof(UserInfoScreen).GetField(name).SetValue(screen, Child(go, name));
+        screen.LeftIcon = Child(go, "LeftIcon");
+        screen.LeftIcon.AddComponent<UISprite>();
+        screen.RightIcon = Child(go, "RightIcon");
+        screen.RightIcon.AddComponent<UISprite>();
+        screen.SliderProgressBar = Child(go, "SliderProgressBar");
+        screen.SliderProgressBar.AddComponent<BoxCollider>();
+        Child(screen.SliderProgressBar, "Slider").AddComponent<UISlider>();
+        go.SetActive(true);
+        return screen;
+    }
+
+    static void Click(GameObject go)
+    {
+        UICamera.Notify(go, "OnClick", null);
+    }
+
+    [Fact]
+    public void LaunchActionAtRunTimeOpensThePlayer()
+    {
+        Scenes.Start("0");
+        RunUntil(() => SceneManager.instance.currentScene == SceneManager.SceneTypePrefabs.movie);
+
+        Device.Send("Native_SendPlayerTypeToUnity", "360Video");
+        RunUntil(() => SceneManager.instance.currentScene == SceneManager.SceneTypePrefabs.player);
+        Assert.Equal(PlayerType.Player360, PlayerMain.playertype);
+
+        // The same player type again only tells the device that Unity is ready.
+        Device.Send("Native_GetAction", "3");
+        RunUntil(() => Device.calls.Contains("SetUnityReady()"));
+        Device.Send("Native_GetAction", "1");
+        RunUntil(() => PlayerMain.playertype == PlayerType.Player3D);
+        Assert.Single(Device.calls, "SetUnityReady()");
+    }
+
+    [Theory]
+    [InlineData("0", false)]
+    [InlineData("2", true)]
+    public void UserInfoComesFromTheDevice(string vipLevel, bool vip)
+    {
+        Device.userName = "Alice";
+        Device.token = "token-alice";
+        Device.score = "120";
+        Device.vipLevel = vipLevel;
+        Device.avatar = ContentServer.BaseUrl + "images/alice.png";
+        Scenes.Start("0");
+        RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
+        UserInfoScreen screen = UserInfo();
+        RunUntil(() => screen.ProfilePicture.GetComponent<UITexture>().mainTexture != null);
+
+        Assert.Equal("Alice", screen.UserName.text);
+        Assert.Equal("120 积分", screen.UserScore.text);
+        Assert.Equal(vip, screen.Vip.activeSelf);
+        Assert.False(screen.UnloginPic.activeSelf);
+        Assert.Equal(4, screen.ProfilePicture.GetComponent<UITexture>().mainTexture.width);
+
+        Device.ChangeToken("token-bob");
+        RunUntil(() => UserData.Token == "token-bob");
+    }
+
+    // A user info without a token is a signed-out user: a tap on the name asks to sign in.
+    [Fact]
+    public void UserWithoutTokenIsSignedOut()
+    {
+        Device.userName = "Alice";
+        GameObject root = new GameObject("UI Root");
+        GameObject go = Child(root, "userLogin");
+        go.SetActive(false);
+        userLogin badge = go.AddComponent<userLogin>();
+        badge.UserName = Child(go, "UserName").AddComponent<UILabel>();
+        badge.UnloginPic = Child(go, "UnloginPic");
+        badge.ProfilePicture = Child(go, "ProfilePicture");
+        badge.Vip = Child(go, "Vip");
+        go.SetActive(true);
+        Engine.Frame();
+
+        Assert.False(UserData.IsUserLogin);
+        Click(badge.UserName.gameObject);
+        Assert.Equal("Profile_ToLogin", ToastText());
+    }
+
+    [Fact]
+    public void SettingsPanelChangesTheDevice()
+    {
+        Scenes.Start("0");
+        RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
+        UserInfoScreen screen = UserInfo();
+        Engine.Frame();
+
+        Click(screen.Brightness);
+        Assert.Equal("50%", screen.ProgressText.text);
+        Click(screen.RightIcon);
+        RunUntil(() => screen.ProgressText.text == "60%");
+        Assert.Equal(0.6f, Device.brightness, 3);
+
+        Click(screen.Volume);
+        Assert.Equal("50%", screen.ProgressText.text);
+        Click(screen.LeftIcon);
+        RunUntil(() => screen.ProgressText.text == "40%");
+        Assert.Equal(0.4f, Device.volume, 3);
+    }
+
+    [Fact]
+    public void StatusIconsFollowTheDevice()
+    {
+        Device.batteryStatus = 0;
+        Device.batteryLevel = 0.57f;
+        Device.networkType = 1;
+        Scenes.Start("0");
+        RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
+        UserInfoScreen screen = UserInfo();
+        Engine.Frame();
+        Assert.Equal(0.57f, screen.BatteryProgress.fillAmount, 3);
+        Assert.Equal("wi-fi_close", screen.Wifi.spriteName);
+        Assert.Equal("Bluetooth_open", screen.Bluetooth.spriteName);
+
+        Device.ChangeBattery(1, 0.6f);
+        Device.ChangeNetwork(2);
+        Device.ChangeBluetooth(false);
+        RunUntil(() => screen.Battery.spriteName == "ic_player_stat_charging");
+        RunUntil(() => screen.Wifi.spriteName == "wi-fi_3" && screen.Bluetooth.spriteName == "Bluetooth_close");
+        Assert.Equal(60, VelbebexData.currentBatteryLevel);
+    }
+
+    // The lark headset's volume 0..15 shows as one of seven steps, 3 in the middle.
+    [Theory]
+    [InlineData("14", 3)]
+    [InlineData("2", -2)]
+    [InlineData("99", 0)]
+    public void LarkVolumeShowsItsStep(string volume, int offset)
+    {
+        Scenes.Start("0");
+        RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
+        Device.Send("VolumeChange", volume);
+        RunUntil(() => GameObject.Find("LarkVolume(Clone)") != null);
+        Transform dot = GameObject.Find("LarkVolume(Clone)").transform.Find("LarkHeadSet/LarkHeadSetPic/dot");
+        Assert.Equal(100 * 0.88f / 7 * offset, dot.localPosition.x, 3);
+    }
+
+    [Fact]
+    public void DeviceBackButtonQuits()
+    {
+        Scenes.Start("0");
+        RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
+        Device.PressBack();
+        RunUntil(() => Engine.quitRequested);
+    }
+
+    [Fact]
+    public void AnalyticsEventsReachTheDevice()
+    {
+        Scenes.Start("0");
+        RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
+        SingletonForInstance<MovieData>.Instance.PlayModel = new HistoryModel();
+        SingletonForInstance<MovieData>.Instance.PlayModel.Mid = "7";
+        SingletonForInstance<MovieData>.Instance.PlayModel.Title = "Alps";
+        Device.Send("Native_SendNonFluencyToUnity", "");
+        RunUntil(() => Device.calls.Count > 0);
+        Assert.Equal("OnClickEvent(playError, nonfluency, {\"list\":[{\"id\":\"mid\",\"value\":\"7\"},{\"id\":\"name\",\"value\":\"Alps\"}]})",
+            Device.calls.Last());
+    }
+}

@@ -46,7 +46,8 @@ public static partial class Scenes
             CommonPrefab(SceneManager.CommonTypePrefabs.Camera, Engine.Prefab("Camera", null)),
         });
         Child(root, "VelbebexInitData").AddComponent<VelbebexInitData>();
-        Child(root, "VelbebexMsgReciver").AddComponent<VelbebexMsgReciver>();
+        // The device sends the voice recognizer's result to the receiver it registered, as GetVoiceResultFromAndroid.
+        Child(root, "VelbebexMsgReciver").AddComponent<VelbebexMsgReciver>().gameObject.AddComponent<GetVoiceResult>();
         Child(root, "InputManager").AddComponent<InputManager>();
         BuildRig(Child(root, "SDKNative"));
     }

@@ -185,6 +185,7 @@ public class WingVideoDataManager : SingleTon<WingVideoDataManager> {
 				case "GetThemeVideo":
 					DispatchGetThemeVideo (key, result);
 					break;
+				case "getHotSearchMedia":
 				case "VoiceSearch":
 					DispatchGetVoiceSearchData(key, result);
 					break;

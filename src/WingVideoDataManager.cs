@@ -222,6 +222,9 @@ public class WingVideoDataManager : SingleTon<WingVideoDataManager> {
 		if(succeess)
 		{
 			page = new HomePage(jd);
+			// Kept for LeftCategoryManager.OnMsgError, which rebuilds the menu from it when the
+			// service can't be reached.
+			PlayerPrefs.SetString("category", result);
 		}
         if (OnGetCategory != null)
         {

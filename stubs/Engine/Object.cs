@@ -278,10 +278,11 @@ namespace UnityEngine
         {
             if (name.Contains("/"))
             {
-                string path = name.TrimStart('/');
+                // "/a/b" starts at a root; "a/b" (or "a/b/") is b below an a anywhere.
+                string path = name.Trim('/');
                 int slash = path.IndexOf('/');
                 string rootName = slash < 0 ? path : path.Substring(0, slash);
-                foreach (GameObject root in Engine.roots.ToArray())
+                foreach (GameObject root in name.StartsWith("/") ? Engine.roots.ToArray() : new List<GameObject>(Engine.SceneObjects()).ToArray())
                 {
                     if (root.name != rootName || !root.activeInHierarchy) continue;
                     if (slash < 0) return root;
@@ -355,7 +356,8 @@ namespace UnityEngine
             foreach (Component c in ActiveBehaviours()) ((Behaviour)c).Deactivate(false);
             List<GameObject> all = new List<GameObject>(Tree());
             foreach (GameObject go in all)
-                foreach (Component c in go.components)
+                // An OnDestroy may add a component (UIEventListener.Get does).
+                foreach (Component c in go.components.ToArray())
                 {
                     Behaviour b = c as Behaviour;
                     if (b != null && b.awoken) Reflect.Call(b, "OnDestroy", null);

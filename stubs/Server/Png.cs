@@ -1,6 +1,6 @@
 // Replacement for the app's content web service, not the service's own code: the pictures behind
-// its image links. Each is a valid 4x4 RGB PNG drawn here, its colour taken from the name, so
-// different posters differ and no image file is shipped.
+// its image links. Each is a valid 16x16 RGB PNG drawn here (the app takes 8x8 or less for a broken
+// image), its colour taken from the name, so different posters differ and no image file is shipped.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -10,7 +10,7 @@ namespace ContentService
 {
     public static class Png
     {
-        const int Size = 4;
+        const int Size = 16;
         static uint[] crcTable;
 
         public static byte[] Make(string name)

@@ -42,7 +42,7 @@ public abstract class AppTest : IDisposable
     }
 
     // SingleTon<T>, SingletonForInstance<T> and the native bridge keep statics between tests.
-    static void ForgetSingletons()
+    protected static void ForgetSingletons()
     {
         foreach (Type t in typeof(SceneManager).Assembly.GetTypes())
         {

@@ -108,7 +108,6 @@ public static partial class Scenes
             }
             ScrollRowView rowView = row.AddComponent<ScrollRowView>();
             Serialize(rowView, "mScrollItems", items);
-            Serialize(rowView, "type", 0);
         }
         // The downloads' list (its DownloadPoster rows belong to the local videos' prefab work).
         manager.mDownloadPosterItems = new List<DownloadPoster>();

@@ -233,7 +233,8 @@ public class LobbyTests : ServiceTest
     [Fact]
     public void UnknownTokenShowsTheLostLoginToast()
     {
-        Device.userInfo = "{\"UserName\": \"eve\", \"Token\": \"token-eve\"}";
+        Device.userName = "eve";
+        Device.token = "token-eve";
         Scenes.Start("0");
         RunUntil(() => ToastText() != null);
 

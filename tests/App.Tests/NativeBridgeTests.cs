@@ -90,7 +90,7 @@ public class NativeBridgeTests : ServiceTest
         Assert.Equal("120 积分", screen.UserScore.text);
         Assert.Equal(vip, screen.Vip.activeSelf);
         Assert.False(screen.UnloginPic.activeSelf);
-        Assert.Equal(4, screen.ProfilePicture.GetComponent<UITexture>().mainTexture.width);
+        Assert.Equal(16, screen.ProfilePicture.GetComponent<UITexture>().mainTexture.width);
 
         Device.ChangeToken("token-bob");
         RunUntil(() => UserData.Token == "token-bob");

@@ -19,6 +19,9 @@ public abstract class AppTest : IDisposable
         Engine.persistentDataPath = Path.Combine(Path.GetTempPath(), "app-tests-" + Guid.NewGuid().ToString("N"));
         ForgetSingletons();
         UnityPlayer.currentActivity = new VideoActivity();
+        // Statics of the app that outlive a launch.
+        UserData.clearUserInfo();
+        VelbebexData.HMD = BaseAPI.hmdType.unknown;
     }
 
     public virtual void Dispose()

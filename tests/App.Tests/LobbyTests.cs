@@ -19,9 +19,6 @@ public class LobbyTests : ServiceTest
 
     public override void Dispose()
     {
-        // Statics of the app that outlive a launch.
-        UserData.clearUserInfo();
-        VelbebexData.HMD = BaseAPI.hmdType.unknown;
         if (dataFile != null) ContentServer.Start(ContentServer.Port, ContentServer.DefaultDataFile);
         base.Dispose();
     }

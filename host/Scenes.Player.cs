@@ -1,7 +1,7 @@
 // The prefab of the player, as SceneManager instantiates it: "player" holds "Main" (PlayerMain), the
 // "UI" with its "UI Root" (UIManager, the status bar, home_Panel with NewController and the panels),
 // and the screens, backdrops and common controls PlayerMain and NewController instantiate beside them.
-// Also the lark2 guide and reset screens and the Camera common prefab. Only what the code looks up.
+// Also the lark2 guide and reset scene prefabs and the Camera common prefab. Only what the code looks up.
 using System;
 using UnityEngine;
 
@@ -189,6 +189,59 @@ public static partial class Scenes
 
         CountDown countDown = Panel<CountDown>(panel, "CountDown");
         countDown.text = Label(countDown.gameObject, "text");
+
+        // The confirm dialog that the player's error prompts load (WingConfirmManager).
+        Engine.resources["UI/ConfirmScreen"] = Engine.Prefab("ConfirmScreen", c =>
+        {
+            ConfirmScreen confirm = c.AddComponent<ConfirmScreen>();
+            confirm.ConfirmBtn = Option(c, "confirm");
+            confirm.CancelBtn = Option(c, "cancel");
+            confirm.TextLabel = Label(c, "text");
+            confirm.TextLabel1 = Label(c, "text1");
+        });
+    }
+
+    // The lark2 controller tutorial: four pages, the third left with a HOME long-press.
+    static void BuildLark2Guide(GameObject go)
+    {
+        Lark2Instruction guide = go.AddComponent<Lark2Instruction>();
+        FirstPageManager first = Child(go, "first").AddComponent<FirstPageManager>();
+        first.controller = Child(first.gameObject, "controller");
+        first.Label1 = Label(first.gameObject, "app").gameObject;
+        first.Label2 = Label(first.gameObject, "touchpad").gameObject;
+        first.Label3 = Label(first.gameObject, "home").gameObject;
+        first.appbutton = Add(Child(first.gameObject, "appButton"), typeof(UIButton));
+        first.touchpadButton = Add(Child(first.gameObject, "touchpadButton"), typeof(UIButton));
+        first.homeButton = Add(Child(first.gameObject, "homeButton"), typeof(UIButton));
+        SecondPageManager second = Child(go, "second").AddComponent<SecondPageManager>();
+        second.controller = Child(second.gameObject, "controller");
+        second.Label1 = Label(second.gameObject, "volumeUp").gameObject;
+        second.Label2 = Label(second.gameObject, "volumeDown").gameObject;
+        second.VolumeUp = Add(Child(second.gameObject, "volumeUpButton"), typeof(UIButton));
+        second.VolumeDown = Add(Child(second.gameObject, "volumeDownButton"), typeof(UIButton));
+        guide.first = first.gameObject;
+        guide.second = second.gameObject;
+        guide.third = Child(go, "third");
+        Child(guide.third, "circle").AddComponent<lark2recent_circle>();
+        guide.fourth = Child(go, "fourth");
+        guide.pageDots = Child(go, "pageDots");
+        guide.instruction = Label(go, "instruction");
+    }
+
+    // The screen shown first on a lark2 headset after the tutorial: a HOME long-press leaves it.
+    static void BuildLark2Reset(GameObject go)
+    {
+        Child(go, "circle").AddComponent<lark2recent_circle>();
+    }
+
+    // The camera see-through: the rear camera's preview (a renderer) and its hint.
+    static void BuildCamera(GameObject go)
+    {
+        CameraManager camera = go.AddComponent<CameraManager>();
+        camera.GoAndroid = Engine.Prefab("CameraAndroid", p => p.AddComponent<MeshRenderer>());
+        camera.GoIOS = Engine.Prefab("CameraIOS", p => p.AddComponent<MeshRenderer>());
+        camera.toast = Child(go, "toast");
+        camera.toast.SetActive(false);
     }
 
     static PlayerMain.Screen PlayerScreen(PlayerType type, string name)

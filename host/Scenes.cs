@@ -35,15 +35,15 @@ public static partial class Scenes
             ScenePrefab(SceneManager.SceneTypePrefabs.player, Engine.Prefab("Main", BuildPlayer)),
             ScenePrefab(SceneManager.SceneTypePrefabs.detail, Engine.Prefab("Details", BuildDetail)),
             ScenePrefab(SceneManager.SceneTypePrefabs.search, Engine.Prefab("SearchScreen", BuildSearch)),
-            ScenePrefab(SceneManager.SceneTypePrefabs.lark2_reset, Engine.Prefab("lark2_reset", null)),
-            ScenePrefab(SceneManager.SceneTypePrefabs.lark2_guide, Engine.Prefab("lark2_guide", null)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.lark2_reset, Engine.Prefab("lark2_reset", BuildLark2Reset)),
+            ScenePrefab(SceneManager.SceneTypePrefabs.lark2_guide, Engine.Prefab("lark2_guide", BuildLark2Guide)),
         });
         Serialize(manager, "_commonPrefabs", new SceneManager.VelbebexCommonPrefabs[]
         {
             CommonPrefab(SceneManager.CommonTypePrefabs.Home, Engine.Prefab("Home", go => Child(go, "UI Root"))),
             CommonPrefab(SceneManager.CommonTypePrefabs.LarkVolume, Engine.Prefab("LarkVolume", null)),
             CommonPrefab(SceneManager.CommonTypePrefabs.VolumeAjust, Engine.Prefab("VolumeAjust", null)),
-            CommonPrefab(SceneManager.CommonTypePrefabs.Camera, Engine.Prefab("Camera", null)),
+            CommonPrefab(SceneManager.CommonTypePrefabs.Camera, Engine.Prefab("Camera", BuildCamera)),
         });
         Child(root, "VelbebexInitData").AddComponent<VelbebexInitData>();
         Child(root, "VelbebexMsgReciver").AddComponent<VelbebexMsgReciver>();

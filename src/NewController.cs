@@ -60,7 +60,7 @@ public class NewController : PlayerControllerBase
     /// </summary>
     public void OnUp()
     {
-        if (UIManager.Instance.panelType == UIManager.PanelType.Procontroller || UIManager.Instance.panelType == UIManager.PanelType.Home || UIManager.Instance.panelType == UIManager.PanelType.More)
+        if (UIManager.Instance.panelType == UIManager.PanelType.None || UIManager.Instance.panelType == UIManager.PanelType.Home || UIManager.Instance.panelType == UIManager.PanelType.More)
         {
             initScreenScaleValue *= 1.05f;
             if (initScreenScaleValue > 2.1f)
@@ -90,7 +90,7 @@ public class NewController : PlayerControllerBase
     /// </summary>
     public void OnDown()
     {
-        if (UIManager.Instance.panelType == UIManager.PanelType.Procontroller || UIManager.Instance.panelType == UIManager.PanelType.Home || UIManager.Instance.panelType == UIManager.PanelType.More)
+        if (UIManager.Instance.panelType == UIManager.PanelType.None || UIManager.Instance.panelType == UIManager.PanelType.Home || UIManager.Instance.panelType == UIManager.PanelType.More)
         {
             initScreenScaleValue *= 0.95f;
             if (initScreenScaleValue > 2.1f)
@@ -138,7 +138,7 @@ public class NewController : PlayerControllerBase
         // press is not over a UI object.
         if (!isfirst)
         {
-            if (UIManager.Instance.panelType == UIManager.PanelType.Procontroller && !UIManager.Instance.isShowPanel && !SceneManager.instance.IsCameraOpen && !VelbebexData.LockingState && VelbebexData.HMD != BaseAPI.hmdType.unknown)
+            if (UIManager.Instance.panelType == UIManager.PanelType.None && !UIManager.Instance.isShowPanel && !SceneManager.instance.IsCameraOpen && !VelbebexData.LockingState && VelbebexData.HMD != BaseAPI.hmdType.unknown)
             {
 
                 UIManager.Instance.Button_ShowOnclick();
@@ -151,7 +151,7 @@ public class NewController : PlayerControllerBase
             {
                 lockingManage.Instance.setView();
             }
-            else if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller && InputManager.instance.hovergameobject == null && VelbebexData.HMD != BaseAPI.hmdType.unknown)
+            else if (UIManager.Instance.panelType != UIManager.PanelType.None && InputManager.instance.hovergameobject == null && VelbebexData.HMD != BaseAPI.hmdType.unknown)
             {
                 UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 isfirst = true;
@@ -436,7 +436,7 @@ public class NewController : PlayerControllerBase
                 }
 
                 SwitchLigth(true);
-                if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller){
+                if (UIManager.Instance.panelType != UIManager.PanelType.None){
                     UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 }
                 VelbebexData.showController = false;
@@ -609,7 +609,7 @@ public class NewController : PlayerControllerBase
             case MsgID.PVR_CODEC_ERROR_URL_DECODE:
                 SwitchLigth(true);
                 DestroyCommonContrrol();
-                if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller)
+                if (UIManager.Instance.panelType != UIManager.PanelType.None)
                 {
                     UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 }
@@ -626,7 +626,7 @@ public class NewController : PlayerControllerBase
             case MsgID.PVR_CODEC_ERROR_WLAN:
                 SwitchLigth(true);
                 DestroyCommonContrrol();
-                if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller)
+                if (UIManager.Instance.panelType != UIManager.PanelType.None)
                 {
                     UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 }
@@ -643,7 +643,7 @@ public class NewController : PlayerControllerBase
             case MsgID.PVR_CODEC_ERROR_VIDEO_NOT_EXIST:
                 SwitchLigth(true);
                 DestroyCommonContrrol();
-                if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller)
+                if (UIManager.Instance.panelType != UIManager.PanelType.None)
                 {
                     UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 }
@@ -660,7 +660,7 @@ public class NewController : PlayerControllerBase
             case MsgID.PVR_CODEC_ERROR_SEAGULL_PC_OFF:
                 SwitchLigth(true);
                 DestroyCommonContrrol();
-                if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller)
+                if (UIManager.Instance.panelType != UIManager.PanelType.None)
                 {
                     UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 }
@@ -707,7 +707,7 @@ public class NewController : PlayerControllerBase
             {
                 TryRecontent.SetActive(false);
             }
-            if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller)
+            if (UIManager.Instance.panelType != UIManager.PanelType.None)
             {
                 UIManager.Instance.HidePanel(UIManager.Instance.panelType);
             }
@@ -769,7 +769,7 @@ public class NewController : PlayerControllerBase
 
             if (!SDKNative.DeviceAPI.reTryVideoPlayer())
             {
-                if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller)
+                if (UIManager.Instance.panelType != UIManager.PanelType.None)
                 {
                     UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 }
@@ -792,7 +792,7 @@ public class NewController : PlayerControllerBase
         else {
             if (!SDKNative.DeviceAPI.reTryVideoPlayer())
             {
-                if (UIManager.Instance.panelType != UIManager.PanelType.Procontroller)
+                if (UIManager.Instance.panelType != UIManager.PanelType.None)
                 {
                     UIManager.Instance.HidePanel(UIManager.Instance.panelType);
                 }

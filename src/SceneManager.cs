@@ -149,6 +149,7 @@ public class SceneManager : MonoBehaviour
         if (isfirst)
         {
             isfirst = false;
+            VelbebexData.HMD = SDKNative.DeviceAPI.GethmdType();
             if (_sceneType == SceneTypePrefabs.movie)
             {
                 if (VelbebexData.HMD == BaseAPI.hmdType.lark2)

@@ -25,8 +25,7 @@ public class UIManager : MonoBehaviour
         Lock,
         back,
         Art,
-        Local,
-        Procontroller
+        Local
     }
 
   

@@ -194,6 +194,8 @@ namespace Device
         public int getBatteryStatus() { Record("getBatteryStatus"); return 0; }
         public float getBatteryLevel() { Record("getBatteryLevel"); return 1f; }
         public bool is12HourFormat() { Record("is12HourFormat"); return false; }
+        public void OnClickEvent(string eventId, string value, string json) { Record("OnClickEvent", eventId, value, json); }
+        public void OnEvent(string eventId, string value) { Record("OnEvent", eventId, value); }
 
         // ---- what the player sends ----
 

@@ -117,9 +117,7 @@ namespace Device
         public string Title() { Record("Title"); return title; }
         public int MovieType() { Record("MovieType"); return movieType; }
         public int MediaType() { Record("MediaType"); return mediaType; }
-        public bool isLocalVideo() { Record("isLocalVideo"); return provider == 2; }
-        public string getCurrentPlayUrl() { Record("getCurrentPlayUrl"); return playUrl; }
-        public string getSmartFormat() { Record("getSmartFormat"); return movieType.ToString(); }
+        public string getSmartFormat() { Record("getSmartFormat"); return ""; }
         public string getVideoSource() { Record("getVideoSource"); return ""; }
 
         /// <summary>The video as the device's history keeps it (MediaHistoryModel).</summary>
@@ -168,7 +166,6 @@ namespace Device
 
         public void AllowPlay() { Record("AllowPlay"); }
         public bool UNAllowPlay() { Record("UNAllowPlay"); return playerState == Playing; }
-        public void ResetVideoPlayer() { Record("ResetVideoPlayer"); Open((int)position); }
         public bool RetryPlay() { Record("RetryPlay"); Open(playerState == Ended ? 0 : (int)position); return true; }
 
         /// <summary>The local videos found, sent as the scan's result.</summary>

@@ -66,6 +66,7 @@ public class PlayerTests : AppTest
     [InlineData("Home/playAndPause", 0, 1, "Pause()")]
     [InlineData("Home/nextEpisode", 0, 1, "playNextEpisode()")]
     [InlineData("Home/preEpisode", 0, 1, "playPrevEpisode()")]
+    [InlineData("Home/nextEpisode", 2, 0, "playLocalVideoNoChangeScreenType(/sdcard/b.mp4, 0)")]
     [InlineData("Episode/episodes/episode2", 0, 1, "playOnlineEpisode(3)")]
     [InlineData("Art/arts/art3", 0, 2, "playOnlineEpisode(4)")]
     [InlineData("Definition/FHD", 0, 1, "setPlayVideoResolution(3)")]
@@ -76,6 +77,7 @@ public class PlayerTests : AppTest
         Device.provider = provider;
         Device.mediaType = mediaType;
         Device.playUrl = "/sdcard/a.mp4";
+        Device.localVideos.AddRange(new[] { "/sdcard/a.mp4", "/sdcard/b.mp4" });
         Device.episodes = new[] { "Show 第1集", "Show 第2集", "Show 第3集", "Show 第4集" };
         Device.episode = 2;
         Device.title = "Show 第2集";

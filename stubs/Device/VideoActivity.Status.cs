@@ -47,9 +47,6 @@ namespace Device
             return info.ToJson();
         }
 
-        /// <summary>The player scene tells the device it is ready for the video it already plays.</summary>
-        public void SetUnityReady() { Record("SetUnityReady"); }
-
         public void OnClickEvent(string eventId, string value, string json) { Record("OnClickEvent", eventId, value, json); }
         public void OnEvent(string eventId, string value) { Record("OnEvent", eventId, value); }
 

@@ -208,9 +208,9 @@ public class LobbyTests : ServiceTest
     [InlineData(2, false)]
     public void BackButtonQuits(int larkType, bool quits)
     {
-        Device.larkType = larkType;
         Scenes.Start("0");
         RunUntil(() => Titles().Count > 0);
+        Device.larkType = larkType;
         UICamera.Notify(Posters.mBackBtn.gameObject, "OnClick", null);
         if (quits)
         {

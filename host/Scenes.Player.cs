@@ -88,31 +88,7 @@ public static partial class Scenes
         home.PreEpisode = BarButton(home.gameObject, "preEpisode");
         home.NextEpisode = BarButton(home.gameObject, "nextEpisode");
 
-        MoreManage more = Panel<MoreManage>(panel, "More");
-        more.exitTran = exit.transform;
-        more.showTran = show.transform;
-        more.MovieGameObject = Option(more.gameObject, "cinema");
-        more.LightGameObject = Option(more.gameObject, "normal");
-        more.FamilyGameObject = Option(more.gameObject, "beach");
-        more.SceneTitleLabel = Label(more.gameObject, "sceneTitle");
-        more.HardGameObject = Option(more.gameObject, "hard");
-        more.SoftGameObject = Option(more.gameObject, "soft");
-        more.SmartHardObject = Option(more.gameObject, "smart");
-        more.CodeTitleLabel = Label(more.gameObject, "codeTitle");
-        more.BackGameObject = Option(more.gameObject, "back");
-        more.ScreenshotObject = Option(more.gameObject, "screenshot");
-        more.CalibrationObject = Option(more.gameObject, "calibration");
-        more.HandObject = Option(more.gameObject, "hand");
-        Add(Child(more.HandObject, "icon"), typeof(UITexture));
-        more.CameraTexture = new Texture2D(2, 2);
-        more.WholeScreen = Add(Child(more.gameObject, "wholeScreen"), typeof(UISprite));
-        Add(Child(more.WholeScreen, "foward"), typeof(UISprite));
-        Add(Child(more.WholeScreen, "bg"), typeof(UISprite), typeof(BoxCollider));
-        _ProgressBar size = Child(more.WholeScreen, "bar").AddComponent<_ProgressBar>();
-        size._NewController = controller;
-        size.currentValue = Add(Child(size.gameObject, "value"), typeof(UISprite));
-        size.loadingTips = Tips(size.gameObject);
-        more.CalibrationScreen = Engine.Prefab("CalibrationScreen", null);
+        BuildMore(panel, exit.transform, show.transform, controller);
 
         DefinitionManage definition = Panel<DefinitionManage>(panel, "Definition");
         definition._NewController = controller;
@@ -280,6 +256,37 @@ public static partial class Scenes
         dialog.reload_Label = Label(go, "reloadLabel");
         dialog.back_Label = Label(go, "backLabel");
         dialog.text_Label = Label(go, "text");
+    }
+
+    // The More panel (decoder, backdrop, screen size, screenshot, calibration, hand); the lobby holds one too.
+    public static MoreManage BuildMore(GameObject parent, Transform exit, Transform show, NewController controller)
+    {
+        MoreManage more = Panel<MoreManage>(parent, "More");
+        more.exitTran = exit;
+        more.showTran = show;
+        more.MovieGameObject = Option(more.gameObject, "cinema");
+        more.LightGameObject = Option(more.gameObject, "normal");
+        more.FamilyGameObject = Option(more.gameObject, "beach");
+        more.SceneTitleLabel = Label(more.gameObject, "sceneTitle");
+        more.HardGameObject = Option(more.gameObject, "hard");
+        more.SoftGameObject = Option(more.gameObject, "soft");
+        more.SmartHardObject = Option(more.gameObject, "smart");
+        more.CodeTitleLabel = Label(more.gameObject, "codeTitle");
+        more.BackGameObject = Option(more.gameObject, "back");
+        more.ScreenshotObject = Option(more.gameObject, "screenshot");
+        more.CalibrationObject = Option(more.gameObject, "calibration");
+        more.HandObject = Option(more.gameObject, "hand");
+        Add(Child(more.HandObject, "icon"), typeof(UITexture));
+        more.CameraTexture = new Texture2D(2, 2);
+        more.WholeScreen = Add(Child(more.gameObject, "wholeScreen"), typeof(UISprite));
+        Add(Child(more.WholeScreen, "foward"), typeof(UISprite));
+        Add(Child(more.WholeScreen, "bg"), typeof(UISprite), typeof(BoxCollider));
+        _ProgressBar size = Child(more.WholeScreen, "bar").AddComponent<_ProgressBar>();
+        size._NewController = controller;
+        size.currentValue = Add(Child(size.gameObject, "value"), typeof(UISprite));
+        size.loadingTips = Tips(size.gameObject);
+        more.CalibrationScreen = Engine.Prefab("CalibrationScreen", null);
+        return more;
     }
 
     static T Panel<T>(GameObject parent, string name) where T : Component

@@ -40,7 +40,7 @@ public static partial class Scenes
         });
         Serialize(manager, "_commonPrefabs", new SceneManager.VelbebexCommonPrefabs[]
         {
-            CommonPrefab(SceneManager.CommonTypePrefabs.Home, Engine.Prefab("Home", go => Child(go, "UI Root"))),
+            CommonPrefab(SceneManager.CommonTypePrefabs.Home, Engine.Prefab("Home", go => BuildMore(Child(go, "UI Root"), null, null, null))),
             CommonPrefab(SceneManager.CommonTypePrefabs.LarkVolume, Engine.Prefab("LarkVolume", go => LarkHeadSet(go))),
             CommonPrefab(SceneManager.CommonTypePrefabs.VolumeAjust, Engine.Prefab("VolumeAjust", BuildVolumeAjust)),
             CommonPrefab(SceneManager.CommonTypePrefabs.Camera, Engine.Prefab("Camera", BuildCamera)),

@@ -160,6 +160,20 @@ public class NativeBridgeTests : ServiceTest
         Assert.Equal(60, VelbebexData.currentBatteryLevel);
     }
 
+    // A volume change reported by the device shows the lobby's volume overlay.
+    [Fact]
+    public void DeviceVolumeShowsTheOverlay()
+    {
+        Scenes.Start("0");
+        RunUntil(() => MoreManage.Instance != null);
+        Device.adjustVolume(true);
+        RunUntil(() => GameObject.Find("VolumeAjust(Clone)") != null);
+        GameObject bar = GameObject.Find("VolumeAjust(Clone)/shoujiAjust");
+        Assert.Equal(0.6f, bar.GetComponentInChildren<UISprite>().fillAmount, 3);
+        Assert.Equal(1f, bar.GetComponent<UIPanel>().alpha);
+        Assert.Equal(0.6f, VelbebexData.currentVolume, 3);
+    }
+
     // The lark headset's volume 0..15 shows as one of seven steps, 3 in the middle.
     [Theory]
     [InlineData("14", 3)]

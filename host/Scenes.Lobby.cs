@@ -1,6 +1,6 @@
 // The prefab of the lobby (MovieScreen), as SceneManager instantiates it. MovieScreen instantiates its
 // three parts, each a prefab of its own: the title bar, the category menu (Left_Bg) and the posters
-// (Home_Poster, the path MovieData.EditStatus looks up).
+// (Home_Poster, the path MovieData.EditStatus looks up), with the player picker for local videos.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,6 +15,22 @@ public static partial class Scenes
         screen.mTitleBar = Engine.Prefab("TitleBar", BuildTitleBar);
         screen.mLeft_Bg = Engine.Prefab("Left_Bg", BuildCategoryMenu);
         screen.mHome_Poster = Engine.Prefab("Home_Poster", BuildPosters);
+        // The confirm dialog (clearing a list, downloading on mobile data), which WingConfirmManager loads.
+        Engine.resources["UI/ConfirmScreen"] = Engine.Prefab("ConfirmScreen", BuildConfirmScreen);
+    }
+
+    static void BuildConfirmScreen(GameObject go)
+    {
+        ConfirmScreen confirm = go.AddComponent<ConfirmScreen>();
+        confirm.TextLabel = Child(go, "TextLabel").AddComponent<UILabel>();
+        confirm.TextLabel1 = Child(go, "TextLabel1").AddComponent<UILabel>();
+        confirm.ConfirmBtn = Button(go, "ConfirmBtn");
+        confirm.CancelBtn = Button(go, "CancelBtn");
+        foreach (GameObject button in new[] { confirm.ConfirmBtn, confirm.CancelBtn })
+        {
+            Child(button, "rect");
+            Child(button, "Label").AddComponent<UILabel>();
+        }
     }
 
     static void BuildTitleBar(GameObject go)
@@ -109,10 +125,62 @@ public static partial class Scenes
             ScrollRowView rowView = row.AddComponent<ScrollRowView>();
             Serialize(rowView, "mScrollItems", items);
         }
-        // The downloads' list (its DownloadPoster rows belong to the local videos' prefab work).
+        // The downloads' list: rows of DownloadPosters in their own ScrollController.
+        ScrollController downloads = Child(go, "DownloadScroll").AddComponent<ScrollController>();
         manager.mDownloadPosterItems = new List<DownloadPoster>();
+        for (int r = 0; r < PosterRows; r++)
+        {
+            GameObject row = Child(downloads.gameObject, "Row" + r);
+            BaseScrollItem[] items = new BaseScrollItem[PostersPerRow];
+            for (int i = 0; i < PostersPerRow; i++)
+            {
+                DownloadPoster poster = DownloadPoster(row, "DownloadPoster" + i);
+                items[i] = poster;
+                manager.mDownloadPosterItems.Add(poster);
+            }
+            ScrollRowView rowView = row.AddComponent<ScrollRowView>();
+            Serialize(rowView, "mScrollItems", items);
+            Serialize(rowView, "type", 1);
+        }
         Serialize(manager, "mainScroll", main);
-        Serialize(manager, "downLoadScroll", Child(go, "DownloadScroll").AddComponent<ScrollController>());
+        Serialize(manager, "downLoadScroll", downloads);
+        manager.SelectVideoPlayer = Engine.Prefab("SelectVideoPlayer", BuildSelectVideoPlayer);
+    }
+
+    // A download's tile, with the children DownloadPoster looks up (the picture is the first UITexture).
+    static DownloadPoster DownloadPoster(GameObject row, string name)
+    {
+        GameObject go = Child(row, name);
+        go.AddComponent<BoxCollider>();
+        Child(go, "Icon").AddComponent<UITexture>();
+        GameObject textBg = Child(go, "TextBg");
+        textBg.AddComponent<UISprite>();
+        Child(textBg, "TextContents").AddComponent<UILabel>();
+        Child(textBg, "Size").AddComponent<UILabel>();
+        Child(go, "LeftLabel").AddComponent<UISprite>();
+        GameObject grid = Child(go, "Grid");
+        grid.AddComponent<UIGrid>();
+        Child(grid, "RightLabel1").AddComponent<UISprite>();
+        Child(grid, "RightLabel2").AddComponent<UISprite>();
+        Child(go, "SelectBox");
+        Button(go, "Delete").AddComponent<UIButton>();
+        GameObject buttons = Child(go, "DMBtn");
+        Child(Button(buttons, "StartBtn"), "Label").AddComponent<UILabel>();
+        Button(buttons, "PauseBtn");
+        Button(buttons, "WaitBtn");
+        Child(go, "DMProgress").AddComponent<UISprite>();
+        Child(go, "DefaultIcon");
+        return go.AddComponent<DownloadPoster>();
+    }
+
+    // The player picker a local video opens when the device does not know how to play it.
+    static void BuildSelectVideoPlayer(GameObject go)
+    {
+        SelectVideoPlayer picker = go.AddComponent<SelectVideoPlayer>();
+        picker.btn_3dPlayer = Button(go, "Btn3D");
+        picker.btn_360Player = Button(go, "Btn360");
+        picker.btn_3d360Player = Button(go, "Btn3D360");
+        picker.btn_Close = Button(go, "BtnClose");
     }
 
     static PosterItem Poster(GameObject row, string name, PosterManager manager)

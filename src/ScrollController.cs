@@ -72,7 +72,8 @@ public class ScrollController : MonoBehaviour, IScrollController
 
     /// <summary>
     /// Shows the list again after it changed in place (an item deleted, a page appended), keeping the
-    /// scroll position as far as the list still reaches.
+    /// scroll position as far as the list still reaches, and ends the loading sign the owner showed
+    /// while the list changed.
     /// </summary>
     public void RefreshScrollView()
     {
@@ -83,6 +84,8 @@ public class ScrollController : MonoBehaviour, IScrollController
             SCRowItemDataUpdate(mRows[i].gameObject, i, mFirstRow + i);
         }
         UpdateScrollBar();
+        if (onLoading != null)
+            onLoading(false);
     }
 
     /// <summary>

@@ -22,6 +22,8 @@ public abstract class AppTest : IDisposable
         // Statics of the app that outlive a launch.
         UserData.clearUserInfo();
         VelbebexData.HMD = BaseAPI.hmdType.unknown;
+        IOSAPI.FlyScreenMark = 0;
+        IOSAPI.FlyScreenUrl = string.Empty;
     }
 
     public virtual void Dispose()

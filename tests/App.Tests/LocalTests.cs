@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using ContentService;
 using UnityEngine;
 using Xunit;
@@ -47,6 +49,7 @@ public class LocalTests : ServiceTest
         RunUntil(() => Lobby != null && Lobby.GetComponentInChildren<LeftCategoryManager>().mCategoryGrid.GetChildList().Count > 1);
         foreach (Transform t in Lobby.GetComponentInChildren<LeftCategoryManager>().mCategoryGrid.GetChildList())
             if (t.GetComponent<MovieCategory>().mName.text == "Movie_Home_Title_Local") Press(t.gameObject);
+        RunUntil(() => SingletonForInstance<MovieData>.Instance.SubVideoType == "phone" && !Posters.mLoading.activeSelf);
         if (sub != "Movie_Home_Title_Phone")
             foreach (MovieSubCategory s in Lobby.GetComponentInChildren<SubCategoryManager>().mSubCategoryList)
                 if (s.gameObject.activeSelf && s.mName.text == sub) Press(s.gameObject);
@@ -123,6 +126,71 @@ public class LocalTests : ServiceTest
         Click(Posters.mRefreshBtn.gameObject);
         RunUntil(() => !Posters.mLoading.activeSelf);
         Assert.Empty(SingletonForInstance<MovieData>.Instance.LocalVideoModels);
+        Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
+    }
+
+    static string ToastText()
+    {
+        GameObject toast = GameObject.Find("ToastScreen");
+        return toast == null ? null : toast.GetComponent<ToastScreen>().mLabel.text;
+    }
+
+    // The screen-cast PC on a free port, sharing videos of its own.
+    static string StartPc(string folder)
+    {
+        Directory.CreateDirectory(folder);
+        File.WriteAllBytes(Path.Combine(folder, "Delta.mp4"), new byte[10]);
+        File.WriteAllBytes(Path.Combine(folder, "Gamma.mp4"), new byte[10]);
+        File.WriteAllBytes(Path.Combine(folder, "Gamma.png"), Png.Make("gamma"));
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        FlyScreenPc.Start(port, folder);
+        return FlyScreenPc.Url;
+    }
+
+    // Job 2: Fly connects to the PC the device is connected to, lists its videos with their posters,
+    // and plays one on the device through the player picker.
+    [Fact]
+    public void FlyListsThePcsVideosAndPlaysOne()
+    {
+        string pc = StartPc(Path.Combine(Engine.persistentDataPath, "pc"));
+        Device.flyScreenUrl = pc;
+        OpenLocal("Movie_Home_Title_Fly");
+        RunUntil(() => Titles().Count == 2 && Shown()[1].mIconFrame.mainTexture != null);
+        Assert.Equal(new[] { "Delta", "Gamma" }, Titles());
+        Assert.Equal(16, Shown()[1].mIconFrame.mainTexture.width);
+
+        Click(Shown()[1].gameObject);
+        Assert.Contains("playSeagullVideo(Gamma, " + pc + "/Gamma.mp4)", Device.calls);
+        Transform picker = Posters.transform.Find("SelectVideoPlayer");
+        Engine.Frame();
+        Click(picker.GetComponent<SelectVideoPlayer>().btn_3dPlayer);
+        Assert.Contains("playSeagullVideo(Gamma, " + pc + "/Gamma.mp4, 1)", Device.calls);
+        Assert.DoesNotContain("startFlyScreenSocket()", Device.calls);
+    }
+
+    // Job 2 without an address: the device's search finds the PC and brings its list; when the
+    // connection breaks the app searches again, and a failed search is told.
+    [Fact]
+    public void FlySearchesForThePc()
+    {
+        Device.flyScreenPc = StartPc(Path.Combine(Engine.persistentDataPath, "pc"));
+        OpenLocal("Movie_Home_Title_Fly");
+        RunUntil(() => Titles().Count == 2);
+        Assert.Equal("Flyscreen_Scan_Success", ToastText());
+        Assert.Single(Device.calls.FindAll(c => c == "startFlyScreenSocket()"));
+
+        Device.flyScreenUrl = Device.flyScreenPc = "";
+        Device.Send("ScanSocket_break", "");
+        RunUntil(() => Device.calls.FindAll(c => c == "startFlyScreenSocket()").Count == 2);
+        Assert.Empty(Titles());
+        Assert.True(Posters.mLoading.activeSelf);
+
+        Device.Send("ScanSocket_failed", "");
+        RunUntil(() => ToastText() == "Flyscreen_Scan_Fail");
+        Assert.False(Posters.mLoading.activeSelf);
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
 }

@@ -60,6 +60,7 @@ namespace UnityEngine
             quitRequested = false;
             loadedLevel = -1;
             loadedLevelName = "";
+            internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             PlayerPrefs.Forget();
             if (Resetting != null) Resetting();
         }

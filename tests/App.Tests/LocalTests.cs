@@ -193,4 +193,180 @@ public class LocalTests : ServiceTest
         Assert.False(Posters.mLoading.activeSelf);
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
+
+    static bool Toasted(string text) { return Engine.log.Contains("Velbebex_Wing   WingToastManager Show: " + text); }
+
+    static GameObject Child(GameObject parent, string name, int labelHeight = 0)
+    {
+        GameObject go = Scenes.Child(parent, name);
+        if (labelHeight > 0)
+        {
+            UILabel label = go.AddComponent<UILabel>();
+            label.fontSize = 20;
+            label.width = 600;
+            label.height = labelHeight;
+        }
+        return go;
+    }
+
+    // The detail page of a featured medium, with the objects Details looks up where the detail
+    // page's prefab (another issue's) has none yet.
+    static Details OpenDetails(string mid)
+    {
+        foreach (Medium m in SingletonForInstance<MovieData>.Instance.Page._Category.MediaList)
+            if (m.Mid == mid) SingletonForInstance<MovieData>.Instance._Medium = m;
+        SceneManager.instance.CreatScene(SceneManager.SceneTypePrefabs.detail);
+        GameObject go = GameObject.Find("UI Root/Details(Clone)");
+        if (go.GetComponent<Details>() != null) return go.GetComponent<Details>();
+        Details details = go.AddComponent<Details>();
+        details.PlayButton = Child(go, "PlayBtn");
+        details.BackButton = Child(go, "BackBtn");
+        details.thumbTexture = Child(go, "Thumb");
+        details.thumbTexture.AddComponent<UITexture>();
+        details.mScoreStar = Child(go, "Score");
+        for (int i = 0; i < 5; i++) Child(details.mScoreStar, "Star" + i).AddComponent<UISprite>();
+        details.mTitle = Child(go, "Title", 30);
+        details.mIntroduce = Child(go, "Introduce").AddComponent<UITextList>();
+        details.mIntroduce.textLabel = Child(details.mIntroduce.gameObject, "Text", 300).GetComponent<UILabel>();
+        details.btn_favorate = Child(go, "FavoriteBtn");
+        details.btn_download = Child(go, "DownloadBtn");
+        details.btn_download.AddComponent<UIButton>();
+        foreach (GameObject button in new[] { details.btn_favorate, details.btn_download })
+        {
+            Child(button, "Label", 30);
+            Child(button, "Icon").AddComponent<UISprite>();
+        }
+        details.downloadLabel = details.btn_download.transform.GetChild(0).GetComponent<UILabel>();
+        details.downloadIcon = details.btn_download.transform.GetChild(1).gameObject;
+        details.downloadbar = Child(go, "DownloadBar");
+        details.downloadProgress = Child(details.downloadbar, "Progress").AddComponent<UISprite>();
+        details.episodesPrefab = Engine.Prefab("Episodes", null);
+        Engine.Frame();
+        return details;
+    }
+
+    static void OpenLobby()
+    {
+        Scenes.Start("0");
+        RunUntil(() => Lobby != null && Titles().Count > 0);
+    }
+
+    // Job 3: on Wi-Fi the download button starts the download, whose progress the device reports;
+    // it pauses it, and on mobile data resumes it once the user confirms.
+    [Fact]
+    public void DetailPageDownloadsAMedium()
+    {
+        OpenLobby();
+        Details details = OpenDetails("1");
+        Assert.Equal("Detail_notDownload", details.downloadLabel.text);
+        Assert.False(details.downloadbar.activeSelf);
+
+        Click(details.btn_download);
+        Assert.Contains("insertDownload(1, , Deep Ocean 3D, " + ContentServer.BaseUrl + "videos/1/download.mp4)", Device.calls);
+        Assert.Equal("Detail_downloading", details.downloadLabel.text);
+        Assert.True(details.downloadbar.activeSelf);
+        Device.DownloadProgress("1", null, 50, 200, 10);
+        RunUntil(() => details.downloadProgress.fillAmount == 0.25f);
+
+        Click(details.btn_download);
+        Assert.Contains("pauseDownload(1, )", Device.calls);
+        Assert.Equal("Detail_donwload_pause", details.downloadLabel.text);
+
+        Engine.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+        Click(details.btn_download);
+        Assert.DoesNotContain("resumeDownload(1, )", Device.calls);
+        ConfirmScreen confirm = GameObject.Find("UI Root/ConfirmScreen").GetComponent<ConfirmScreen>();
+        Assert.Equal("Toast_Download_WLAN_Notice", confirm.TextLabel1.text);
+        Engine.Frame();
+        Click(confirm.ConfirmBtn);
+        Assert.Contains("resumeDownload(1, )", Device.calls);
+        Assert.Equal("Detail_downloading", details.downloadLabel.text);
+        Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
+    }
+
+    // Job 3, what the button refuses: a series (its button is off), a VIP medium for a user who is
+    // not VIP, mobile data the user has not allowed, no network; and a full disk, which the device tells.
+    [Theory]
+    [InlineData("5", "series", null)]
+    [InlineData("1", "vip", "Profile_VIP_Toast")]
+    [InlineData("1", "mobile", "Toast_Open_Mobile_Network")]
+    [InlineData("1", "offline", "Movie_Toast_No_Network")]
+    [InlineData("1", "disk", "Toast_DISIK_NOT_AVA")]
+    public void DownloadButtonRefuses(string mid, string setting, string toast)
+    {
+        Device.wlanAllow = setting != "mobile";
+        Device.diskFull = setting == "disk";
+        OpenLobby();
+        Details details = OpenDetails(mid);
+        if (setting == "vip") SingletonForInstance<MovieData>.Instance._Medium.LogoType = LogoType.PVR_LOGO_VIP;
+        if (setting == "mobile") Engine.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+        if (setting == "offline") Engine.internetReachability = NetworkReachability.NotReachable;
+
+        if (setting == "series")
+            Assert.False(details.btn_download.GetComponent<UIButton>().isEnabled);
+        else
+            Click(details.btn_download);
+        RunUntil(() => toast == null || Toasted(toast));
+        Assert.Empty(Device.downloads);
+        Assert.Null(GameObject.Find("UI Root/ConfirmScreen"));
+    }
+
+    static void AddDownload(string mid, string title, long current, long total)
+    {
+        Device.insertDownload(mid, null, title, "http://media/" + mid + ".mp4", "http://media/" + mid + "/download.mp4", "", 0, 0, 0, 0, 0, 0, 0, 0,
+            null, null, null, null, null, null, null, null, null, null);
+        Device.DownloadProgress(mid, null, current, total, 0);
+    }
+
+    static List<DownloadPoster> Downloads()
+    {
+        List<DownloadPoster> shown = new List<DownloadPoster>();
+        if (Lobby != null)
+            foreach (DownloadPoster p in Posters.mDownloadPosterItems)
+                if (p.gameObject.activeInHierarchy) shown.Add(p);
+        return shown;
+    }
+
+    static string Label(DownloadPoster poster, string path) { return poster.transform.Find(path).GetComponent<UILabel>().text; }
+
+    // Job 3: Cache lists the device's downloads with their progress, which the device's messages
+    // advance; a click plays one and adds it to the signed-in user's history; delete one, then all.
+    [Fact]
+    public void CacheListsTheDownloads()
+    {
+        Device.userName = "alice";
+        Device.token = "token-alice";
+        AddDownload("1", "Deep Ocean 3D", 1024, 4096);
+        AddDownload("10", "Ocean Life", 3072, 3072);
+        OpenLocal("Movie_Home_Title_Cache");
+        RunUntil(() => Downloads().Count == 2);
+        DownloadPoster running = Downloads()[0];
+        Assert.Equal(new[] { "Deep Ocean 3D", "Ocean Life" }, new[] { Label(running, "TextBg/TextContents"), Label(Downloads()[1], "TextBg/TextContents") });
+        Assert.Equal("1K/4K", Label(running, "TextBg/Size"));
+        Assert.Equal("3K", Label(Downloads()[1], "TextBg/Size"));
+        Assert.False(Downloads()[1].transform.Find("DMProgress").gameObject.activeSelf);
+
+        Device.DownloadProgress("1", null, 2048, 4096, 1024);
+        RunUntil(() => Label(running, "TextBg/Size") == "2K/4K");
+        Assert.Equal(0.5f, running.transform.Find("DMProgress").GetComponent<UISprite>().fillAmount);
+        Assert.Equal("1K/s", Label(running, "DMBtn/StartBtn/Label"));
+
+        Click(Downloads()[1].gameObject);
+        Assert.Contains("playDownload(10, )", Device.calls);
+        RunUntil(() => ContentServer.RequestsTo("addMediumHistory").Count == 1);
+        Assert.Equal("10", ContentServer.RequestsTo("addMediumHistory")[0].Field("mediumid"));
+
+        EditModeManager edit = Posters.editButtons.GetComponent<EditModeManager>();
+        Click(edit.editBtn);
+        Click(running.transform.Find("Delete").gameObject);
+        Assert.Contains("deleteDownload(1, )", Device.calls);
+        Assert.Single(Downloads());
+        Click(edit.ClearBtn);
+        Engine.Frame();
+        Click(GameObject.Find("UI Root/ConfirmScreen").GetComponent<ConfirmScreen>().ConfirmBtn);
+        Assert.Contains("deleteAllDownload()", Device.calls);
+        Assert.Empty(Downloads());
+        Assert.Empty(Device.downloads);
+        Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
+    }
 }

@@ -32,8 +32,6 @@ namespace Device
         public string resolutions = "1,1,1,0,0,2";
         public int codecType;
         public int netSpeed = 512000;
-        /// <summary>The local videos the scan finds (paths).</summary>
-        public readonly List<string> localVideos = new List<string>();
 
         public int playerState;
         public float position;
@@ -166,22 +164,6 @@ namespace Device
         public bool UNAllowPlay() { Record("UNAllowPlay"); return playerState == Playing; }
         public bool RetryPlay() { Record("RetryPlay"); Open(playerState == Ended ? 0 : (int)position); return true; }
 
-        /// <summary>The local videos found, sent as the scan's result.</summary>
-        public void scanLocalVideo(int order)
-        {
-            Record("scanLocalVideo", order);
-            JsonData list = new JsonData();
-            list.SetJsonType(JsonType.Array);
-            foreach (string path in localVideos)
-            {
-                JsonData video = new JsonData();
-                video["Title"] = Path.GetFileNameWithoutExtension(path);
-                video["Extension"] = Path.GetExtension(path);
-                video["PlayURL"] = path;
-                list.Add(video);
-            }
-            Send("Native_LocalVideoScanFinishToUnity", list.ToJson());
-        }
 
         // ---- what the player sends ----
 

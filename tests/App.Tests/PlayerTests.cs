@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Device;
 using Pvr_UnitySDKAPI;
@@ -76,8 +77,13 @@ public class PlayerTests : AppTest
     {
         Device.provider = provider;
         Device.mediaType = mediaType;
-        Device.playUrl = "/sdcard/a.mp4";
-        Device.localVideos.AddRange(new[] { "/sdcard/a.mp4", "/sdcard/b.mp4" });
+        // The device's local videos, for the local playlist.
+        Device.videoDir = Path.Combine(Engine.persistentDataPath, "sdcard");
+        Directory.CreateDirectory(Device.videoDir);
+        File.WriteAllText(Path.Combine(Device.videoDir, "a.mp4"), "");
+        File.WriteAllText(Path.Combine(Device.videoDir, "b.mp4"), "");
+        Device.playUrl = Path.Combine(Device.videoDir, "a.mp4");
+        call = call.Replace("/sdcard/", Device.videoDir + "/");
         Device.episodes = new[] { "Show 第1集", "Show 第2集", "Show 第3集", "Show 第4集" };
         Device.episode = 2;
         Device.title = "Show 第2集";

@@ -23,6 +23,7 @@ public static partial class Scenes
         Engine.RegisterScene("start", () => new GameObject("start").AddComponent<start>());
         Engine.RegisterScene("Main", () => new GameObject("Main").AddComponent<Main>());
         Engine.RegisterScene("Home", BuildHome);
+        RegisterConfirmScreen();
     }
 
     static void BuildHome()

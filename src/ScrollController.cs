@@ -72,7 +72,8 @@ public class ScrollController : MonoBehaviour, IScrollController
 
     /// <summary>
     /// Shows the list again after it changed in place (an item deleted, a page appended), keeping the
-    /// scroll position as far as the list still reaches.
+    /// scroll position as far as the list still reaches. The list is then shown, so the loading sign
+    /// goes unless a page is still on its way (the owner shows it before deleting an item in place).
     /// </summary>
     public void RefreshScrollView()
     {
@@ -83,6 +84,8 @@ public class ScrollController : MonoBehaviour, IScrollController
             SCRowItemDataUpdate(mRows[i].gameObject, i, mFirstRow + i);
         }
         UpdateScrollBar();
+        if (!mIsLoading && onLoading != null)
+            onLoading(false);
     }
 
     /// <summary>

@@ -216,31 +216,7 @@ public class LocalTests : ServiceTest
         foreach (Medium m in SingletonForInstance<MovieData>.Instance.Page._Category.MediaList)
             if (m.Mid == mid) SingletonForInstance<MovieData>.Instance._Medium = m;
         SceneManager.instance.CreatScene(SceneManager.SceneTypePrefabs.detail);
-        GameObject go = GameObject.Find("UI Root/Details(Clone)");
-        if (go.GetComponent<Details>() != null) return go.GetComponent<Details>();
-        Details details = go.AddComponent<Details>();
-        details.PlayButton = Child(go, "PlayBtn");
-        details.BackButton = Child(go, "BackBtn");
-        details.thumbTexture = Child(go, "Thumb");
-        details.thumbTexture.AddComponent<UITexture>();
-        details.mScoreStar = Child(go, "Score");
-        for (int i = 0; i < 5; i++) Child(details.mScoreStar, "Star" + i).AddComponent<UISprite>();
-        details.mTitle = Child(go, "Title", 30);
-        details.mIntroduce = Child(go, "Introduce").AddComponent<UITextList>();
-        details.mIntroduce.textLabel = Child(details.mIntroduce.gameObject, "Text", 300).GetComponent<UILabel>();
-        details.btn_favorate = Child(go, "FavoriteBtn");
-        details.btn_download = Child(go, "DownloadBtn");
-        details.btn_download.AddComponent<UIButton>();
-        foreach (GameObject button in new[] { details.btn_favorate, details.btn_download })
-        {
-            Child(button, "Label", 30);
-            Child(button, "Icon").AddComponent<UISprite>();
-        }
-        details.downloadLabel = details.btn_download.transform.GetChild(0).GetComponent<UILabel>();
-        details.downloadIcon = details.btn_download.transform.GetChild(1).gameObject;
-        details.downloadbar = Child(go, "DownloadBar");
-        details.downloadProgress = Child(details.downloadbar, "Progress").AddComponent<UISprite>();
-        details.episodesPrefab = Engine.Prefab("Episodes", null);
+        Details details = Object.FindObjectOfType<Details>();
         Engine.Frame();
         return details;
     }

@@ -196,21 +196,7 @@ public class LocalTests : ServiceTest
 
     static bool Toasted(string text) { return Engine.log.Contains("Velbebex_Wing   WingToastManager Show: " + text); }
 
-    static GameObject Child(GameObject parent, string name, int labelHeight = 0)
-    {
-        GameObject go = Scenes.Child(parent, name);
-        if (labelHeight > 0)
-        {
-            UILabel label = go.AddComponent<UILabel>();
-            label.fontSize = 20;
-            label.width = 600;
-            label.height = labelHeight;
-        }
-        return go;
-    }
-
-    // The detail page of a featured medium, with the objects Details looks up where the detail
-    // page's prefab (another issue's) has none yet.
+    // The detail page of a featured medium.
     static Details OpenDetails(string mid)
     {
         foreach (Medium m in SingletonForInstance<MovieData>.Instance.Page._Category.MediaList)

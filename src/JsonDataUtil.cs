@@ -38,84 +38,22 @@ public class JsonDataUtil
 
     public static int GetInt(JsonData jd, string key)
     {
-        JsonData value = GetValue(jd, key);
-        if (value == null)
-        {
-            return 0;
-        }
-        if (value.IsInt)
-        {
-            return (int)value;
-        }
-        if (value.IsLong)
-        {
-            return (int)(long)value;
-        }
-        if (value.IsDouble)
-        {
-            return (int)(double)value;
-        }
-        if (value.IsBoolean)
-        {
-            return (bool)value ? 1 : 0;
-        }
-        if (value.IsString)
-        {
-            string text = ((string)value).Trim();
-            int i;
-            if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i))
-            {
-                return i;
-            }
-            double d;
-            if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-            {
-                return (int)d;
-            }
-        }
-        return 0;
+        return (int)GetLong(jd, key);
     }
 
     public static long GetLong(JsonData jd, string key)
     {
         JsonData value = GetValue(jd, key);
-        if (value == null)
-        {
-            return 0;
-        }
-        if (value.IsLong)
+        if (value != null && value.IsLong)
         {
             return (long)value;
         }
-        if (value.IsInt)
-        {
-            return (int)value;
-        }
-        if (value.IsDouble)
-        {
-            return (long)(double)value;
-        }
-        if (value.IsBoolean)
-        {
-            return (bool)value ? 1 : 0;
-        }
-        if (value.IsString)
-        {
-            string text = ((string)value).Trim();
-            long l;
-            if (long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out l))
-            {
-                return l;
-            }
-            double d;
-            if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-            {
-                return (long)d;
-            }
-        }
-        return 0;
+        return (long)GetDouble(jd, key);
     }
 
+    /// <summary>
+    /// 0 when the key is missing or holds no number; a number in a string is read, a bool is 1 or 0.
+    /// </summary>
     public static double GetDouble(JsonData jd, string key)
     {
         JsonData value = GetValue(jd, key);
@@ -135,13 +73,14 @@ public class JsonDataUtil
         {
             return (long)value;
         }
-        if (value.IsString)
+        if (value.IsBoolean)
         {
-            double d;
-            if (double.TryParse(((string)value).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-            {
-                return d;
-            }
+            return (bool)value ? 1 : 0;
+        }
+        double d;
+        if (value.IsString && double.TryParse(((string)value).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+        {
+            return d;
         }
         return 0;
     }

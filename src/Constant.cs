@@ -345,6 +345,128 @@ public class Constant
 
 	public const int LARK_VERSION_R6 = 3;
 
+	/// <summary>
+	/// A poster's place in its list, counted from 1 (values are cast from the poster's index).
+	/// </summary>
+	public enum ListIndexType
+	{
+		NOT_START = -1,
+		index_default = 0
+	}
+
+	/// <summary>
+	/// The three slots a root list manager rotates its child lists through.
+	/// </summary>
+	public enum ListPosOrder
+	{
+		POS_LEFT,
+		POS_Center,
+		POS_Right
+	}
+
+	public enum PosterType
+	{
+		LOCAL_POSTER
+	}
+
+	/// <summary>
+	/// The list errors LoadingLabel shows; the values are the MSG_* codes above.
+	/// </summary>
+	public enum NWERROR
+	{
+		NO_NETWORK = MSG_NONETWORK,
+		NO_MOREDATA = MSG_NO_MOREDATA,
+		NOLOGIN = MSG_NO_LOGIN,
+		HISTORY_VIDEO = MSG_NO_HISTORYVIDEO,
+		COLLECT_VIDEO = MSG_NO_COLLECTVIDEO,
+		CACHE_VIDEO = MSG_NO_DOWNLOADVIDEO,
+		NO_VIDEO = MSG_NO_VIDEO_IN_SERVER,
+		PLAY_PAUSE_ERROR = MSG_PAUSE_JSON_ERROR,
+		NO_LOCALVIDEO = MSG_NO_LOCALVIDEO
+	}
+
+	/// <summary>
+	/// The video kind handed to the native download.
+	/// </summary>
+	public enum VideoType
+	{
+		VIDEO_2D,
+		VIDEO_3D,
+		VIDEO_360
+	}
+
+	public const string TOAST_NO_NETWORK = "No network connection";
+
+	public const string TOAST_RELOADING_BTN = "Reload";
+
+	public const string TOAST_NO_MOREDATA = "No more videos";
+
+	public const string TOAST_NO_LOGIN = "Please log in first";
+
+	public const string TOAST_NO_HISTORY_VIDEO = "No videos in your history";
+
+	public const string TOAST_NO_COLLECT_VIDEO = "No favourite videos";
+
+	public const string TOAST_NO_CACHE_VIDEO = "No downloaded videos";
+
+	public const string TOAST_NO_VIDEO = "No videos";
+
+	public const string TOAST_PAUSE_JSON_ERROR = "Could not read the video list";
+
+	public const string TOAST_NO_LOCALVIDEO = "No local videos";
+
+	public const string TOAST_UNKNOWN_ERROR = "Unknown error";
+
+	public const string TOAST_Current_is_FisrstPage = "This is the first page";
+
+	public const string TOAST_ADD_FAVORITE_OK = "Added to favourites";
+
+	public const string TOAST_ADD_FAVORITE_FAILED = "Could not add to favourites";
+
+	public const string TOAST_ADD_DOWNLOAD_OK = "Added to downloads";
+
+	public const string TOAST_ADD_DOWNLOAD_FAILED = "Could not add to downloads";
+
+	public const string TOAST_DEL_FAVORITE_OK = "Removed from favourites";
+
+	public const string TOAST_DEL_FAVORITE_FAILED = "Could not remove from favourites";
+
+	public const string TOAST_FILE_NOT_EXIST = "The file does not exist";
+
+	public const string TOAST_CONNECT_TIMEOUT = "Connection timed out";
+
+	public const string TOAST_TIMEOUT = "Request timed out";
+
+	/// <summary>
+	/// The title bar's categories, set by ObjectInstanceUtil from the server's category list:
+	/// the top ones, and each top cid's children (an "All" entry first).
+	/// </summary>
+	public static List<MovieTitleItem> parentTitleList = new List<MovieTitleItem>();
+
+	public static Dictionary<string, List<MovieTitleItem>> childTitleDic = new Dictionary<string, List<MovieTitleItem>>();
+
+	/// <summary>
+	/// Hands a video to the native player: a 360 video to the 360 player, any other to the flat
+	/// player as 3D or 2D.
+	/// </summary>
+	public static void playVideo(string mid, string url, string title, string provider, string width, string height, bool is360, bool is3D)
+	{
+		bool result = false;
+		string player = is360 ? "video360player" : "videoplayer";
+		string type = is360 ? LOCAL_VIDEO_STYLE_360 : (is3D ? LOCAL_VIDEO_STYLE_3D : LOCAL_VIDEO_STYLE_2D);
+		PicoUnityActivity.CallObjectMethod<bool>(ref result, "startActivityForUnity", player, mid, null, url, provider, type, width, height, title);
+	}
+
+	public static void playNormalLocalVideo(string mid, string url, string title, string width, string height)
+	{
+		playVideo(mid, url, title, "local", width, height, false, false);
+	}
+
+	public static void play360LocalVideo(string mid, string url, string title, string width, string height)
+	{
+		playVideo(mid, url, title, "local", width, height, true, false);
+	}
+
 	private static Dictionary<string, int> fk;
 
 	/// <summary>

@@ -434,7 +434,7 @@ public class DetailControl : MonoBehaviour,ICallBack
             // skip the query.
             if (curProvider.Equals(velbebex))
             {
-                VelbebexUnityActivity.CallObjectMethod(ref downloaded, "getDownloadedStatus", new object[] { velbebexMode.DownloadUrl });
+                PicoUnityActivity.CallObjectMethod(ref downloaded, "getDownloadedStatus", new object[] { velbebexMode.DownloadUrl });
             }
             else if (curProvider.Equals(zenvidex) && !bMore)
             {
@@ -443,9 +443,9 @@ public class DetailControl : MonoBehaviour,ICallBack
                 // The playable address is resolved natively from id, name and play URL. The
                 // download state is keyed on that resolved address, matching what download()
                 // passes to downloadFile.
-                VelbebexUnityActivity.CallObjectMethod(ref realPlayURL, "getHuaShuVideoRealPlayURL", new object[] { string.Empty, zenvidexModel.VideoID, zenvidexModel.VideoName, zenvidexModel.PlayUrl });
+                PicoUnityActivity.CallObjectMethod(ref realPlayURL, "getHuaShuVideoRealPlayURL", new object[] { string.Empty, zenvidexModel.VideoID, zenvidexModel.VideoName, zenvidexModel.PlayUrl });
                 Debug.Log("realUrl is " + realPlayURL);
-                VelbebexUnityActivity.CallObjectMethod(ref downloaded, "getDownloadedStatus", new object[] { realPlayURL });
+                PicoUnityActivity.CallObjectMethod(ref downloaded, "getDownloadedStatus", new object[] { realPlayURL });
             }
             Debug.Log("@@@@@@@@   the downloaded is " + downloaded);
             if (downloaded == -1)
@@ -511,7 +511,7 @@ public class DetailControl : MonoBehaviour,ICallBack
         int eNetStatus = -1;
         // Network state is read once per click. Each button branch compares it against
         // ConnectivityManager.NetStatus values.
-        VelbebexUnityActivity.CallObjectMethod(ref eNetStatus, "getNetStatus");
+        PicoUnityActivity.CallObjectMethod(ref eNetStatus, "getNetStatus");
 
         if (obj == mPlay ||obj==icon)
         {
@@ -648,11 +648,11 @@ public class DetailControl : MonoBehaviour,ICallBack
         {
             // Local playback passes the stored file path. The trailing arguments stay "unknown",
             // since no size or name is known for a local file.
-            bResult = VelbebexUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", localPath, "local", "3DVideo", realPlayURL, realPlayURL, realPlayURL });
+            bResult = PicoUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", localPath, "local", "3DVideo", realPlayURL, realPlayURL, realPlayURL });
         }
         else if (obj == btnFull)
         {
-            bResult = VelbebexUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "video360player", localPath, "local", "360Video", realPlayURL, realPlayURL, realPlayURL });
+            bResult = PicoUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "video360player", localPath, "local", "360Video", realPlayURL, realPlayURL, realPlayURL });
         }
     }
 
@@ -756,19 +756,19 @@ public class DetailControl : MonoBehaviour,ICallBack
             // the real stream address.
             string realUrl = "unknown";
             Debug.Log("cid=" + cid + " tvID=" + zenvidexModel.VideoID + " VideoName=" + zenvidexModel.VideoName + " PlayUrl=" + zenvidexModel.PlayUrl);
-            VelbebexUnityActivity.CallObjectMethod(ref realUrl, "getHuaShuVideoRealPlayURL", new object[] { string.Empty, zenvidexModel.VideoID, zenvidexModel.VideoName, zenvidexModel.PlayUrl });
+            PicoUnityActivity.CallObjectMethod(ref realUrl, "getHuaShuVideoRealPlayURL", new object[] { string.Empty, zenvidexModel.VideoID, zenvidexModel.VideoName, zenvidexModel.PlayUrl });
             Debug.Log("realUrl is " + realUrl); 
             if (is360)
             {
-                bResult = VelbebexUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "video360player", realUrl, curProvider, "360Video", zenvidexModel.Width, zenvidexModel.Height, zenvidexModel.VideoName });
+                bResult = PicoUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "video360player", realUrl, curProvider, "360Video", zenvidexModel.Width, zenvidexModel.Height, zenvidexModel.VideoName });
             }
             else if (is3D)
             {
-                bResult = VelbebexUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", realUrl, curProvider, "3DVideo", zenvidexModel.Width, zenvidexModel.Height, zenvidexModel.VideoName });
+                bResult = PicoUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", realUrl, curProvider, "3DVideo", zenvidexModel.Width, zenvidexModel.Height, zenvidexModel.VideoName });
             }
             else
             {
-                bResult = VelbebexUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", realUrl, curProvider, "2DVideo", zenvidexModel.Width, zenvidexModel.Height, zenvidexModel.VideoName });
+                bResult = PicoUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", realUrl, curProvider, "2DVideo", zenvidexModel.Width, zenvidexModel.Height, zenvidexModel.VideoName });
             }
             Debug.Log("bResult is " + ret);
             // ret stays false unless the native launch reports success, and a failure shows the
@@ -789,15 +789,15 @@ public class DetailControl : MonoBehaviour,ICallBack
             }
             if (is360)
             {
-                bResult = VelbebexUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "video360player", velbebexMode.PlayUrl, curProvider, "360Video", velbebexMode.Width, velbebexMode.Height, velbebexMode.VideoName });
+                bResult = PicoUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "video360player", velbebexMode.PlayUrl, curProvider, "360Video", velbebexMode.Width, velbebexMode.Height, velbebexMode.VideoName });
             }
             else if (is3D)
             {
-                bResult = VelbebexUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", velbebexMode.PlayUrl, curProvider, "3DVideo", velbebexMode.Width, velbebexMode.Height, velbebexMode.VideoName });
+                bResult = PicoUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", velbebexMode.PlayUrl, curProvider, "3DVideo", velbebexMode.Width, velbebexMode.Height, velbebexMode.VideoName });
             }
             else
             {
-                bResult = VelbebexUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", velbebexMode.PlayUrl, curProvider, "2DVideo", velbebexMode.Width, velbebexMode.Height, velbebexMode.VideoName });
+                bResult = PicoUnityActivity.CallObjectMethod(ref ret, "startActivityForUnity", new object[] { "videoplayer", velbebexMode.PlayUrl, curProvider, "2DVideo", velbebexMode.Width, velbebexMode.Height, velbebexMode.VideoName });
             }
         }                        
     }
@@ -811,22 +811,22 @@ public class DetailControl : MonoBehaviour,ICallBack
         {
             if (is360)
             {
-                VelbebexUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { velbebexMode.DownloadUrl, velbebexMode.VideoName ,(int)Constant.VideoType.VIDEO_360});
+                PicoUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { velbebexMode.DownloadUrl, velbebexMode.VideoName ,(int)Constant.VideoType.VIDEO_360});
             }
             else if (is3D)
             {
-                VelbebexUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { velbebexMode.DownloadUrl, velbebexMode.VideoName ,(int)Constant.VideoType.VIDEO_3D});
+                PicoUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { velbebexMode.DownloadUrl, velbebexMode.VideoName ,(int)Constant.VideoType.VIDEO_3D});
             }
             else
             {
-                VelbebexUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { velbebexMode.DownloadUrl, velbebexMode.VideoName ,(int)Constant.VideoType.VIDEO_2D});
+                PicoUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { velbebexMode.DownloadUrl, velbebexMode.VideoName ,(int)Constant.VideoType.VIDEO_2D});
             }
         }
         else if (curProvider.Equals(zenvidex))
         {
             string realPlayURL = "unknown";
             Debug.Log("cid=" + cid + " tvID=" + zenvidexModel.VideoID + " VideoName=" + zenvidexModel.VideoName + " PlayUrl=" + zenvidexModel.PlayUrl);
-            VelbebexUnityActivity.CallObjectMethod(ref realPlayURL, "getHuaShuVideoRealPlayURL", new object[] { string.Empty, zenvidexModel.VideoID, zenvidexModel.VideoName, zenvidexModel.PlayUrl });
+            PicoUnityActivity.CallObjectMethod(ref realPlayURL, "getHuaShuVideoRealPlayURL", new object[] { string.Empty, zenvidexModel.VideoID, zenvidexModel.VideoName, zenvidexModel.PlayUrl });
             Debug.Log("realUrl is " + realPlayURL);
             // Multi-item entries cannot be downloaded from this panel, so only a toast is shown.
             // The address is still resolved before that check.
@@ -839,15 +839,15 @@ public class DetailControl : MonoBehaviour,ICallBack
             }
             else if (is360)
             {
-                VelbebexUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { realPlayURL, zenvidexModel.VideoName , (int)Constant.VideoType.VIDEO_360});
+                PicoUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { realPlayURL, zenvidexModel.VideoName , (int)Constant.VideoType.VIDEO_360});
             }
             else if (is3D)
             {
-                VelbebexUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { realPlayURL, zenvidexModel.VideoName ,(int)Constant.VideoType.VIDEO_3D});
+                PicoUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { realPlayURL, zenvidexModel.VideoName ,(int)Constant.VideoType.VIDEO_3D});
             }
             else
             {
-                VelbebexUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { realPlayURL, zenvidexModel.VideoName ,(int)Constant.VideoType.VIDEO_2D});
+                PicoUnityActivity.CallObjectMethod(ref loadVideoTaskId, "downloadFile", new object[] { realPlayURL, zenvidexModel.VideoName ,(int)Constant.VideoType.VIDEO_2D});
             }
         }
     }

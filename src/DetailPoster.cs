@@ -34,17 +34,17 @@ public class DetailPoster : MonoBehaviour
         string realUrl = "unknown"; 
 
         Debug.Log("cid=null  tvID=" + item.Model.ID + " VideoName=" + item.Model.Name + " PlayUrl=" + item.Model.URL);
-        VelbebexUnityActivity.CallObjectMethod<string>(ref realUrl, "getHuaShuVideoRealPlayURL", string.Empty, item.Model.ID, item.Model.Name, item.Model.URL);
+        PicoUnityActivity.CallObjectMethod<string>(ref realUrl, "getHuaShuVideoRealPlayURL", string.Empty, item.Model.ID, item.Model.Name, item.Model.URL);
         Debug.Log("realUrl is " + realUrl);
 
         // Status 1 plays at once. Status 0 shows the mobile notice first and plays only on a click
         // while that notice is still showing. Status -1 shows the disconnected notice and never
         // plays.
         int net = -1;
-        VelbebexUnityActivity.CallObjectMethod<int>(ref net, "getNetStatus");
+        PicoUnityActivity.CallObjectMethod<int>(ref net, "getNetStatus");
         if (net == 1)
         {
-            VelbebexUnityActivity.CallObjectMethod<bool>(ref ret, "startActivityForUnity", "videoplayer", realUrl, zenvidex, "2DVideo", live, live, item.Model.Name);
+            PicoUnityActivity.CallObjectMethod<bool>(ref ret, "startActivityForUnity", "videoplayer", realUrl, zenvidex, "2DVideo", live, live, item.Model.Name);
         }
         else if(net==0)
         {
@@ -54,7 +54,7 @@ public class DetailPoster : MonoBehaviour
             }
             else
             {
-                VelbebexUnityActivity.CallObjectMethod<bool>(ref ret, "startActivityForUnity", "videoplayer", realUrl, zenvidex, "2DVideo", live, live, item.Model.Name);
+                PicoUnityActivity.CallObjectMethod<bool>(ref ret, "startActivityForUnity", "videoplayer", realUrl, zenvidex, "2DVideo", live, live, item.Model.Name);
             }
         }
         else if(net==-1)

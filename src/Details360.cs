@@ -373,7 +373,7 @@ public class Details360 : MonoBehaviour {
 
 
         // Parsed from the list item's JSON; no separate getMedium request is made here.
-        DM = DetailsModel.parseJson(videoModel.VideoJsonData.ToJson());
+        DM = DetailsModel.parseJson(videoModel.VideoJsonData.ToJson(), null);
 
         if (DM == null)
         {

@@ -6,7 +6,7 @@ using System;
 
 public class DetailsModel {
     private const string ErrorStr = "JsonData object";
-    public List<DetailsPlayItem> list = new List<DetailsPlayItem> ();
+    public List<EpisodeModel> list = new List<EpisodeModel> ();
 
     public string dateforArt {
         get;
@@ -289,9 +289,9 @@ public class DetailsModel {
             Debug.Log ("DetailsModel now_episode " + model.now_episode);
             JsonData jdItem = parseJsonObj ["item_list"] as JsonData;
             Debug.Log ("DetailsModel jdItem.Count " + jdItem.Count);
-            DetailsPlayItem playItem;
+            EpisodeModel playItem;
             if (!jdItem.IsArray) {
-                playItem = new DetailsPlayItem ();
+                playItem = new EpisodeModel ();
                 playItem.Index = jdItem ["seq"].ToString ();
                 playItem.Title = jdItem ["title"].ToString ();
                 playItem.mp4url = jdItem ["mp4url"].ToString ();
@@ -304,7 +304,7 @@ public class DetailsModel {
                 model.dateforArt = jdItem ["date"].ToString ();
             } else {
                 for (int i = 0; i < jdItem.Count; i++) {
-                    playItem = new DetailsPlayItem ();
+                    playItem = new EpisodeModel ();
                     playItem.Index = jdItem [i] ["seq"].ToString ();
                     playItem.Title = jdItem [i] ["title"].ToString ();
                     playItem.mp4url = jdItem [i] ["mp4url"].ToString ();

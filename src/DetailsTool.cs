@@ -89,13 +89,13 @@ public class DetailsTool : MonoBehaviour
             // Media types 1, 2 and 5 load details by ID; all others pass the whole model.
             if (videoModel.VideoMediaType.Equals("1") || videoModel.VideoMediaType.Equals("2") || videoModel.VideoMediaType.Equals("5"))
             {
-                Details detailsView = go.GetComponent<Details>();
-                detailsView.ShowDetails(videoModel.VideoModelID.ToString());
+                Details360 detailsView = go.GetComponent<Details360>();
+                detailsView.ShowDetails360(videoModel.VideoModelID.ToString());
             }
             else
             {
-                Details detailsView = go.GetComponent<Details>();
-                detailsView.ShowDetails(videoModel);
+                Details360 detailsView = go.GetComponent<Details360>();
+                detailsView.ShowDetails360(videoModel);
             }
         }
     }
@@ -104,8 +104,8 @@ public class DetailsTool : MonoBehaviour
     public static void GotoDetails()
     {
         ScreenManager.Instance.GoToScreen(ScreenManager.Instance.VideoUpDetailScreen);
-        Details detailsView = go.GetComponent<Details>();
-        detailsView.gotoDetails();
+        Details360 detailsView = go.GetComponent<Details360>();
+        detailsView.gotoDetails360();
 
         DownloadList downloadListView = downloadlist.GetComponent<DownloadList>();
         downloadListView.setVisbile(false);
@@ -119,7 +119,7 @@ public class DetailsTool : MonoBehaviour
         Debug.Log("DetailsTool HideALL !!!!!!!!!");
         if (go.activeSelf == true)
         {
-            Details detailsView = go.GetComponent<Details>();
+            Details360 detailsView = go.GetComponent<Details360>();
             detailsView.clearData();
             go.SetActive(false);
         }

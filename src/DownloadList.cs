@@ -54,7 +54,7 @@ public class DownloadList : MonoBehaviour {
 
 
 	private string media_type;
-	private List<DetailsPlayItem> list;
+	private List<EpisodeModel> list;
 	private bool isArt = false;
 	private string imagelink,width,height;
 	private bool visible = false;
@@ -262,7 +262,7 @@ public class DownloadList : MonoBehaviour {
 	/// Sets up a new list. Media types "1" and "5" use the episode layout and "2" uses the art
 	/// layout. Any other type leaves the tables empty.
 	/// </summary>
-	public void show(string mediatype,string imagelinks,string widths,string heights, string IS360,string IS3D,List<DetailsPlayItem> dl){
+	public void show(string mediatype,string imagelinks,string widths,string heights, string IS360,string IS3D,List<EpisodeModel> dl){
 		media_type = mediatype;
 		imagelink = imagelinks;
 		width = widths;
@@ -416,14 +416,14 @@ public class DownloadList : MonoBehaviour {
 	void OnButtonClick(GameObject obj){
 		// Asks the native side for the network state. With no network a toast is shown and no
 		// download starts.
-		VelbebexUnityActivity.CallObjectMethod<int>(ref NetStatus, "getNetStatus");
+		PicoUnityActivity.CallObjectMethod<int>(ref NetStatus, "getNetStatus");
 		if (NetStatus ==-1) {
 			ToastManager.Instance.Show(Localization.Get("Detail_Toast_No_Network"));
 			Debug.Log("DownloadList OnButtonClick Toast ..... ");
 			return;
 		}
 		
-		VelbebexUnityActivity.CallObjectMethod<int>(ref mShowNetTips, "showNetTips", new object[] { 0 });
+		PicoUnityActivity.CallObjectMethod<int>(ref mShowNetTips, "showNetTips", new object[] { 0 });
 		if(mShowNetTips == 1)
 		{
 			ToastManager.Instance.Show(Localization.Get("Toast_Use_Mobile_Network"));
@@ -458,7 +458,7 @@ public class DownloadList : MonoBehaviour {
 			string drmUriVip = obj.GetComponent<DLItem>().downloadUrl;
 
 			// The result written into bool_role is not read after this call.
-			VelbebexUnityActivity.CallObjectMethod<string>(ref bool_role, "getCylaVikVideoRealPlayURL", new object[] {
+			PicoUnityActivity.CallObjectMethod<string>(ref bool_role, "getCylaVikVideoRealPlayURL", new object[] {
 				string.Empty, userId, title, drmUriVip
 			});
 

@@ -12,7 +12,7 @@ public class EpisodeModel
         set;
     }
 
-    public string ItemId
+    public string ItemID
     {
         get;
         set;
@@ -48,7 +48,7 @@ public class EpisodeModel
         get;
         set;
     }
-    public string Druation
+    public string Duration
     {
         get;
         set;

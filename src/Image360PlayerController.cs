@@ -15,7 +15,7 @@ public class Image360PlayerController : MonoBehaviour {
             Debug.LogError("can not find EmptyGameObj !");
         }
 
-        VelbebexUnityActivity.CallObjectMethod<string>(ref textureUrl, "getImageUriStringFromIntent");
+        PicoUnityActivity.CallObjectMethod<string>(ref textureUrl, "getImageUriStringFromIntent");
  
         if (textureUrl != null)
         {

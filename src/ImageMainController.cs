@@ -98,7 +98,7 @@ public class ImageMainController : MonoBehaviour
     {
         //调用Android端提供的方法
         String result = null;
-        VelbebexUnityActivity.CallObjectMethod<string>(ref result, "getImageDirList");
+        PicoUnityActivity.CallObjectMethod<string>(ref result, "getImageDirList");
         if (result == null)
         {
             Debug.LogError("getImageDirList--> result is null");
@@ -144,7 +144,7 @@ public class ImageMainController : MonoBehaviour
     {
         LinkedList<String> result = null;
         String imagePathResult = null;
-        VelbebexUnityActivity.CallObjectMethod<string>(ref imagePathResult, "getImageList", type);
+        PicoUnityActivity.CallObjectMethod<string>(ref imagePathResult, "getImageList", type);
         if (imagePathResult != null)
         {
             result = PauseJsonUtil.pauseJsonForImage(imagePathResult);

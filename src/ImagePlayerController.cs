@@ -16,7 +16,7 @@ public class ImagePlayerController : MonoBehaviour {
         }
 
         emptyObj.transform.localScale += new Vector3(1,0,1);
-        VelbebexUnityActivity.CallObjectMethod<string>(ref textureUrl, "getImageUriStringFromIntent");
+        PicoUnityActivity.CallObjectMethod<string>(ref textureUrl, "getImageUriStringFromIntent");
         Debug.Log("uri : " + textureUrl);
 
         if (textureUrl != null)

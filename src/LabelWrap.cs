@@ -37,4 +37,12 @@ public class LabelWrap : MonoBehaviour
 
 
     }
+
+    /// <summary>
+    /// Cuts the label's text to fit at once, for a cell whose text was just set.
+    /// </summary>
+    public void RestrictTextContent()
+    {
+        gameObject.GetComponent<UILabel>().LabelWarp();
+    }
 }

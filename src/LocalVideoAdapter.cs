@@ -3,12 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Supplies VideoModel cells to a grid and checks VideoMainControl's shared texture cache before
+/// Supplies MVideoModel cells to a grid and checks VideoMainControl's shared texture cache before
 /// loading a thumbnail.
 /// </summary>
 public class LocalVideoAdapter : BaseAdapter
 {
-    private List<VideoModel> mVideoModelList;
+    private List<MVideoModel> mVideoModelList;
     public int mCellHeight = 80;
     public int mCellWidth = 60;
     private Texture2D defaultTexture;
@@ -24,9 +24,9 @@ public class LocalVideoAdapter : BaseAdapter
     public void Init()
     {
         defaultTexture = Resources.Load("Common/VideoList/video_icon") as Texture2D;
-        mVideoModelList = new List<VideoModel>();
+        mVideoModelList = new List<MVideoModel>();
     }
-    public List<VideoModel> MVideoModelList
+    public List<MVideoModel> MVideoModelList
     {
         get { return mVideoModelList; }
         set { mVideoModelList = value; }
@@ -42,7 +42,7 @@ public class LocalVideoAdapter : BaseAdapter
     public void getView(int index, GameObject cell)
     {
         VideoItem item = cell.GetComponent<VideoItem>();
-        VideoModel model = mVideoModelList[index];
+        MVideoModel model = mVideoModelList[index];
         item.text = model.VideoModelTitle;
         item.mVideoModel = model;
         UIEventListener.Get(cell).onClick = onItemClick;

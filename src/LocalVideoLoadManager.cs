@@ -3,7 +3,7 @@ using UnityEngine;
 using LitJson;
 
 public class LocalVideoLoadManager : MonoBehaviour {
-    List<VideoModel> mVideoModelList;
+    List<MVideoModel> mVideoModelList;
     public CustomGrid grid;
 	LocalVideoAdapter mAdapter;
 	// Use this for initialization
@@ -11,7 +11,7 @@ public class LocalVideoLoadManager : MonoBehaviour {
 	void Start () {
 		  Debug.Log("localvideo  Start");
 		    grid = GetComponentInChildren<CustomGrid>();
-		    mVideoModelList = new List<VideoModel>();
+		    mVideoModelList = new List<MVideoModel>();
 		    initVideoList();
 		    // Init creates an empty list, so the loaded list must be assigned after Init, not
 		    // before.
@@ -35,7 +35,7 @@ public class LocalVideoLoadManager : MonoBehaviour {
 			JsonData list = data ["VideoList"];
 			for (int i = 0; i < list.Count; i++) {
 				JsonData videoJsonObj = list[i];
-				VideoModel model = VideoModel.parserVideoJson(videoJsonObj);
+				MVideoModel model = MVideoModel.parserVideoJson(videoJsonObj);
 				mVideoModelList.Add(model);
 			}
 		}

@@ -23,7 +23,7 @@ public class MSettingsManager : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		VelbebexUnityActivity.CallObjectMethod("setUnityReceiveSettingsObjectName", gameObject.name);
+		PicoUnityActivity.CallObjectMethod("setUnityReceiveSettingsObjectName", gameObject.name);
 	}
 	
 	void Start () {

@@ -61,6 +61,13 @@ public class MVideoModel {
 
     private String videoModelDuration;
 
+    /// <summary>
+    /// Where the video comes from, "local" or "net"; a click plays VideoModelData for the one and
+    /// VideoModelPlayUrl for the other.
+    /// </summary>
+    private String videoModelTag;
+    private String videoModelPayType;
+
     public bool IsLoading
     {
         get
@@ -409,6 +416,32 @@ public class MVideoModel {
         set
         {
             videoModelDuration = value;
+        }
+    }
+
+    public string VideoModelTag
+    {
+        get
+        {
+            return videoModelTag;
+        }
+
+        set
+        {
+            videoModelTag = value;
+        }
+    }
+
+    public string VideoModelPayType
+    {
+        get
+        {
+            return videoModelPayType;
+        }
+
+        set
+        {
+            videoModelPayType = value;
         }
     }
 

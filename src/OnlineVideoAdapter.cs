@@ -18,7 +18,7 @@ public class OnlineVideoAdapter : BaseAdapter, VideoImageLoader.VideoImageLoader
 	
 	private CustomGrid mGrid;
 	
-	private List<VideoModel> mVideoModelList;
+	private List<MVideoModel> mVideoModelList;
 
 	private Texture2D defaultTexture;
 	
@@ -41,11 +41,11 @@ public class OnlineVideoAdapter : BaseAdapter, VideoImageLoader.VideoImageLoader
 		mImageLoader.SetListener (this);
 		// Placeholder shown in every icon until its real thumbnail arrives.
 		defaultTexture = Resources.Load ("Common/VideoList/video_icon") as Texture2D;
-		mVideoModelList = new List<VideoModel>();
+		mVideoModelList = new List<MVideoModel>();
 		mUrlToItemIndexMap = new Dictionary<int,int> ();
 	}
 	
-	public List<VideoModel> VideoModelList {
+	public List<MVideoModel> VideoModelList {
 		get{ return this.mVideoModelList; }
 		set {  this.mVideoModelList = value; }
 	}
@@ -67,7 +67,7 @@ public class OnlineVideoAdapter : BaseAdapter, VideoImageLoader.VideoImageLoader
 		UIEventListener.Get(cell).onHover = this.onItemHover;
 		
 		VideoItem item = cell.GetComponent<VideoItem>();
-		VideoModel video = mVideoModelList[index];
+		MVideoModel video = mVideoModelList[index];
 		item.text = video.VideoModelTitle; 
 		item.Des = video.VideoModelDes;
 		item.mVideoModel = video;
@@ -133,7 +133,7 @@ public class OnlineVideoAdapter : BaseAdapter, VideoImageLoader.VideoImageLoader
 		VideoMainControl.mCacheController.AddTextureToCache (style,url,result);
 
 		// Clearing IsLoading allows the same item to request its image again later.
-		VideoModel video = mVideoModelList[ itemIndex];
+		MVideoModel video = mVideoModelList[ itemIndex];
 		video.IsLoading = false;
 	}
 	
@@ -142,7 +142,7 @@ public class OnlineVideoAdapter : BaseAdapter, VideoImageLoader.VideoImageLoader
 	}
 
 	//设置图片：从风格内存缓存-->本地缓存-->网络下载
-	private void GetTexture(UITexture textureIcon,VideoModel video,int index){
+	private void GetTexture(UITexture textureIcon,MVideoModel video,int index){
 		//从风格缓存中读取
 		Texture2D texture = VideoMainControl.mCacheController.GetTextureFromCache (video.VideoModelStyle, video.VideoModelThumbPath);
 		if (texture != null) {
@@ -167,7 +167,7 @@ public class OnlineVideoAdapter : BaseAdapter, VideoImageLoader.VideoImageLoader
 	}
 
 	//从磁盘缓存加载本地Texture图片
-	private void GetFromLocal(string localUrl,VideoModel video,int index){
+	private void GetFromLocal(string localUrl,MVideoModel video,int index){
 		// IsLoading stops repeated getView calls for the same item from starting duplicate loads
 		// while one is pending.
 		if(video.IsLoading){
@@ -184,7 +184,7 @@ public class OnlineVideoAdapter : BaseAdapter, VideoImageLoader.VideoImageLoader
 	}
 
 	//从网络下载图片，并保存在磁盘缓存
-	private void GetFromNet(VideoModel video, int index){
+	private void GetFromNet(MVideoModel video, int index){
 		if(video.IsLoading){
 			Debug.Log("GetFromNet---> current item image is loading");
 			return;

@@ -119,7 +119,7 @@ public class OnlineVideoListController : MonoBehaviour
 		}
 		
 		//解析json数据，转换为链表，通过风格请求
-		LinkedList<VideoModel> list = pauseDataForStyleList(styleObj.styleName,ret.text);
+		LinkedList<MVideoModel> list = pauseDataForStyleList(styleObj.styleName,ret.text);
 		if(list == null){
 			Debug.LogError("GetVideoStyle->pauseDataForStyleList Error: result is null");
 			yield break;
@@ -149,7 +149,7 @@ public class OnlineVideoListController : MonoBehaviour
 		}
 		
 		//解析json数据，转换为链表，通过风格请求
-		LinkedList<VideoModel> list = pauseDataForStyleList(styleObj.styleName,ret.text);
+		LinkedList<MVideoModel> list = pauseDataForStyleList(styleObj.styleName,ret.text);
 		if(list == null){
 			Debug.LogError("post->pauseDataForStyleList Error: result is null");
 			yield break;
@@ -159,9 +159,9 @@ public class OnlineVideoListController : MonoBehaviour
 	} 
 	
 	//解析每种风格视频链表JSON数据
-	public LinkedList<VideoModel> pauseDataForStyleList(string style,string jsonStr){
+	public LinkedList<MVideoModel> pauseDataForStyleList(string style,string jsonStr){
 			
-			LinkedList<VideoModel> list = new LinkedList<VideoModel>();
+			LinkedList<MVideoModel> list = new LinkedList<MVideoModel>();
 			
 			String mstatus 	    =  "error";
 			Debug.Log("pauseDataForStyleList jsonStr--> " + jsonStr);
@@ -187,7 +187,7 @@ public class OnlineVideoListController : MonoBehaviour
 			// The multiplier is 1, so each entry is read once and i % Count equals i.
 			for(int i =0; i<jsonDataArray.Count*1; i++)
 			{
-				VideoModel mVideo = new VideoModel();
+				MVideoModel mVideo = new MVideoModel();
 				// int.Parse throws on a non-numeric "mid", which ends the coroutine without
 				// filling the grid.
 				mVideo.VideoModelID = int.Parse(jsonDataArray[i%jsonDataArray.Count]["mid"].ToString());
@@ -211,9 +211,9 @@ public class OnlineVideoListController : MonoBehaviour
 	
 	
 	//创建一个风格视频列表
-	private void CreateSingleVideoList(VideoStyleObject styleObj,  LinkedList<VideoModel> listVideoModel){
+	private void CreateSingleVideoList(VideoStyleObject styleObj,  LinkedList<MVideoModel> listVideoModel){
 		
-		List<VideoModel> mlist = this.ConvertLinkListToList<VideoModel>(listVideoModel);
+		List<MVideoModel> mlist = this.ConvertLinkListToList<MVideoModel>(listVideoModel);
 		if(mlist == null){
 			Debug.LogError("mlist is null! ");
 			return;
@@ -224,7 +224,7 @@ public class OnlineVideoListController : MonoBehaviour
 		mVideoAdapter.VideoModelList = mlist;
 		grid.NotifyDataSetChange();
 
-		LinkedListNode<VideoModel> node = listVideoModel.First;
+		LinkedListNode<MVideoModel> node = listVideoModel.First;
 	}
 	
 	//获取下一页视频
@@ -238,7 +238,7 @@ public class OnlineVideoListController : MonoBehaviour
 	}
 	
 	
-	private void printVideoModel(VideoModel video){
+	private void printVideoModel(MVideoModel video){
 		Debug.Log("videomodel-----------------:");
 		Debug.Log("ID: " +video.VideoModelID);
 		Debug.Log("Name: " + video.VideoModelDisplayName);

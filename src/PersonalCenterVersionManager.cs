@@ -78,7 +78,7 @@ public class PersonalCenterVersionManager : MonoBehaviour, ICallBack
         if (nowVersion == null)
         {
 
-            VelbebexUnityActivity.CallObjectMethod<string>(ref nowVersion, "getVersionName");
+            PicoUnityActivity.CallObjectMethod<string>(ref nowVersion, "getVersionName");
         }
         Debug.Log("android version is " + nowVersion);
         return nowVersion;
@@ -91,7 +91,7 @@ public class PersonalCenterVersionManager : MonoBehaviour, ICallBack
         {
 
            int removeCount = 0 ;
-            VelbebexUnityActivity.CallObjectMethod<int>(ref removeCount, "removeDownloadTask", versionUpdateTaskId);
+            PicoUnityActivity.CallObjectMethod<int>(ref removeCount, "removeDownloadTask", versionUpdateTaskId);
 
             return removeCount;
         }
@@ -102,10 +102,10 @@ public class PersonalCenterVersionManager : MonoBehaviour, ICallBack
     {
         Debug.Log("downLoadAPK before id = " + versionUpdateTaskId);
         Debug.Log("downLoadAPK fileName = " + fileName);
-        VelbebexUnityActivity.CallObjectMethod<long>(ref versionUpdateTaskId, "downloadFile", apkURL, fileName, DOWNLOAD_TYPE);
+        PicoUnityActivity.CallObjectMethod<long>(ref versionUpdateTaskId, "downloadFile", apkURL, fileName, DOWNLOAD_TYPE);
         Debug.Log("downLoadAPK after id = " + versionUpdateTaskId);
 
-        VelbebexUnityActivity.CallObjectMethod("notifyNewVersion", newVersion, apkURL, versionUpdateTaskId, "no md5", 2);
+        PicoUnityActivity.CallObjectMethod("notifyNewVersion", newVersion, apkURL, versionUpdateTaskId, "no md5", 2);
 
         return versionUpdateTaskId;
 
@@ -176,7 +176,7 @@ public class PersonalCenterVersionManager : MonoBehaviour, ICallBack
 
             int[] taskStatus = {-1,-1,-1};
 
-            VelbebexUnityActivity.CallObjectMethod<int[]>(ref taskStatus, "getDownloadTaskStatus", versionUpdateTaskId);
+            PicoUnityActivity.CallObjectMethod<int[]>(ref taskStatus, "getDownloadTaskStatus", versionUpdateTaskId);
             return taskStatus;
         }
         int[] defaultStatus = { -1, -1, -1 };

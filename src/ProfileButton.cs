@@ -31,6 +31,6 @@ public class ProfileButton : MonoBehaviour {
 	void onClick(GameObject obj){
 		// Settings open on the Android side by name; the string must match a method the activity
 		// exposes.
-		VelbebexUnityActivity.CallObjectMethod("startSettings");
+		PicoUnityActivity.CallObjectMethod("startSettings");
     }
 }

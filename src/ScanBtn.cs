@@ -23,7 +23,7 @@ public class ScanBtn : MonoBehaviour {
         // The handler is added on every click. Clicking twice before it is removed subscribes it
         // twice.
         ListLoadingCtl.OnCancelLoading += OnCancelLoading;
-        bool state = VelbebexUnityActivity.CallObjectMethod("startScanFile");
+        bool state = PicoUnityActivity.CallObjectMethod("startScanFile");
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public class SettingsScreen : MonoBehaviour {
 		// Any cancel press goes back to the Android side; no screen id is checked here.
 		if (VelbebexInput.GetKeyDown(PicoKeyCode.CANCEL))
 		{
-			VelbebexUnityActivity.CallObjectMethod("backToLastAction");
+			PicoUnityActivity.CallObjectMethod("backToLastAction");
 		}
 	}
 }

@@ -52,7 +52,7 @@ public class SideBarBtn3 : MonoBehaviour
             return;
         }
 
-        VelbebexUnityActivity.CallObjectMethod<int>(ref mShowNetTips, "showNetTips", 0);
+        PicoUnityActivity.CallObjectMethod<int>(ref mShowNetTips, "showNetTips", 0);
         if (mShowNetTips == 1)
         {
             ToastManager.Instance.Show(Localization.Get("Toast_Use_Mobile_Network"));

@@ -14,6 +14,6 @@ public class TestDetail : MonoBehaviour {
 
 	void onClick(GameObject obj){
 		ScreenManager.Instance.GoToScreen (ScreenManager.Instance.VideoUpDetailScreen);
-		details.GetComponent<Details> ().ShowDetails ();
+		details.GetComponent<Details360> ().ShowDetails360 ();
 	}
 }

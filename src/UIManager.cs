@@ -13,6 +13,10 @@ public class UIManager : MonoBehaviour
     public GameObject[] panels;
     public PanelType panelType;
     public GameObject BackGameObjects;
+    /// <summary>
+    /// The launcher screen in front, set by the screen that comes forward.
+    /// </summary>
+    public VelbebexScreen currentScreenId;
 
     public enum PanelType
     {

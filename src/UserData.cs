@@ -11,6 +11,7 @@ public class UserData
     private static string points = string.Empty;
     private static string picture = string.Empty;
     private static string vipRight = string.Empty;
+    private static string userID = null;
     
 
     public static string UserName
@@ -24,6 +25,15 @@ public class UserData
         get { return token; }
 		set { token = value; }
 	}
+
+    /// <summary>
+    /// The user's id on the content service; null while none is known.
+    /// </summary>
+    public static string UserID
+    {
+        get { return userID; }
+        set { userID = value; }
+    }
 
 	public static bool IsVIP 
 	{
@@ -73,6 +83,7 @@ public class UserData
         points = string.Empty;
         picture = string.Empty;
         vipRight = string.Empty;
+        userID = null;
     }
 
     /// <summary>

@@ -222,11 +222,11 @@ public class VideoDataManager
         // filtered by that style.
         if (!"System".Equals(stateTagModel.style))
         {
-            invokeSucceed = VelbebexUnityActivity.CallObjectMethod<String>(out retObjStr, "getVelbebexVideoList", stateTagModel.style, key);
+            invokeSucceed = PicoUnityActivity.CallObjectMethod<String>(ref retObjStr, "getVelbebexVideoList", stateTagModel.style, key);
         }
         else//请求所有视频
         {
-            invokeSucceed = VelbebexUnityActivity.CallObjectMethod<String>(out retObjStr, "getVideoListJson", key);
+            invokeSucceed = PicoUnityActivity.CallObjectMethod<String>(ref retObjStr, "getVideoListJson", key);
         }
     }
 

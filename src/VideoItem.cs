@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class VideoItem : MonoBehaviour
 {
-    public VideoModel mVideoModel;
+    public MVideoModel mVideoModel;
     /// <summary>
     /// Labels are looked up on every set, so no Init is needed, but LabelName and LabelDes children
     /// must exist.

@@ -5,11 +5,11 @@ using UnityEngine;
 /// Static entry point that creates the platform bridge lazily on first use and sends every call
 /// through it.
 /// </summary>
-public class PicoUnityNative
+public class PicoUnityActivity
 {
 	public static BaseNativeInterfaces callNativeObject = null;
 
-	public PicoUnityNative ()
+	public PicoUnityActivity ()
 	{
 	}
 
@@ -28,17 +28,17 @@ public class PicoUnityNative
 		return true;
 	}
 
-	public static bool CallNativeMethod (string name, params object [] args)
+	public static bool CallObjectMethod (string name, params object [] args)
 	{
 		try {
 			if (callNativeObject == null && !CurrentNativeObject ()) {
-				VelbebexDebug.LogError("PicoUnityNative.cs 定义平台接口出错");
+				VelbebexDebug.LogError("PicoUnityActivity.cs 定义平台接口出错");
 				return false;
 			}
 			// A failed call is logged but still returns true, so the return value only reports
 			// that a bridge exists.
 			if (!callNativeObject.CallObjectMethod (name, args)) {
-				VelbebexDebug.LogError("PicoUnityNative.cs  调用方法有误");
+				VelbebexDebug.LogError("PicoUnityActivity.cs  调用方法有误");
 			}
 			return true;
 		} catch (Exception) {
@@ -46,7 +46,7 @@ public class PicoUnityNative
 		}
 	}
 
-	public static bool CallNativeMethod<T> (ref T result, string name)
+	public static bool CallObjectMethod<T> (ref T result, string name)
 	{
 		try {
 			if (callNativeObject == null && !CurrentNativeObject ()) {
@@ -61,7 +61,7 @@ public class PicoUnityNative
 		}
 	}
 
-	public static bool CallNativeMethod<T> (ref T result, string name, params object [] args)
+	public static bool CallObjectMethod<T> (ref T result, string name, params object [] args)
 	{
 		try {
 			if (callNativeObject == null && !CurrentNativeObject ()) {

@@ -43,9 +43,8 @@ public class CacheController {
 		// The PNG is written to disk every time, even when the same URL is already cached.
 		byte[] textureBytes = texture.EncodeToPNG();
         // File name is the URL hash added straight onto the directory path, which must end in a
-        // slash. GetHashCode can differ between runtimes, so files from another build may not be
-        // found again.
-        string textureLocalUrl = this.videoImgCacheFilePath + url.GetHashCode();
+        // slash.
+        string textureLocalUrl = this.videoImgCacheFilePath + StringUtil.HashCode(url);
         // The cache directory must already exist, or WriteAllBytes throws.
         File.WriteAllBytes(textureLocalUrl,textureBytes);
 
@@ -69,7 +68,7 @@ public class CacheController {
         }
         // When the map has no entry for the URL, the hash-based name is tried so files from an
         // earlier run are still found.
-        loaclUrl = this.videoImgCacheFilePath + netUrl.GetHashCode();
+        loaclUrl = this.videoImgCacheFilePath + StringUtil.HashCode(netUrl);
         if (File.Exists(loaclUrl)) {
             return loaclUrl;
         }

@@ -36,6 +36,8 @@ public class LocalVideoLoadManager : MonoBehaviour {
 			for (int i = 0; i < list.Count; i++) {
 				JsonData videoJsonObj = list[i];
 				MVideoModel model = MVideoModel.parserVideoJson(videoJsonObj);
+				// The adapter loads the thumbnail and plays the file by this tag.
+				model.VideoModelTag = "local";
 				mVideoModelList.Add(model);
 			}
 		}

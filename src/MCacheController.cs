@@ -61,7 +61,7 @@ public class MCacheController
             // The file name is the hash code of the URL added directly after the directory path,
             // so the path has to end with a separator. Different URLs can share a hash and
             // overwrite each other's file.
-            string filePath = videoImgCacheFilePath + url.GetHashCode();
+            string filePath = videoImgCacheFilePath + StringUtil.HashCode(url);
             File.WriteAllBytes(filePath, bytes);
             mVideoImgCacheFileManager.AddToCache(url, filePath);
         }

@@ -71,7 +71,7 @@ public class MVideoImageCacheFileManager
 		{
 			return mImageCacheFileUrl[netUrlHashCode];
 		}
-		string localFileMapUrl = localCacheFilePath+netUrl.GetHashCode();
+		string localFileMapUrl = localCacheFilePath+StringUtil.HashCode(netUrl);
 		if(File.Exists(localFileMapUrl))
 		{
 			return localFileMapUrl;

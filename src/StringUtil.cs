@@ -57,4 +57,18 @@ public class StringUtil
 
         return str;
     }
+
+    /// <summary>
+    /// A hash of the text that is the same in every run (string.GetHashCode is not), for names of
+    /// files kept between runs.
+    /// </summary>
+    public static int HashCode(string str)
+    {
+        int hash = 0;
+        foreach (char c in str)
+        {
+            hash = unchecked(hash * 31 + c);
+        }
+        return hash;
+    }
 }

@@ -44,7 +44,8 @@ namespace UnityEngine
                 Uri uri = new Uri(Engine.Resolve(url));
                 if (uri.IsFile)
                 {
-                    body = File.ReadAllBytes(uri.LocalPath);
+                    // As in Unity, what follows "file://" is the path, so "file:///" + "/abs/path" reads it too.
+                    body = File.ReadAllBytes(url.StartsWith("file://") ? Uri.UnescapeDataString(url.Substring(7)) : uri.LocalPath);
                     return;
                 }
                 HttpResponseMessage response = form == null

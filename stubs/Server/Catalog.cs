@@ -40,7 +40,7 @@ namespace ContentService
 
         static readonly string[] PublicMethods = {
             "getViewHomePageVr", "getCategoryMedia", "getThemeMedia", "voiceSearchMedia", "getHotSearchMedia",
-            "getMediaItems", "getSearchResult", "getMedium", "getFeaturedMedia"
+            "getMediaItems", "getSearchResult", "getMedium", "getFeaturedMedia", "immersive/api/getCategoryMedia"
         };
         static readonly string[] UserMethods = {
             "getUserFavoriteMedia", "getUserHistoryMedia", "addMediumFavorite", "deleteMediumFavorite",
@@ -120,6 +120,8 @@ namespace ContentService
                 return GetMedium(f);
             case "getFeaturedMedia":
                 return Featured(f);
+            case "immersive/api/getCategoryMedia":
+                return ImmersiveMedia(f);
             case "getUserFavoriteMedia":
                 return Favorites(user, f);
             case "getUserHistoryMedia":
@@ -261,6 +263,28 @@ namespace ContentService
             JsonObject reply = Success();
             reply["featured"] = featured;
             return reply;
+        }
+
+        /// <summary>The immersive prototype's list: a page of its category's media, in its own item shape.</summary>
+        JsonObject ImmersiveMedia(Dictionary<string, string> f)
+        {
+            string cid = Field(f, "categoryid", "");
+            foreach (JsonNode c in data["immersive"].AsArray()) {
+                if (Str(c, "cid") != cid)
+                    continue;
+                List<JsonObject> items = new List<JsonObject>();
+                foreach (JsonObject m in MediaOf(Strings(c["mids"]))) {
+                    JsonObject o = new JsonObject();
+                    o["mid"] = Str(m, "mid");
+                    o["title"] = Str(m, "title");
+                    o["thumbnail"] = Image(Str(m, "image"));
+                    o["medium"] = baseUrl + "videos/" + Str(m, "mid") + ".mp4";
+                    o["description"] = Str(m, "introduction");
+                    items.Add(o);
+                }
+                return ListReply(items, f, DefaultLimit);
+            }
+            return Error(404, "no such category: " + cid);
         }
 
         JsonObject Favorites(UserState user, Dictionary<string, string> f)

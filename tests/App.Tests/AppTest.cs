@@ -57,5 +57,6 @@ public abstract class AppTest : IDisposable
             }
         }
         typeof(SDKNative.DeviceAPI).GetField("api", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        PicoUnityActivity.callNativeObject = null;
     }
 }

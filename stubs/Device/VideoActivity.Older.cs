@@ -1,0 +1,104 @@
+// Stand-in for the headset's Android activity, the part the older versions' screens call (through
+// PicoUnityActivity.CallObjectMethod): network state, the local video lists (the real files of the folder
+// DEVICE_VIDEO_DIR, a picture of the same name beside a video being its thumbnail), the native player
+// started with startActivityForUnity, local play history and downloads. Not the device's code.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using com.unity3d.player;
+
+namespace Device
+{
+    public partial class VideoActivity
+    {
+        public string localVideoFolder = Setting("DEVICE_VIDEO_DIR", "");
+        /// <summary>The active connection as Android numbers it: -1 none, 0 mobile data, 1 Wi-Fi.</summary>
+        public int netStatus = 1;
+        /// <summary>Download state per medium id: 1/2 running, 4 paused, 8 done; -1 for one never started.</summary>
+        public readonly Dictionary<string, int> downloads = new Dictionary<string, int>();
+
+        static readonly string[] VideoExtensions = { ".mp4", ".mkv", ".avi", ".mov", ".3gp", ".ts" };
+        static readonly string[] PictureExtensions = { ".png", ".jpg", ".jpeg" };
+
+        public int getNetStatus() { return netStatus; }
+
+        /// <summary>1: warn that mobile data is used, then play; any other answer plays at once.</summary>
+        public int showNetTips(int type) { return netStatus == 0 ? 1 : -1; }
+
+        public int getDownloadStatus(string mid) { int s; return downloads.TryGetValue(mid, out s) ? s : -1; }
+
+        public void getVideoTextureIdFromUnity(int[] ids) { Record("getVideoTextureIdFromUnity", ids.Length); }
+
+        /// <summary>The native player: (player, url, tag), (player, url, provider, type, width, height, name)
+        /// or (player, mid, itemId, url, provider, type, width, height, name).</summary>
+        public bool startActivityForUnity(string player, string url, string tag) { Record("startActivityForUnity", player, url, tag); return true; }
+        public bool startActivityForUnity(string player, string url, string provider, string type, string width, string height, string name)
+        {
+            Record("startActivityForUnity", player, url, provider, type, width, height, name);
+            return true;
+        }
+        public bool startActivityForUnity(string player, string mid, string itemId, string url, string provider, string type, string width, string height, string name)
+        {
+            Record("startActivityForUnity", player, mid, itemId, url, provider, type, width, height, name);
+            return true;
+        }
+
+        /// <summary>Play history kept on the device for a user who is not logged in.</summary>
+        public void addMediumHistory(string mid, string itemId, string title, string provider, string url, string duration,
+            string is3D, string image, string leftLogo, string resolutionLogo, string typeLogo, string is360)
+        {
+            Record("addMediumHistory", mid, itemId, title, provider, url);
+        }
+
+        /// <summary>The media store's videos in the folder, as { "VideoList": [...] }.</summary>
+        public string getVideoListJson() { return VideoListJson(null, LocalVideos()); }
+
+        /// <summary>The same list, answered later to the local list screen with the request's key.</summary>
+        public string getVideoListJson(string key) { return AnswerLocalList(key, LocalVideos()); }
+
+        /// <summary>The app's own synced videos of a style: its finished downloads, of which this device has none.</summary>
+        public string getVelbebexVideoList(string style, string key) { return AnswerLocalList(key, new List<Dictionary<string, object>>()); }
+
+        string AnswerLocalList(string key, List<Dictionary<string, object>> videos)
+        {
+            string json = VideoListJson(key, videos);
+            UnityPlayer.UnitySendMessage("LocalVideo", "ReceiveAndroidLocalList", json);
+            return json;
+        }
+
+        static string VideoListJson(string key, List<Dictionary<string, object>> videos)
+        {
+            Dictionary<string, object> reply = new Dictionary<string, object>();
+            if (key != null) reply["Key"] = key;
+            reply["VideoList"] = videos;
+            return JsonSerializer.Serialize(reply);
+        }
+
+        List<Dictionary<string, object>> LocalVideos()
+        {
+            List<Dictionary<string, object>> list = new List<Dictionary<string, object>>();
+            if (localVideoFolder == "" || !Directory.Exists(localVideoFolder)) return list;
+            string[] files = Directory.GetFiles(localVideoFolder);
+            Array.Sort(files, StringComparer.Ordinal);
+            foreach (string path in files)
+            {
+                if (Array.IndexOf(VideoExtensions, Path.GetExtension(path).ToLowerInvariant()) < 0) continue;
+                string thumb = "";
+                foreach (string ext in PictureExtensions)
+                    if (File.Exists(Path.ChangeExtension(path, ext))) { thumb = Path.ChangeExtension(path, ext); break; }
+                Dictionary<string, object> video = new Dictionary<string, object>();
+                video["_id"] = list.Count + 1;
+                video["_data"] = path;
+                video["title"] = Path.GetFileNameWithoutExtension(path);
+                video["mime_type"] = "video/" + Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
+                video["_display_name"] = Path.GetFileName(path);
+                video["thumb_path"] = thumb;
+                video["multimediaThumbPath"] = thumb;
+                video["multimediaPlayUrl"] = path;
+                list.Add(video);
+            }
+            return list;
+        }
+    }
+}

@@ -15,7 +15,7 @@ namespace Device
         public string localVideoFolder = Setting("DEVICE_VIDEO_DIR", "");
         /// <summary>The active connection as Android numbers it: -1 none, 0 mobile data, 1 Wi-Fi.</summary>
         public int netStatus = 1;
-        /// <summary>Download state per medium id: 1/2 running, 4 paused, 8 done; -1 for one never started.</summary>
+        /// <summary>Download state per medium id: 1 none, 2 running, 4 paused, 8 done, 16 failed.</summary>
         public readonly Dictionary<string, int> downloads = new Dictionary<string, int>();
 
         static readonly string[] VideoExtensions = { ".mp4", ".mkv", ".avi", ".mov", ".3gp", ".ts" };
@@ -26,7 +26,7 @@ namespace Device
         /// <summary>1: warn that mobile data is used, then play; any other answer plays at once.</summary>
         public int showNetTips(int type) { return netStatus == 0 ? 1 : -1; }
 
-        public int getDownloadStatus(string mid) { int s; return downloads.TryGetValue(mid, out s) ? s : -1; }
+        public int getDownloadStatus(string mid) { int s; return downloads.TryGetValue(mid, out s) ? s : 1; }
 
         public void getVideoTextureIdFromUnity(int[] ids) { Record("getVideoTextureIdFromUnity", ids.Length); }
 

@@ -40,7 +40,7 @@ namespace ContentService
 
         static readonly string[] PublicMethods = {
             "getViewHomePageVr", "getCategoryMedia", "getThemeMedia", "voiceSearchMedia", "getHotSearchMedia",
-            "getMediaItems", "getSearchResult", "getMedium", "getFeaturedMedia", "immersive/api/getCategoryMedia"
+            "getMediaItems", "getSearchResult", "getMedium", "getFeaturedMedia", "getCategories12", "immersive/api/getCategoryMedia"
         };
         static readonly string[] UserMethods = {
             "getUserFavoriteMedia", "getUserHistoryMedia", "addMediumFavorite", "deleteMediumFavorite",
@@ -120,6 +120,8 @@ namespace ContentService
                 return GetMedium(f);
             case "getFeaturedMedia":
                 return Featured(f);
+            case "getCategories12":
+                return Categories();
             case "immersive/api/getCategoryMedia":
                 return ImmersiveMedia(f);
             case "getUserFavoriteMedia":
@@ -262,6 +264,26 @@ namespace ContentService
             featured["category"] = category;
             JsonObject reply = Success();
             reply["featured"] = featured;
+            return reply;
+        }
+
+        /// <summary>The older versions' category tree: the top categories, each with its sub_list.</summary>
+        JsonObject Categories()
+        {
+            List<JsonObject> categories = new List<JsonObject>();
+            foreach (JsonNode c in data["categories"].AsArray()) {
+                int arrangement = Int(c, "arrangement", 1);
+                JsonObject category = CategoryJson(c, "0", arrangement);
+                JsonArray subs = new JsonArray();
+                if (c["sub"] != null) {
+                    foreach (JsonNode sub in c["sub"].AsArray())
+                        subs.Add(CategoryJson(sub, Str(c, "cid"), arrangement));
+                }
+                category["sub_list"] = subs;
+                categories.Add(category);
+            }
+            JsonObject reply = Success();
+            reply["categories"] = Container("category", categories);
             return reply;
         }
 
@@ -490,6 +512,7 @@ namespace ContentService
             o["image_link"] = Image(Str(m, "image"));
             o["image_link2"] = Image(Str(m, "image") + "_poster");
             o["play_url"] = baseUrl + "videos/" + mid + ".mp4";
+            o["mp4url"] = baseUrl + "videos/" + mid + ".mp4";
             o["source"] = Str(m, "provider") == "velbebex" ? baseUrl + "videos/" + mid + "/download.mp4" : "";
             o["allow_download"] = Str(m, "allow_download", "0");
             AddStreams(o, m, "videos/" + mid);

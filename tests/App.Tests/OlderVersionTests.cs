@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using ContentService;
 using UnityEngine;
 using Xunit;
@@ -68,6 +69,105 @@ public class OlderVersionTests : ServiceTest
         Assert.Contains("startActivityForUnity(videoplayer, " + video + ", local)", Device.calls);
     }
 
+    // B: the video app's home screen starts with its rows from the service's home page: each
+    // category's title and posters, with the posters' pictures fetched.
+    [Fact]
+    public void HomeShowsTheServiceRowsWithTheirPosters()
+    {
+        OpenVideoApp();
+        HomeManager home = HomeManager.Instance;
+        RunUntil(() => home.allItem[2].allPoster.Count > 0 && Picture(home.allItem[2].allPoster[0]) != null);
+
+        ServerRequest request = ContentServer.RequestsTo("getViewHomePageVr")[0];
+        Assert.Equal("en", request.Field("culture"));
+        Assert.Equal(new[] { "3D", "360", "2D" }, new[] { home.allItem[0].TitleName.text, home.allItem[1].TitleName.text, home.allItem[2].TitleName.text });
+        Assert.Equal("Deep Ocean 3D", home.allItem[0].allModels[0].VideoModelTitle);
+        Assert.Equal(4, Picture(home.allItem[2].allPoster[0]).width);
+        Assert.Contains(ContentServer.Requests, r => r.Method == "images/m5_poster.png");
+    }
+
+    // B: a poster's favourite button adds the video to the logged-in user's favourites, and a
+    // second click removes it; each answer is told in a toast.
+    [Fact]
+    public void PosterFavouriteButtonAddsAndRemoves()
+    {
+        UserData.Token = "token-alice";
+        GameObject poster = HomePoster(1, 0);
+        GameObject button = poster.transform.FindChild("SideBar/BtnSecond").gameObject;
+
+        UICamera.Notify(button, "OnClick", null);
+        RunUntil(() => Toast() == Constant.TOAST_ADD_FAVORITE_OK);
+        Assert.Equal("button_posterschoose_collection_press", button.GetComponent<UISprite>().spriteName);
+        UICamera.Notify(button, "OnClick", null);
+        RunUntil(() => Toast() == Constant.TOAST_DEL_FAVORITE_OK);
+
+        Assert.Equal("2", ContentServer.RequestsTo("addMediumFavorite")[0].Field("mediumid"));
+        Assert.Equal("token-alice", ContentServer.RequestsTo("deleteMediumFavorite")[0].Field("token"));
+    }
+
+    // B: a guest's play button keeps the play in the device's history and starts the native player
+    // with the video's MP4.
+    [Fact]
+    public void PosterPlayButtonStartsTheNativePlayer()
+    {
+        GameObject poster = HomePoster(2, 1);
+        UICamera.Notify(poster.transform.FindChild("BtnPlay").gameObject, "OnClick", null);
+
+        string video = ContentServer.BaseUrl + "videos/9.mp4";
+        Assert.Contains("addMediumHistory(9, , The Quiet House, velbebex, " + video + ")", Device.calls);
+        Assert.Contains("startActivityForUnity(videoplayer, 9, , " + video + ", velbebex, 2DVideo, , , The Quiet House)", Device.calls);
+    }
+
+    // B: the local button brings up the local screen, which asks the device for the app's own
+    // videos, then (none) for the media store's, and shows them; a poster's play button plays one.
+    [Fact]
+    public void LocalScreenShowsTheDeviceVideosAndPlaysOne()
+    {
+        string folder = Path.Combine(Engine.persistentDataPath, "Movies");
+        Directory.CreateDirectory(folder);
+        string video = Path.Combine(folder, "Holiday.mp4");
+        File.WriteAllBytes(video, new byte[16]);
+        File.WriteAllBytes(Path.Combine(folder, "Holiday.png"), new Texture2D(4, 4).EncodeToPNG());
+        Device.localVideoFolder = folder;
+        OpenVideoApp();
+        RunUntil(() => ScreenManager.Instance.initialised);
+
+        UICamera.Notify(GameObject.Find("UI Root/Movie/OtherButton/Local"), "OnClick", null);
+        GameObject poster = null;
+        RunUntil(() => (poster = GameObject.Find("UI Root/Movie/LocalVideo/LocalVideoList/List1/LocalPoster 1")) != null && Picture(poster) != null && Picture(poster).width == 4);
+
+        Assert.Equal("Holiday", poster.transform.FindChild("TextContents").GetComponent<UILabel>().text);
+        Assert.Null(GameObject.Find("UI Root/Movie/LocalVideo/LocalVideoList/List1/LocalPoster 2"));
+        UICamera.Notify(poster, "OnHover", true);
+        Engine.Frame();
+        UICamera.Notify(poster.transform.FindChild("BtnPlay").gameObject, "OnClick", null);
+        Assert.Contains("startActivityForUnity(videoplayer, 1, , " + video + ", local, 2DVideo, , , Holiday)", Device.calls);
+    }
+
+    // B: with a row brought to the centre, its "more" button opens the list screen: the row's
+    // category as title, its sub-categories as tabs (from the service's category tree) and its
+    // first page of posters.
+    [Fact]
+    public void MoreButtonOpensTheCategoryList()
+    {
+        OpenVideoApp();
+        RunUntil(() => HomeManager.Instance.allItem[1].TitleName.text == "360");
+        Raise("OnUp");
+        RunUntil(() => HomeManager.Instance.More.GetComponent<MoreVideo>().ID == "4");
+
+        UICamera.Notify(HomeManager.Instance.More, "OnClick", null);
+        GameObject poster = null;
+        RunUntil(() => (poster = GameObject.Find("UI Root/Movie/List/HorizonalList/List1/HoriPoster 1")) != null && poster.GetComponent<PosterControl>().VideoModel != null);
+
+        ServerRequest request = ContentServer.RequestsTo("getCategoryMedia")[0];
+        Assert.Equal("4", request.Field("categoryid"));
+        Assert.Equal("9", request.Field("limit"));
+        Assert.Equal("Mountain Flight 360", poster.GetComponent<PosterControl>().VideoModel.VideoModelTitle);
+        Assert.Null(GameObject.Find("UI Root/Movie/List/HorizonalList/List1/HoriPoster 6"));
+        Assert.Equal("360", GameObject.Find("UI Root/Movie/TitleBar/Label").GetComponent<UILabel>().text);
+        Assert.Equal("360 Travel", GameObject.Find("UI Root/Movie/TitleBar/TitleTabBarScrollView/ToggleGroup/Toggle1/Label").GetComponent<UILabel>().text);
+    }
+
     // The immersive prototype's scene, started, with its 2D/3D button clicked: the grid it fills.
     static CustomGrid StartImmersive()
     {
@@ -134,5 +234,271 @@ public class OlderVersionTests : ServiceTest
         for (int i = 0; grid.GetItem(i) != null; i++)
             if (Icon(grid, i) != null && Icon(grid, i).width == 4) n++;
         return n;
+    }
+    // ---------------- version B's scene ----------------
+
+    // The video app of version B (ScreenManager and its screens under "UI Root/Movie"), as its
+    // scene holds it, started: the home screen asks the service for its rows.
+    void OpenVideoApp()
+    {
+        Engine.platform = RuntimePlatform.Android;
+        NetConstant.baseURL = ContentServer.BaseUrl;
+        VideoNetApi.onDataCallback = null;
+        VideoDataManager.onGetVideoData = null;
+        VideoDataManager.onAddFavoriteResult = null;
+        VideoDataManager.onDelFavoriteResult = null;
+        VideoDataManager.onGetCatorygID = null;
+        Constant.VIDEO_LIST_IMAGE_CACHE_FILE_PATH = Engine.persistentDataPath + "/VideoListImageCache/";
+        Open(() =>
+        {
+            GameObject movie = Scenes.Child(new GameObject("UI Root"), "Movie");
+            GameObject titleBar = Scenes.Child(movie, "TitleBar");
+            Scenes.Child(titleBar, "Label").AddComponent<UILabel>();
+            Scenes.Child(titleBar, "Back");
+            GameObject tabs = Scenes.Child(titleBar, "TitleTabBarScrollView");
+            LiveListMenuManager menu = tabs.AddComponent<LiveListMenuManager>();
+            menu.mManager = tabs.AddComponent<CategoryManager>();
+            menu.scrollView = tabs.AddComponent<UIScrollView>();
+            menu.ToggleGroup = Scenes.Child(tabs, "ToggleGroup");
+            menu.Toggle = Engine.Prefab("Toggle", go =>
+            {
+                LiveListMenuTabItem tab = go.AddComponent<LiveListMenuTabItem>();
+                go.AddComponent<UIToggle>();
+                tab.mBoxCollider = go.AddComponent<BoxCollider>();
+                tab.mTabLabel = Scenes.Child(go, "Label").AddComponent<UILabel>();
+                tab.mTabCheckedUISprite = Scenes.Child(go, "Checked").AddComponent<UISprite>();
+            });
+            titleBar.AddComponent<TitleBarManager>();
+
+            GameObject poster = Poster();
+            ScreenManager screens = Scenes.Child(movie, "ScreenManager").AddComponent<ScreenManager>();
+            screens.uiCamera = screens.gameObject.AddComponent<UICamera>();
+            screens.TitleScreen = Screen<Title_Screen>(movie, "Title", ScreenType.Always, PosStatus.UP);
+            screens.TitleObj = screens.TitleScreen.gameObject;
+            screens.gotoTopObj = Scenes.Child(movie, "GotoTop");
+
+            Home_Screen homeScreen = Screen<Home_Screen>(movie, "Home", ScreenType.VideoHomeScreen, PosStatus.UP);
+            screens.VideoHomeScreen = homeScreen;
+            HomeManager home = homeScreen.gameObject.AddComponent<HomeManager>();
+            home.LeftArrow = Scenes.Child(homeScreen.gameObject, "LeftArrow");
+            home.RightArrow = Scenes.Child(homeScreen.gameObject, "RightArrow");
+            home.More = Scenes.Child(homeScreen.gameObject, "More");
+            home.More.AddComponent<BoxCollider>();
+            home.More.AddComponent<MoreVideo>();
+            home.allItem = new List<BaseHomeItem>();
+            home.allItem.Add(Row<Home3DItem>(homeScreen.gameObject, "3D", poster));
+            home.allItem.Add(Row<Home360Item>(homeScreen.gameObject, "360", poster));
+            home.allItem.Add(Row<Home2DItem>(homeScreen.gameObject, "2D", poster));
+            HomeRecommandItem featured = Row<HomeRecommandItem>(homeScreen.gameObject, "JX", poster);
+            featured.posterPrefabV = featured.posterPrefabH = poster;
+            home.allItem.Add(featured);
+
+            GameObject list = Screen<List_Screen>(movie, "List", ScreenType.VideoLiveListScreen, PosStatus.UP).gameObject;
+            screens.VideoLiveListScreen = list.GetComponent<List_Screen>();
+            list.AddComponent<OnlineListShowCtl>();
+            HRootListManager hList = Scenes.Child(list, "HorizonalList").AddComponent<HRootListManager>();
+            hList.curScreenID = ScreenType.VideoLiveListScreen;
+            hList.hlist1Obj = ChildList(hList.gameObject, ChildListManager.PosterType.Horizonal, ScreenType.VideoLiveListScreen, poster);
+            hList.hlist2Obj = ChildList(hList.gameObject, ChildListManager.PosterType.Horizonal, ScreenType.VideoLiveListScreen, poster);
+            hList.hlist3Obj = ChildList(hList.gameObject, ChildListManager.PosterType.Horizonal, ScreenType.VideoLiveListScreen, poster);
+            VRootListManager vList = Scenes.Child(list, "VerticalList").AddComponent<VRootListManager>();
+            vList.curScreenID = ScreenType.VideoLiveListScreen;
+            vList.vlist1Obj = ChildList(vList.gameObject, ChildListManager.PosterType.Vertical, ScreenType.VideoLiveListScreen, poster);
+            vList.vlist2Obj = ChildList(vList.gameObject, ChildListManager.PosterType.Vertical, ScreenType.VideoLiveListScreen, poster);
+            vList.vlist3Obj = ChildList(vList.gameObject, ChildListManager.PosterType.Vertical, ScreenType.VideoLiveListScreen, poster);
+
+            screens.VideoUpDetailScreen = Screen<UpDetail_Screen>(movie, "DetailUp", ScreenType.VideoUpDetailScreen, PosStatus.UP);
+            Local_Screen localScreen = Screen<Local_Screen>(movie, "LocalVideo", ScreenType.VideoLocalScreen, PosStatus.Down);
+            screens.VideoLocalScreen = localScreen;
+            localScreen.gameObject.AddComponent<LocalListShowCtl>();
+            GameObject localPoster = LocalPoster();
+            VRootListManager localList = Scenes.Child(localScreen.gameObject, "LocalVideoList").AddComponent<VRootListManager>();
+            localList.curScreenID = ScreenType.VideoLocalScreen;
+            localList.vlist1Obj = ChildList(localList.gameObject, ChildListManager.PosterType.LocalPoster, ScreenType.VideoLocalScreen, localPoster);
+            localList.vlist2Obj = ChildList(localList.gameObject, ChildListManager.PosterType.LocalPoster, ScreenType.VideoLocalScreen, localPoster);
+            localList.vlist3Obj = ChildList(localList.gameObject, ChildListManager.PosterType.LocalPoster, ScreenType.VideoLocalScreen, localPoster);
+            screens.VideoFavoriteScreen = Screen<Favorite_Screen>(movie, "Favorite", ScreenType.VideoFavoriteScreen, PosStatus.Down);
+            screens.VideoFavoriteScreen.gameObject.AddComponent<FavouriteListShowCtl>();
+            screens.VideoHistoryScreen = Screen<History_Screen>(movie, "History", ScreenType.VideoHistoryScreen, PosStatus.Down);
+            screens.VideoHistoryScreen.gameObject.AddComponent<HistoryListShowCtl>();
+            screens.VideoDownloadScreen = Screen<Download_Screen>(movie, "Download", ScreenType.VideoDownloadScreen, PosStatus.Down);
+            screens.VideoDownloadScreen.gameObject.AddComponent<DownloadListShowCtl>();
+            screens.VideoDownDetailScreen = Screen<DownDetail_Screen>(movie, "DownDetail", ScreenType.VideoDownDetailScreen, PosStatus.Down);
+            screens.VideoDetailDLScreen = Screen<DetailDL_Screen>(movie, "DetailDL", ScreenType.VideoDetailDLScreen, PosStatus.Down);
+
+            OtherButton_Screen others = Screen<OtherButton_Screen>(movie, "OtherButton", ScreenType.OtherButton, PosStatus.UP);
+            screens.OtherButtonScreen = others;
+            others.local = OtherButton(others.gameObject, "Local", ScreenType.VideoLocalScreen);
+            others.favorite = OtherButton(others.gameObject, "Favorite", ScreenType.VideoFavoriteScreen);
+            others.history = OtherButton(others.gameObject, "History", ScreenType.VideoHistoryScreen);
+            others.download = OtherButton(others.gameObject, "Download", ScreenType.VideoDownloadScreen);
+
+            Scenes.Child(movie, "ListLeftArrow");
+            Scenes.Child(movie, "ListRightArrow");
+            GameObject loading = Scenes.Child(movie, "ListLoading");
+            loading.AddComponent<UIPanel>();
+            loading.AddComponent<ListLoadingCtl>();
+            ToastManager toast = Scenes.Child(movie, "Toast").AddComponent<ToastManager>();
+            toast.LableObj = Scenes.Child(toast.gameObject, "Label");
+            toast.LableObj.AddComponent<UILabel>();
+            NetDialogManager dialog = Scenes.Child(movie, "NetDialog").AddComponent<NetDialogManager>();
+            dialog.curObj = Scenes.Child(dialog.gameObject, "Dialog");
+            dialog.btnLabel = Scenes.Child(dialog.curObj, "Label").AddComponent<UILabel>();
+            Scenes.Child(movie, "ObjectInstanceUtil").AddComponent<ObjectInstanceUtil>();
+        });
+    }
+
+    static T Screen<T>(GameObject parent, string name, ScreenType type, PosStatus pos) where T : BScreen
+    {
+        T screen = Scenes.Child(parent, name).AddComponent<T>();
+        screen.currentObject = screen.gameObject;
+        screen.screenType = type;
+        screen.posStatus = pos;
+        return screen;
+    }
+
+    static T Row<T>(GameObject home, string name, GameObject poster) where T : BaseHomeItem
+    {
+        // Type "JX" is the featured row, which has no "more" button.
+        T row = Scenes.Child(home, name + "Row").AddComponent<T>();
+        row.Type = name;
+        row.Item = row.gameObject;
+        row.TitleName = Scenes.Child(row.gameObject, "Title").AddComponent<UILabel>();
+        row.scrollView = Scenes.Child(row.gameObject, "ScrollView");
+        row.PreInitPoster = new List<GameObject>();
+        System.Reflection.FieldInfo prefab = typeof(T).GetField("posterPrefab");
+        if (prefab != null) prefab.SetValue(row, poster);
+        return row;
+    }
+
+    static GameObject ChildList(GameObject root, ChildListManager.PosterType type, ScreenType screen, GameObject poster)
+    {
+        GameObject go = Scenes.Child(root, "List" + root.transform.childCount);
+        go.AddComponent<ChildListPosCtrl>();
+        ChildListManager list = go.AddComponent<ChildListManager>();
+        list.listPosterType = type;
+        list.curScreenID = screen;
+        list.posterPrefab = poster;
+        list.PostersContainer = go.transform;
+        return go;
+    }
+
+    static GameObject OtherButton(GameObject parent, string name, ScreenType screen)
+    {
+        GameObject go = Scenes.Child(parent, name);
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<UISprite>();
+        go.AddComponent<UIButton>();
+        go.AddComponent<SwitchToOther>().screenId = screen;
+        return go;
+    }
+
+    // A poster of the lists and rows: picture, title, corner badges, play button and side bar
+    // (details, favourite, download).
+    static GameObject Poster()
+    {
+        return Engine.Prefab("Poster", go =>
+        {
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<UIPanel>();
+            go.AddComponent<MVideoItem>();
+            PosterControl poster = go.AddComponent<PosterControl>();
+            Scenes.Child(go, "PosterIcon").AddComponent<UITexture>();
+            poster.mTextContents = Scenes.Child(go, "TextContents");
+            poster.mTextContents.AddComponent<UILabel>();
+            poster.mTextContents.AddComponent<LabelWrap>();
+            poster.mLeftLabel = Scenes.Child(go, "LeftLabel");
+            poster.leftLogoSprite = poster.mLeftLabel.AddComponent<UISprite>();
+            poster.mRightLabel1 = Scenes.Child(go, "RightLabel1");
+            poster.mRightLabel1.AddComponent<UITexture>();
+            poster.mRightLabel2 = Scenes.Child(go, "RightLabel2");
+            poster.mRightLabel2.AddComponent<UITexture>();
+            poster.mBtnPlayIcon = Scenes.Child(go, "BtnPlay");
+            poster.mBtnPlayIcon.AddComponent<PosterBtnPlay>().mPosterControl = poster;
+            poster.mSideBar = Scenes.Child(go, "SideBar");
+            poster.mSideBar.AddComponent<SideBar>();
+            Scenes.Child(poster.mSideBar, "SideBarBg").AddComponent<SideBarBg>().mPosterControl = poster;
+            Scenes.Child(poster.mSideBar, "BtnFirst").AddComponent<SideBarBtn1>().mPosterControl = poster;
+            SideBarButton<SideBarBtn2>(poster.mSideBar, "BtnSecond").mPosterControl = poster;
+            SideBarButton<SideBarBtn3>(poster.mSideBar, "BtnThird").mPosterControl = poster;
+        });
+    }
+
+    static T SideBarButton<T>(GameObject sideBar, string name) where T : Component
+    {
+        GameObject go = Scenes.Child(sideBar, name);
+        go.AddComponent<UISprite>();
+        go.AddComponent<UIButton>();
+        return go.AddComponent<T>();
+    }
+
+    // A poster of the local list: picture, title and corner badges, play button.
+    static GameObject LocalPoster()
+    {
+        return Engine.Prefab("LocalPoster", go =>
+        {
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<UIPanel>();
+            go.AddComponent<MVideoItem>();
+            LocalPosterCtl poster = go.AddComponent<LocalPosterCtl>();
+            Scenes.Child(go, "PosterIcon").AddComponent<UITexture>();
+            poster.mTextContents = Scenes.Child(go, "TextContents");
+            poster.mTextContents.AddComponent<UILabel>();
+            poster.mTextContents.AddComponent<LocalLabelWrap>().mPosterControl = poster;
+            Scenes.Child(go, "LeftLable").AddComponent<UITexture>();
+            Scenes.Child(go, "RightLabel1").AddComponent<UITexture>();
+            Scenes.Child(go, "RightLabel2").AddComponent<UITexture>();
+            poster.mBtnPlayIcon = Scenes.Child(go, "BtnPlay");
+            poster.mBtnPlayIcon.AddComponent<LocalPosterBtnPlay>().mPosterControl = poster;
+            poster.mSideBar = Scenes.Child(go, "SideBar");
+        });
+    }
+
+    static Texture Picture(GameObject poster)
+    {
+        return poster.transform.FindChild("PosterIcon").GetComponent<UITexture>().mainTexture;
+    }
+    // The version B app started with its home rows shown, and the row moved up to the centre (where
+    // its posters take clicks): the poster at the index of the row.
+    GameObject HomePoster(int row, int index)
+    {
+        OpenVideoApp();
+        BaseHomeItem item = HomeManager.Instance.allItem[row];
+        RunUntil(() => item.allPoster.Count > index);
+        for (int i = 0; i < row; i++)
+        {
+            Raise("OnUp");
+            Engine.Run(20);
+        }
+        // Its play button and side bar show while the pointer is on it.
+        UICamera.Notify(item.allPoster[index], "OnHover", true);
+        Engine.Frame();
+        return item.allPoster[index];
+    }
+
+    static string Toast()
+    {
+        return ToastManager.Instance.LableObj.GetComponent<UILabel>().text;
+    }
+
+    // What InputManager raises for the controller's keys (its version B form is not in src).
+    static void Raise(string inputEvent)
+    {
+        ((System.Action)typeof(InputManager).GetField(inputEvent, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))();
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+        UserData.clearUserInfo();
+        // The lists and rows add handlers to InputManager's events that they never remove.
+        foreach (FieldInfo f in typeof(InputManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+        {
+            System.Delegate handlers = f.GetValue(null) as System.Delegate;
+            if (handlers == null) continue;
+            foreach (System.Delegate h in handlers.GetInvocationList())
+                if (h.Target is Object && (Object)h.Target == null) handlers = System.Delegate.Remove(handlers, h);
+            f.SetValue(null, handlers);
+        }
     }
 }

@@ -89,8 +89,9 @@ public class Details360 : MonoBehaviour {
         DM = new DetailsModel();
         detailsAPI = new DetailsAPI();
 
-        rightBar = GameObject.Find("UI Root/Movie/DetailUp/Details360/RightBarBg");
-        downloadbar = GameObject.Find("UI Root/Movie/DetailUp/Details360/DownloadBar");
+        // Each panel's own bars (DetailsTool shows the other details panel with this class too).
+        rightBar = transform.FindChild("RightBarBg").gameObject;
+        downloadbar = transform.FindChild("DownloadBar").gameObject;
 
         rightBar.SetActive(false);
         downloadbar.SetActive(false);

@@ -144,6 +144,21 @@ public class OlderVersionTests : ServiceTest
         Assert.Contains("startActivityForUnity(videoplayer, 1, , " + video + ", local, 2DVideo, , , Holiday)", Device.calls);
     }
 
+    // B: a poster's details button brings up the detail panel, filled from the poster's data:
+    // title, year, duration, score, introduction and picture.
+    [Fact]
+    public void PosterDetailsButtonShowsTheDetailPanel()
+    {
+        GameObject poster = HomePoster(2, 1);
+        UICamera.Notify(poster.transform.FindChild("SideBar/BtnFirst").gameObject, "OnClick", null);
+        Details360 panel = GameObject.Find("UI Root/Movie/DetailUp/Details").GetComponent<Details360>();
+        RunUntil(() => panel.mThumbnail.GetComponent<UITexture>().mainTexture.width == 4);
+
+        Assert.Equal(ScreenType.VideoUpDetailScreen, ScreenManager.Instance.CurrentScreenID);
+        Assert.Equal("The Quiet House", panel.TitleLable.text);
+        Assert.Equal("年份：2015-10-31\n时长：95:00\n评分：6.8\n简介：A house with a secret.", panel.textList.textLabel.text);
+    }
+
     // B: with a row brought to the centre, its "more" button opens the list screen: the row's
     // category as title, its sub-categories as tabs (from the service's category tree) and its
     // first page of posters.
@@ -166,6 +181,49 @@ public class OlderVersionTests : ServiceTest
         Assert.Null(GameObject.Find("UI Root/Movie/List/HorizonalList/List1/HoriPoster 6"));
         Assert.Equal("360", GameObject.Find("UI Root/Movie/TitleBar/Label").GetComponent<UILabel>().text);
         Assert.Equal("360 Travel", GameObject.Find("UI Root/Movie/TitleBar/TitleTabBarScrollView/ToggleGroup/Toggle1/Label").GetComponent<UILabel>().text);
+    }
+
+    // B: a text field opens the on-screen keyboard; its keys type at the caret, Backspace deletes
+    // and Enter hands the text to the field and closes the keyboard.
+    [Fact]
+    public void KeyboardTypesIntoTheField()
+    {
+        Engine.resources["Prefab/KeyBoardBlackBg"] = Engine.Prefab("KeyBoardBlackBg", go =>
+        {
+            go.AddComponent<UIPanel>();
+            go.AddComponent<KeyBoardBlackBg>();
+        });
+        DralaVikInput field = null;
+        Open(() =>
+        {
+            GameObject root = new GameObject("UI Root");
+            root.AddComponent<UIRoot>();
+            root.AddComponent<DralaVikEyeManager>();
+            field = Scenes.Child(root, "Field").AddComponent<DralaVikInput>();
+            field.label = Scenes.Child(field.gameObject, "Label").AddComponent<UILabel>();
+            KeyBoardManager keyboard = Scenes.Child(root, "KeyBoard").AddComponent<KeyBoardManager>();
+            keyboard.inputField = Scenes.Child(keyboard.gameObject, "Input").AddComponent<UIInputDralaVik>();
+            foreach (string key in new[] { "v", "r", "x", "Backspace", "Enter" })
+            {
+                GameObject go = Scenes.Child(keyboard.gameObject, key);
+                Scenes.Child(Scenes.Child(go, "Sprite"), "spBg").AddComponent<UISprite>();
+                go.transform.FindChild("Sprite").gameObject.AddComponent<UISprite>();
+                go.AddComponent<InputMono>();
+            }
+        });
+
+        UICamera.Notify(field.gameObject, "OnClick", null);
+        foreach (string key in new[] { "v", "r", "x" })
+            UICamera.Notify(GameObject.Find("UI Root/KeyBoard/" + key), "OnClick", null);
+        GameObject backspace = GameObject.Find("UI Root/KeyBoard/Backspace");
+        UICamera.Notify(backspace, "OnPress", true);
+        Engine.Frame();
+        UICamera.Notify(backspace, "OnPress", false);
+        UICamera.Notify(GameObject.Find("UI Root/KeyBoard/Enter"), "OnClick", null);
+        Engine.Frame();
+
+        Assert.Equal("vr", field.label.text);
+        Assert.Null(Object.FindObjectOfType<KeyBoardManager>());
     }
 
     // The immersive prototype's scene, started, with its 2D/3D button clicked: the grid it fills.
@@ -308,6 +366,20 @@ public class OlderVersionTests : ServiceTest
             vList.vlist3Obj = ChildList(vList.gameObject, ChildListManager.PosterType.Vertical, ScreenType.VideoLiveListScreen, poster);
 
             screens.VideoUpDetailScreen = Screen<UpDetail_Screen>(movie, "DetailUp", ScreenType.VideoUpDetailScreen, PosStatus.UP);
+            GameObject detailUp = screens.VideoUpDetailScreen.gameObject;
+            detailUp.AddComponent<DetailsTool>();
+            DetailPanel(detailUp, "Details");
+            DetailPanel(detailUp, "Details360");
+            GameObject downloads = Scenes.Child(detailUp, "DownloadList");
+            downloads.AddComponent<DownloadList>();
+            GameObject episodes = Scenes.Child(downloads, "PanleForEpisode");
+            Scenes.Child(episodes, "TableA");
+            Scenes.Child(episodes, "TableB");
+            GameObject art = Scenes.Child(downloads, "PanelForArt");
+            Scenes.Child(art, "TableC");
+            Scenes.Child(art, "TableD");
+            Scenes.Child(downloads, "RightArrow");
+            Scenes.Child(downloads, "LeftArrow");
             Local_Screen localScreen = Screen<Local_Screen>(movie, "LocalVideo", ScreenType.VideoLocalScreen, PosStatus.Down);
             screens.VideoLocalScreen = localScreen;
             localScreen.gameObject.AddComponent<LocalListShowCtl>();
@@ -355,6 +427,32 @@ public class OlderVersionTests : ServiceTest
         screen.screenType = type;
         screen.posStatus = pos;
         return screen;
+    }
+
+    // A detail panel (the 360 one and the other share the class): title, text, picture, buttons.
+    static GameObject DetailPanel(GameObject parent, string name)
+    {
+        GameObject go = Scenes.Child(parent, name);
+        Details360 panel = go.AddComponent<Details360>();
+        panel.detail360 = go;
+        panel.TitleLable = Scenes.Child(go, "Title").AddComponent<UILabel>();
+        panel.TitleLable.width = 400;
+        panel.textList = go.AddComponent<UITextList>();
+        panel.textList.textLabel = Scenes.Child(go, "Text").AddComponent<UILabel>();
+        panel.mThumbnail = Scenes.Child(go, "Thumbnail");
+        panel.mThumbnail.AddComponent<UITexture>();
+        panel.mPlay = Scenes.Child(go, "Play");
+        panel.mFavoriteIcon = Scenes.Child(go, "Favorite");
+        panel.mFavoriteIcon.AddComponent<UISprite>();
+        panel.mFavoriteIcon.AddComponent<UIButton>();
+        panel.mFavoriteLable = Scenes.Child(panel.mFavoriteIcon, "Label").AddComponent<UILabel>();
+        panel.mDownloadIcon = Scenes.Child(go, "Download");
+        panel.mDownloadIcon.AddComponent<UISprite>();
+        panel.mDownloadIcon.AddComponent<UIButton>();
+        panel.mDownloadLable = Scenes.Child(panel.mDownloadIcon, "Label").AddComponent<UILabel>();
+        Scenes.Child(go, "RightBarBg").AddComponent<UIScrollBar>();
+        Scenes.Child(go, "DownloadBar").AddComponent<UIScrollBar>();
+        return go;
     }
 
     static T Row<T>(GameObject home, string name, GameObject poster) where T : BaseHomeItem

@@ -247,9 +247,9 @@ public class DetailsModel {
         if (parseJsonObj.Contains ("provider")) {
             model.provider = parseJsonObj ["provider"].ToString ();
         } else {
-            // A missing provider is treated as "pico", matching one of the names startMission and
-            // play accept.
-            model.provider = "pico";
+            // A missing provider is treated as "velbebex", matching one of the names startMission
+            // and play accept.
+            model.provider = "velbebex";
         }
 
         if (parseJsonObj.Contains ("pub_date")) {

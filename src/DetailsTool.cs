@@ -163,7 +163,7 @@ public class DetailsTool : MonoBehaviour
     }
 
     /// <summary>
-    /// Normalises provider to "zenvidex" or "pico"; any other value passes null to the native call.
+    /// Normalises provider to "zenvidex" or "velbebex"; any other value passes null to the native call.
     /// </summary>
     public static void startMission(string url, string Mid, string name, string imagelink, string provider, string width, string height, string mediaType, int duration, int is3D, int is360)
     {
@@ -175,9 +175,9 @@ public class DetailsTool : MonoBehaviour
         {
             provider2 = "zenvidex";
         }
-        else if (provider.Equals("picoServer") || provider.Equals("pico"))
+        else if (provider.Equals("velbebexServer") || provider.Equals("velbebex"))
         {
-            provider2 = "pico";
+            provider2 = "velbebex";
         }
         result = PicoUnityActivity.CallObjectMethod("startMission", url, Mid, name, imagelink, provider2, width, height, mediaType, duration, is3D, is360);
 
@@ -306,11 +306,11 @@ public class DetailsTool : MonoBehaviour
         Debug.Log("Mid=" + mid + " vidoeUrl=" + vidoeUrl + " provider=" + provider + " videoName=" + videoName);
         Debug.Log("videoWidth=" + videoWidth + " videoHeight=" + videoHeight + " immersive=" + immersive + " tridimensional=" + tridimensional);
 
-        // Pico URLs play directly; zenvidex URLs are resolved natively, using itemId for episodes and
-        // mid otherwise. Other providers keep "unknown" as URL and provider.
-        if (provider.Equals("pico"))
+        // Velbebex URLs play directly; zenvidex URLs are resolved natively, using itemId for episodes
+        // and mid otherwise. Other providers keep "unknown" as URL and provider.
+        if (provider.Equals("velbebex"))
         {
-            jprovider = "picoServer";
+            jprovider = "velbebexServer";
             realUrl = vidoeUrl;
         }
         else if (provider.Equals("zenvidex"))

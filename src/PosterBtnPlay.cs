@@ -69,7 +69,7 @@ public class PosterBtnPlay : MonoBehaviour
 	{
 		MVideoModel curModel = mPosterControl.VideoModel;
 		
-		// The MP4 URL is the default, and only "picoServer" videos switch to the play URL.
+		// The MP4 URL is the default, and only "velbebexServer" videos switch to the play URL.
 		string videoPlayUrl = curModel.VideoMP4Url;
 		
 		// Badge codes "2" and "8" mark VIP content and require UserData.IsVIP; throws if
@@ -82,7 +82,7 @@ public class PosterBtnPlay : MonoBehaviour
 				return;
 			}
 		}
-		if (curModel.VideoProvider.Equals("picoServer"))
+		if (curModel.VideoProvider.Equals("velbebexServer"))
 		{
 			videoPlayUrl = curModel.VideoModelPlayUrl;
 		}

@@ -51,6 +51,23 @@ namespace Device
             Record("addMediumHistory", mid, itemId, title, provider, url);
         }
 
+        /// <summary>A download the app starts for a video; it stays running until paused.</summary>
+        public void startMission(string url, string mid, string name, string image, string provider, string width, string height,
+            string mediaType, int duration, int is3D, int is360)
+        {
+            Record("startMission", url, mid, name, provider, mediaType);
+            downloads[mid] = 2;
+        }
+        public bool pauseMission(string mid) { Record("pauseMission", mid); return Move(mid, 2, 4); }
+        public bool resumeMission(string mid) { Record("resumeMission", mid); return Move(mid, 4, 2); }
+
+        bool Move(string mid, int from, int to)
+        {
+            if (getDownloadStatus(mid) != from) return false;
+            downloads[mid] = to;
+            return true;
+        }
+
         /// <summary>The media store's videos in the folder, as { "VideoList": [...] }.</summary>
         public string getVideoListJson() { return VideoListJson(null, LocalVideos()); }
 

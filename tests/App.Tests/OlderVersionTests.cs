@@ -46,13 +46,7 @@ public class OlderVersionTests : ServiceTest
     [Fact]
     public void LocalListShowsTheDeviceVideosAndPlaysOne()
     {
-        string folder = Path.Combine(Engine.persistentDataPath, "Movies");
-        Directory.CreateDirectory(folder);
-        string video = Path.Combine(folder, "Holiday.mp4");
-        File.WriteAllBytes(video, new byte[16]);
-        File.WriteAllBytes(Path.Combine(folder, "Holiday.png"), new Texture2D(4, 4).EncodeToPNG());
-        File.WriteAllBytes(Path.Combine(folder, "notes.txt"), new byte[1]);
-        Device.localVideoFolder = folder;
+        string video = LocalVideo();
         Engine.platform = RuntimePlatform.Android;
         CustomGrid grid = null;
         Open(() =>
@@ -123,12 +117,7 @@ public class OlderVersionTests : ServiceTest
     [Fact]
     public void LocalScreenShowsTheDeviceVideosAndPlaysOne()
     {
-        string folder = Path.Combine(Engine.persistentDataPath, "Movies");
-        Directory.CreateDirectory(folder);
-        string video = Path.Combine(folder, "Holiday.mp4");
-        File.WriteAllBytes(video, new byte[16]);
-        File.WriteAllBytes(Path.Combine(folder, "Holiday.png"), new Texture2D(4, 4).EncodeToPNG());
-        Device.localVideoFolder = folder;
+        string video = LocalVideo();
         OpenVideoApp();
         RunUntil(() => ScreenManager.Instance.initialised);
 
@@ -142,6 +131,22 @@ public class OlderVersionTests : ServiceTest
         Engine.Frame();
         UICamera.Notify(poster.transform.FindChild("BtnPlay").gameObject, "OnClick", null);
         Assert.Contains("startActivityForUnity(videoplayer, 1, , " + video + ", local, 2DVideo, , , Holiday)", Device.calls);
+    }
+
+    // B: a poster's download button starts the video's download on the device, and a second click
+    // pauses it; the button shows the state.
+    [Fact]
+    public void PosterDownloadButtonStartsAndPauses()
+    {
+        GameObject poster = HomePoster(2, 1);
+        GameObject button = poster.transform.FindChild("SideBar/BtnThird").gameObject;
+
+        UICamera.Notify(button, "OnClick", null);
+        Assert.Contains("startMission(" + ContentServer.BaseUrl + "videos/9.mp4, 9, The Quiet House, velbebex, 0)", Device.calls);
+        Assert.Equal(Constant.TOAST_ADD_DOWNLOAD_OK, Toast());
+        UICamera.Notify(button, "OnClick", null);
+        Assert.Equal(4, Device.getDownloadStatus("9"));
+        Assert.Equal("button_posters_download_pause", button.GetComponent<UISprite>().spriteName);
     }
 
     // B: a poster's details button brings up the detail panel, filled from the poster's data:
@@ -248,6 +253,17 @@ public class OlderVersionTests : ServiceTest
         return grid;
     }
 
+    // A video with its thumbnail in the device's video folder: its path.
+    static string LocalVideo()
+    {
+        string folder = Path.Combine(Engine.persistentDataPath, "Movies");
+        Directory.CreateDirectory(folder);
+        File.WriteAllBytes(Path.Combine(folder, "Holiday.png"), new Texture2D(4, 4).EncodeToPNG());
+        File.WriteAllBytes(Path.Combine(folder, "Holiday.mp4"), new byte[16]);
+        Device.localVideoFolder = folder;
+        return Path.Combine(folder, "Holiday.mp4");
+    }
+
     // Loads a scene made by build and runs its first frame.
     static void Open(System.Action build)
     {
@@ -293,6 +309,7 @@ public class OlderVersionTests : ServiceTest
             if (Icon(grid, i) != null && Icon(grid, i).width == 4) n++;
         return n;
     }
+
     // ---------------- version B's scene ----------------
 
     // The video app of version B (ScreenManager and its screens under "UI Root/Movie"), as its
@@ -300,7 +317,9 @@ public class OlderVersionTests : ServiceTest
     void OpenVideoApp()
     {
         Engine.platform = RuntimePlatform.Android;
-        NetConstant.baseURL = ContentServer.BaseUrl;
+        NetConstant.setWebServer();
+        // Static callbacks that an earlier test's data manager still holds (ObjectInstanceUtil
+        // never lets it go).
         VideoNetApi.onDataCallback = null;
         VideoDataManager.onGetVideoData = null;
         VideoDataManager.onAddFavoriteResult = null;

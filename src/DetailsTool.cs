@@ -89,13 +89,13 @@ public class DetailsTool : MonoBehaviour
             // Media types 1, 2 and 5 load details by ID; all others pass the whole model.
             if (videoModel.VideoMediaType.Equals("1") || videoModel.VideoMediaType.Equals("2") || videoModel.VideoMediaType.Equals("5"))
             {
-                Details detailsView = go.GetComponent<Details>();
-                detailsView.ShowDetails(videoModel.VideoModelID.ToString());
+                Details360 detailsView = go.GetComponent<Details360>();
+                detailsView.ShowDetails360(videoModel.VideoModelID.ToString());
             }
             else
             {
-                Details detailsView = go.GetComponent<Details>();
-                detailsView.ShowDetails(videoModel);
+                Details360 detailsView = go.GetComponent<Details360>();
+                detailsView.ShowDetails360(videoModel);
             }
         }
     }
@@ -104,8 +104,8 @@ public class DetailsTool : MonoBehaviour
     public static void GotoDetails()
     {
         ScreenManager.Instance.GoToScreen(ScreenManager.Instance.VideoUpDetailScreen);
-        Details detailsView = go.GetComponent<Details>();
-        detailsView.gotoDetails();
+        Details360 detailsView = go.GetComponent<Details360>();
+        detailsView.gotoDetails360();
 
         DownloadList downloadListView = downloadlist.GetComponent<DownloadList>();
         downloadListView.setVisbile(false);
@@ -119,7 +119,7 @@ public class DetailsTool : MonoBehaviour
         Debug.Log("DetailsTool HideALL !!!!!!!!!");
         if (go.activeSelf == true)
         {
-            Details detailsView = go.GetComponent<Details>();
+            Details360 detailsView = go.GetComponent<Details360>();
             detailsView.clearData();
             go.SetActive(false);
         }
@@ -163,7 +163,7 @@ public class DetailsTool : MonoBehaviour
     }
 
     /// <summary>
-    /// Normalises provider to "zenvidex" or "pico"; any other value passes null to the native call.
+    /// Normalises provider to "zenvidex" or "velbebex"; any other value passes null to the native call.
     /// </summary>
     public static void startMission(string url, string Mid, string name, string imagelink, string provider, string width, string height, string mediaType, int duration, int is3D, int is360)
     {
@@ -175,9 +175,9 @@ public class DetailsTool : MonoBehaviour
         {
             provider2 = "zenvidex";
         }
-        else if (provider.Equals("picoServer") || provider.Equals("pico"))
+        else if (provider.Equals("velbebexServer") || provider.Equals("velbebex"))
         {
-            provider2 = "pico";
+            provider2 = "velbebex";
         }
         result = PicoUnityActivity.CallObjectMethod("startMission", url, Mid, name, imagelink, provider2, width, height, mediaType, duration, is3D, is360);
 
@@ -306,11 +306,11 @@ public class DetailsTool : MonoBehaviour
         Debug.Log("Mid=" + mid + " vidoeUrl=" + vidoeUrl + " provider=" + provider + " videoName=" + videoName);
         Debug.Log("videoWidth=" + videoWidth + " videoHeight=" + videoHeight + " immersive=" + immersive + " tridimensional=" + tridimensional);
 
-        // Pico URLs play directly; zenvidex URLs are resolved natively, using itemId for episodes and
-        // mid otherwise. Other providers keep "unknown" as URL and provider.
-        if (provider.Equals("pico"))
+        // Velbebex URLs play directly; zenvidex URLs are resolved natively, using itemId for episodes
+        // and mid otherwise. Other providers keep "unknown" as URL and provider.
+        if (provider.Equals("velbebex"))
         {
-            jprovider = "picoServer";
+            jprovider = "velbebexServer";
             realUrl = vidoeUrl;
         }
         else if (provider.Equals("zenvidex"))

@@ -40,7 +40,7 @@ namespace ContentService
 
         static readonly string[] PublicMethods = {
             "getViewHomePageVr", "getCategoryMedia", "getThemeMedia", "voiceSearchMedia", "getHotSearchMedia",
-            "getMediaItems", "getSearchResult", "getMedium", "getFeaturedMedia"
+            "getMediaItems", "getSearchResult", "getMedium", "getFeaturedMedia", "getCategories12", "immersive/api/getCategoryMedia"
         };
         static readonly string[] UserMethods = {
             "getUserFavoriteMedia", "getUserHistoryMedia", "addMediumFavorite", "deleteMediumFavorite",
@@ -120,6 +120,10 @@ namespace ContentService
                 return GetMedium(f);
             case "getFeaturedMedia":
                 return Featured(f);
+            case "getCategories12":
+                return Categories();
+            case "immersive/api/getCategoryMedia":
+                return ImmersiveMedia(f);
             case "getUserFavoriteMedia":
                 return Favorites(user, f);
             case "getUserHistoryMedia":
@@ -261,6 +265,48 @@ namespace ContentService
             JsonObject reply = Success();
             reply["featured"] = featured;
             return reply;
+        }
+
+        /// <summary>The older versions' category tree: the top categories, each with its sub_list.</summary>
+        JsonObject Categories()
+        {
+            List<JsonObject> categories = new List<JsonObject>();
+            foreach (JsonNode c in data["categories"].AsArray()) {
+                int arrangement = Int(c, "arrangement", 1);
+                JsonObject category = CategoryJson(c, "0", arrangement);
+                JsonArray subs = new JsonArray();
+                if (c["sub"] != null) {
+                    foreach (JsonNode sub in c["sub"].AsArray())
+                        subs.Add(CategoryJson(sub, Str(c, "cid"), arrangement));
+                }
+                category["sub_list"] = subs;
+                categories.Add(category);
+            }
+            JsonObject reply = Success();
+            reply["categories"] = Container("category", categories);
+            return reply;
+        }
+
+        /// <summary>The immersive prototype's list: a page of its category's media, in its own item shape.</summary>
+        JsonObject ImmersiveMedia(Dictionary<string, string> f)
+        {
+            string cid = Field(f, "categoryid", "");
+            foreach (JsonNode c in data["immersive"].AsArray()) {
+                if (Str(c, "cid") != cid)
+                    continue;
+                List<JsonObject> items = new List<JsonObject>();
+                foreach (JsonObject m in MediaOf(Strings(c["mids"]))) {
+                    JsonObject o = new JsonObject();
+                    o["mid"] = Str(m, "mid");
+                    o["title"] = Str(m, "title");
+                    o["thumbnail"] = Image(Str(m, "image"));
+                    o["medium"] = baseUrl + "videos/" + Str(m, "mid") + ".mp4";
+                    o["description"] = Str(m, "introduction");
+                    items.Add(o);
+                }
+                return ListReply(items, f, DefaultLimit);
+            }
+            return Error(404, "no such category: " + cid);
         }
 
         JsonObject Favorites(UserState user, Dictionary<string, string> f)
@@ -466,6 +512,7 @@ namespace ContentService
             o["image_link"] = Image(Str(m, "image"));
             o["image_link2"] = Image(Str(m, "image") + "_poster");
             o["play_url"] = baseUrl + "videos/" + mid + ".mp4";
+            o["mp4url"] = baseUrl + "videos/" + mid + ".mp4";
             o["source"] = Str(m, "provider") == "velbebex" ? baseUrl + "videos/" + mid + "/download.mp4" : "";
             o["allow_download"] = Str(m, "allow_download", "0");
             AddStreams(o, m, "videos/" + mid);

@@ -62,5 +62,6 @@ public abstract class AppTest : IDisposable
             }
         }
         typeof(SDKNative.DeviceAPI).GetField("api", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        PicoUnityActivity.callNativeObject = null;
     }
 }

@@ -1,0 +1,113 @@
+// Stand-in for the headset's Android activity, the part the older versions' screens call (through
+// PicoUnityActivity.CallObjectMethod): network state, the local video lists (the real files of the folder
+// DEVICE_VIDEO_DIR, a picture of the same name beside a video being its thumbnail), the native player
+// started with startActivityForUnity, local play history and downloads. Not the device's code.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using com.unity3d.player;
+
+namespace Device
+{
+    public partial class VideoActivity
+    {
+        /// <summary>The active connection as Android numbers it: -1 none, 0 mobile data, 1 Wi-Fi.</summary>
+        public int netStatus = 1;
+        /// <summary>The older download service's missions, state per medium id: 1 none, 2 running, 4 paused, 8 done, 16 failed.</summary>
+        public readonly Dictionary<string, int> missions = new Dictionary<string, int>();
+
+
+        public int getNetStatus() { return netStatus; }
+
+        /// <summary>1: warn that mobile data is used, then play; any other answer plays at once.</summary>
+        public int showNetTips(int type) { return netStatus == 0 ? 1 : -1; }
+
+        public int getDownloadStatus(string mid) { int s; return missions.TryGetValue(mid, out s) ? s : 1; }
+
+        public void getVideoTextureIdFromUnity(int[] ids) { Record("getVideoTextureIdFromUnity", ids.Length); }
+
+        /// <summary>The native player: (player, url, tag), (player, url, provider, type, width, height, name)
+        /// or (player, mid, itemId, url, provider, type, width, height, name).</summary>
+        public bool startActivityForUnity(string player, string url, string tag) { Record("startActivityForUnity", player, url, tag); return true; }
+        public bool startActivityForUnity(string player, string url, string provider, string type, string width, string height, string name)
+        {
+            Record("startActivityForUnity", player, url, provider, type, width, height, name);
+            return true;
+        }
+        public bool startActivityForUnity(string player, string mid, string itemId, string url, string provider, string type, string width, string height, string name)
+        {
+            Record("startActivityForUnity", player, mid, itemId, url, provider, type, width, height, name);
+            return true;
+        }
+
+        /// <summary>Play history kept on the device for a user who is not logged in.</summary>
+        public void addMediumHistory(string mid, string itemId, string title, string provider, string url, string duration,
+            string is3D, string image, string leftLogo, string resolutionLogo, string typeLogo, string is360)
+        {
+            Record("addMediumHistory", mid, itemId, title, provider, url);
+        }
+
+        /// <summary>A download the app starts for a video; it stays running until paused.</summary>
+        public void startMission(string url, string mid, string name, string image, string provider, string width, string height,
+            string mediaType, int duration, int is3D, int is360)
+        {
+            Record("startMission", url, mid, name, provider, mediaType);
+            missions[mid] = 2;
+        }
+        public bool pauseMission(string mid) { Record("pauseMission", mid); return Move(mid, 2, 4); }
+        public bool resumeMission(string mid) { Record("resumeMission", mid); return Move(mid, 4, 2); }
+
+        bool Move(string mid, int from, int to)
+        {
+            if (getDownloadStatus(mid) != from) return false;
+            missions[mid] = to;
+            return true;
+        }
+
+        /// <summary>The media store's videos in the folder, as { "VideoList": [...] }.</summary>
+        public string getVideoListJson() { return VideoListJson(null, MediaStoreVideos()); }
+
+        /// <summary>The same list, answered later to the local list screen with the request's key.</summary>
+        public string getVideoListJson(string key) { return AnswerLocalList(key, MediaStoreVideos()); }
+
+        /// <summary>The app's own synced videos of a style: its finished downloads, of which this device has none.</summary>
+        public string getVelbebexVideoList(string style, string key) { return AnswerLocalList(key, new List<Dictionary<string, object>>()); }
+
+        string AnswerLocalList(string key, List<Dictionary<string, object>> videos)
+        {
+            string json = VideoListJson(key, videos);
+            UnityPlayer.UnitySendMessage("LocalVideo", "ReceiveAndroidLocalList", json);
+            return json;
+        }
+
+        static string VideoListJson(string key, List<Dictionary<string, object>> videos)
+        {
+            Dictionary<string, object> reply = new Dictionary<string, object>();
+            if (key != null) reply["Key"] = key;
+            reply["VideoList"] = videos;
+            return JsonSerializer.Serialize(reply);
+        }
+
+        /// <summary>The folder's videos as the media store lists them.</summary>
+        List<Dictionary<string, object>> MediaStoreVideos()
+        {
+            List<Dictionary<string, object>> list = new List<Dictionary<string, object>>();
+            foreach (string path in LocalVideos())
+            {
+                string thumb = ThumbnailOf(path) ?? "";
+                Dictionary<string, object> video = new Dictionary<string, object>();
+                video["_id"] = list.Count + 1;
+                video["_data"] = path;
+                video["title"] = Path.GetFileNameWithoutExtension(path);
+                video["mime_type"] = "video/" + Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
+                video["_display_name"] = Path.GetFileName(path);
+                video["thumb_path"] = thumb;
+                video["multimediaThumbPath"] = thumb;
+                video["multimediaPlayUrl"] = path;
+                list.Add(video);
+            }
+            return list;
+        }
+    }
+}

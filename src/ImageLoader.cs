@@ -55,7 +55,7 @@ public class ImageLoader : MonoBehaviour {
         {
 
             case ImageStateMachine.STATE_360:
-                string localPath = mImageCacheFileManager.LocalCacheFilePath + url.GetHashCode();
+                string localPath = mImageCacheFileManager.LocalCacheFilePath + StringUtil.HashCode(url);
                 if (!File.Exists(localPath))
                 {
                     GetImageFromNet(imageStyle, url, obj);
@@ -63,7 +63,7 @@ public class ImageLoader : MonoBehaviour {
                 }
                 else
                 {
-                    GetLocalImage(imageStyle,localPath , obj);
+                    GetLocalImage(imageStyle, "file:///" + localPath, obj);
                 }
                 break;
             case ImageStateMachine.STATE_2D:
@@ -104,7 +104,7 @@ public class ImageLoader : MonoBehaviour {
 
         byte[] pngData = image.EncodeToPNG();
 
-        File.WriteAllBytes(ImageConstant.CACHE_FILE_PATH + url.GetHashCode(), pngData);
+        File.WriteAllBytes(ImageConstant.CACHE_FILE_PATH + StringUtil.HashCode(url), pngData);
 
         obj.mObject.GetComponent<Renderer>().material.mainTexture = image;
         
@@ -113,8 +113,7 @@ public class ImageLoader : MonoBehaviour {
 
     IEnumerator LoadLocalImage(string imageStyle, string url, ImageObject obj)
     {
-        string filePath = "file:///" + ImageConstant.CACHE_FILE_PATH + url.GetHashCode();
-        WWW www = new WWW(filePath);
+        WWW www = new WWW(url);
         yield return www;
 		obj.mObject.GetComponent<Renderer>().material.mainTexture = www.texture;
 		mImageCacheManager.addTextureToCache(imageStyle, url, www.texture);

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 using System;
+using System.IO;
 
 public class ImageMainController : MonoBehaviour
 {
@@ -187,6 +188,10 @@ public class ImageMainController : MonoBehaviour
         }
         ImageObject imageObject = new ImageObject();
         imageObject.ImagePath = imgPath;
+        // Each picture shows on its own quad in the list's grid.
+        imageObject.mObject = new GameObject(Path.GetFileName(imgPath));
+        imageObject.mObject.AddComponent<MeshRenderer>();
+        mGrid.AddChild(imageObject.mObject.transform);
         LoadImageTexture(style, imageObject);
     }
 

@@ -7,7 +7,8 @@ public class ImageStateMachine {
     public const int STATE_2D = 200;
     public const int STATE_LOCAL = 300;
 
-    private static int curentState = 0;
+    // The viewer opens on the device's albums; nothing sets another state.
+    private static int curentState = STATE_LOCAL;
 
     public static void setState(int state)
     {

@@ -84,6 +84,23 @@ public class PlayerMediaInfo : MonoBehaviour
     public void getCurrentPlayingVideoAttr()
     {
         VelbebexDebug.Log("[kasey] getNowPlayUriAttr");
+        PicoUnityActivity.CallObjectMethod(ref CurrentPlayingVideoAttr, "getNowPlayUriAttr");
+    }
+
+    /// <summary>
+    /// The first attribute is the address's kind: local, cloud or unknown.
+    /// </summary>
+    public bool IsLocalMediaResource()
+    {
+        return CurrentPlayingVideoAttr != null && "local".Equals(CurrentPlayingVideoAttr[0]);
+    }
+
+    /// <summary>
+    /// The fifth attribute names the video's provider.
+    /// </summary>
+    public bool IsZenvidexMediaResource()
+    {
+        return CurrentPlayingVideoAttr != null && CurrentPlayingVideoAttr.Length > 4 && ModelTools.PROVIDER_ZENVIDEX.Equals(CurrentPlayingVideoAttr[4]);
     }
 
     public IEnumerator UpdateMediaInfo()

@@ -211,7 +211,7 @@ public class PlayerVideoPlayer : MonoBehaviour
         Debug.Log("mUri is null:" + (mUri == null) + ",mUri is:" + WWW.UnEscapeURL(mUri));
     }
 
-    IEnumerator CreateScreen(PlayerVideoPlayerConstants.ScreenType screenType)
+    IEnumerator CreateScreen(PlayerConstants.ScreenType screenType)
     {
         yield return 0;
         if(Is360Player)
@@ -236,7 +236,7 @@ public class PlayerVideoPlayer : MonoBehaviour
 
             // bool.Parse throws on null or a non-boolean string, so a 3D detection result must
             // already be stored; RunCoroutineQueue waits for it in the non-360 case.
-            screen.InitScreen(bool.Parse(is3DVideo) ? PlayerVideoPlayerConstants.ScreenType.ScreenType3D : PlayerVideoPlayerConstants.ScreenType.ScreenType2D);
+            screen.InitScreen(bool.Parse(is3DVideo) ? PlayerConstants.ScreenType.ScreenType3D : PlayerConstants.ScreenType.ScreenType2D);
 
             screen.SetMaterial(new Material(Shader.Find("Player_Video_Texture_Shader")) { mainTexture = mTexture });
 
@@ -315,7 +315,7 @@ public class PlayerVideoPlayer : MonoBehaviour
     {
 		// Order matters here: media info first (gives the size), then the 3D query, then Init
 		// (needs the size), then the wait for the 3D answer, then screen creation, then play.
-		yield return StartCoroutine(gameObject.GetComponent<PlayerMediaInfo>().UpdateMediaInfo(mUri));
+		yield return StartCoroutine(gameObject.GetComponent<PlayerMediaInfo>().UpdateMediaInfo());
 
         if(!Is360Player)
         {
@@ -334,7 +334,7 @@ public class PlayerVideoPlayer : MonoBehaviour
             }
         }
 
-        yield return StartCoroutine(CreateScreen(PlayerVideoPlayerConstants.ScreenType.ScreenType3D));
+        yield return StartCoroutine(CreateScreen(PlayerConstants.ScreenType.ScreenType3D));
 
 		if(PlayerUtils.IsFirstTimeEnterCinema() && !Is360Player)
 		{

@@ -531,18 +531,18 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
                 }
                 if (playerVideoScreen != null)
                 {
-                    PlayerVideoPlayerConstants.ScreenType screenType = playerVideoScreen.GetCurrentScreenType();
+                    PlayerConstants.ScreenType screenType = playerVideoScreen.GetCurrentScreenType();
 
                     Debug.Log("Current Screen type is:" + screenType);
-                    if (screenType == PlayerVideoPlayerConstants.ScreenType.ScreenType2D)
+                    if (screenType == PlayerConstants.ScreenType.ScreenType2D)
                     {
-                        playerVideoScreen.InitScreen(PlayerVideoPlayerConstants.ScreenType.ScreenType3D);
+                        playerVideoScreen.InitScreen(PlayerConstants.ScreenType.ScreenType3D);
                         UpdateControllerButtonText(obj, PlayerVideoPlayerConstants.ControllerBtnText_2D);
 
                     }
                     else
                     {
-                        playerVideoScreen.InitScreen(PlayerVideoPlayerConstants.ScreenType.ScreenType2D);
+                        playerVideoScreen.InitScreen(PlayerConstants.ScreenType.ScreenType2D);
                         UpdateControllerButtonText(obj, PlayerVideoPlayerConstants.ControllerBtnText_3D);
                     }
                 }
@@ -968,19 +968,20 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
             Debug.Log("Cached video resource,need to record played time!");
 
         }
-        string[] userInfo = null;
-        PicoUnityActivity.CallObjectMethod<string[]>(ref userInfo, "getUserInfo");
+        // The device answers the signed-in user as JSON, empty when nobody is signed in.
+        string userInfo = null;
+        PicoUnityActivity.CallObjectMethod<string>(ref userInfo, "getUserInfo");
 
         if (userInfo == null)
         {
             Debug.LogWarning("UserInfo get from UnityActivity is null!");
             return;
         }
-        string loginState = userInfo[0];
+        UserData.initUserInfo(userInfo);
 
-        Debug.Log("login is null:" + (loginState == null) + ",Login state:" + loginState);
+        Debug.Log("Login state:" + UserData.IsUserLogin);
         //添加登录状态
-        if (loginState != null && loginState.Equals("login"))
+        if (UserData.IsUserLogin)
         {
             //Add video history for login.
             PlayerWebAPI webApi = new PlayerWebAPI();
@@ -997,9 +998,8 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
             }
             else
             {
-                // Seconds are sent, so 125900 ms becomes "125". userInfo[4] is passed as the user
-                // field.
-                webApi.addMediumHistory(this, "addMediumHistory", userInfo[4], mediumId, mediumItemId, (VideoPlayedTime / 1000).ToString());
+                // Seconds are sent, so 125900 ms becomes "125".
+                webApi.addMediumHistory(this, "addMediumHistory", UserData.Token, mediumId, mediumItemId, (VideoPlayedTime / 1000).ToString());
             }
 
         }

@@ -27,8 +27,7 @@ public class PlayerWebAPI
 
         HTTP http = new HTTP(NetConstant.baseURL + funcAddMediumHistory, monoBehaviour);
         Dictionary<string, string> headerMap = new Dictionary<string, string>();
-        // All values are sent as request headers, not in a body; the key identifies the response
-        // to the callback.
+        // All values are sent as form fields; the key identifies the response to the callback.
         headerMap.Add("apikey", NetConstant.apikey);
         headerMap.Add("token", token);
         headerMap.Add("mediumid", mediumId);

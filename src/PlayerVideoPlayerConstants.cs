@@ -2,6 +2,13 @@ using UnityEngine;
 
 public class PlayerVideoPlayerConstants {
 
+
+    public enum ScreenType
+    {
+        ScreenType2D,
+        ScreenType3D
+    }
+
 	public const string ControllerBtnName_PlayAndPause = "PlayAndPause";
     public const string ControllerBtnName_Forward = "Forward";
     public const string ControllerBtnName_Backward = "Backward";

@@ -13,15 +13,15 @@ public class ControlManager : MonoBehaviour
 	{
 		InputManager.AdjustOnSelect += Recenter;
 		
-		InputManager.OnLongPress += ShowSettings;
+		InputManager.OnLongPressA += ShowSettings;
 
 		if (CurrentPicoScene == PicoScene.Player) {
 			InputManager.AdjusOnLongPress += LockScreen;
 		}
 
 		//初始化用户信息
-		string[] joInfo = new string[12];
-		PicoUnityActivity.CallObjectMethod<string[]>(ref joInfo,"getUserInfo");
+		string joInfo = null;
+		PicoUnityActivity.CallObjectMethod<string>(ref joInfo,"getUserInfo");
 		UserData.initUserInfo(joInfo);
 	}
 	
@@ -91,7 +91,7 @@ public class ControlManager : MonoBehaviour
 	{
 		InputManager.AdjustOnSelect -= Recenter;
 		
-		InputManager.OnLongPress -= ShowSettings;
+		InputManager.OnLongPressA -= ShowSettings;
 		
 		if (CurrentPicoScene == PicoScene.Player) {
 			InputManager.AdjusOnLongPress -= LockScreen;

@@ -17,6 +17,11 @@ public class MovieData : SingletonForInstance<MovieData>
 	public System.Action OnBackGetDataInfo;
 	#endregion
 	public List<Category> CategoryData;
+	/// <summary>
+	/// The poster picture and its highlight label that the launcher's movie chooser (Poster) shows.
+	/// </summary>
+	public Texture posterTexture;
+	public Texture highlightTexture;
 
 	private MovieCategory mCategory;
 	private string mVideoType;

@@ -9,9 +9,9 @@ public class ProfileScreen : BaseScreen {
     public GameObject Login;
     void Start ()
     {
-		// The Android side fills this array, which is then passed on to UserData.initUserInfo.
-		string[] retUserInfos = new string[12];
-		PicoUnityActivity.CallObjectMethod<string[]> (ref retUserInfos, "getUserInfo");
+		// The Android side answers with the user's info as JSON, which UserData.initUserInfo reads.
+		string retUserInfos = null;
+		PicoUnityActivity.CallObjectMethod<string> (ref retUserInfos, "getUserInfo");
 		UserData.initUserInfo (retUserInfos);
     }
 

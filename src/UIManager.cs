@@ -17,6 +17,10 @@ public class UIManager : MonoBehaviour
     /// The launcher screen in front, set by the screen that comes forward.
     /// </summary>
     public VelbebexScreen currentScreenId;
+    /// <summary>
+    /// The launcher's UI camera: the screens take events only on the layers of its mask.
+    /// </summary>
+    public UICamera uiCamera;
 
     public enum PanelType
     {
@@ -196,6 +200,30 @@ public class UIManager : MonoBehaviour
 
     #endregion
 
+
+    /// <summary>
+    /// Brings a launcher screen forward: the one in front is hidden and the panel holding the
+    /// screen of that id is made active.
+    /// </summary>
+    public void GoToScreen(VelbebexScreen screen, bool withTransition)
+    {
+        foreach (GameObject panel in panels)
+        {
+            BaseScreen s = panel.GetComponent<BaseScreen>();
+            if (s != null && s.id == currentScreenId && s.id != screen)
+            {
+                s.SetState(VelbebexElementState.HIDDEN, withTransition);
+            }
+        }
+        foreach (GameObject panel in panels)
+        {
+            BaseScreen s = panel.GetComponent<BaseScreen>();
+            if (s != null && s.id == screen)
+            {
+                s.SetState(VelbebexElementState.ACTIVE, withTransition);
+            }
+        }
+    }
 
     void Awake()
     {

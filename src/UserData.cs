@@ -12,6 +12,7 @@ public class UserData
     private static string picture = string.Empty;
     private static string vipRight = string.Empty;
     private static string userID = null;
+    private static string account = null;
     
 
     public static string UserName
@@ -53,6 +54,25 @@ public class UserData
         set { picture = value; }
     }
 
+    /// <summary>
+    /// The VIP level of the user info ("VIPLevel"): "0" for none, "1" silver, "2" gold, "3"
+    /// platinum.
+    /// </summary>
+    public static string VipLevel
+    {
+        get { return vipRight; }
+    }
+
+    /// <summary>
+    /// The account the user signed in with; the device's user info does not carry it, so it stays
+    /// null.
+    /// </summary>
+    public static string Account
+    {
+        get { return account; }
+        set { account = value; }
+    }
+
     public static bool IsUserLogin
     {
         // Logged in means the token is not empty; clearUserInfo logs the user out.
@@ -84,6 +104,7 @@ public class UserData
         picture = string.Empty;
         vipRight = string.Empty;
         userID = null;
+        account = null;
     }
 
     /// <summary>

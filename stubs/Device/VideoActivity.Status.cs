@@ -1,7 +1,8 @@
 // Stand-in for the headset's Android activity, its status side: battery, network, Bluetooth and the lark
 // controller, the clock format, the signed-in user (from DEVICE_USER_* settings; VIP "0" unless a test sets
 // it) and the analytics events the app hands over (recorded). Each change of state is reported to the app
-// the way the device does, through a native message. Not the device's code.
+// the way the device does, through a native message (and to the launcher's status bar, when one has
+// registered). Not the device's code.
 using System.Globalization;
 using LitJson;
 
@@ -57,6 +58,8 @@ namespace Device
             batteryStatus = status;
             batteryLevel = level;
             Send("Native_SendBatteryStatusToUnity", status + "|" + level.ToString(CultureInfo.InvariantCulture));
+            TellStatus("Android_SendBatteryStatusToUnity", BatteryStatusCode());
+            TellStatus("Android_SendBatteryLevelToUnity", BatteryPercent());
         }
 
         /// <summary>Network lost (-1), mobile data (1) or Wi-Fi (2); the message says 0, 1 or 2.</summary>
@@ -64,12 +67,14 @@ namespace Device
         {
             networkType = type;
             Send("Native_SendWifiStatusToUnity", type < 0 ? "0" : type.ToString());
+            TellStatus("Android_SendWifiStatusToUnity", getWifiStatus());
         }
 
         public void ChangeBluetooth(bool on)
         {
             bluetoothStatus = on ? 12 : 10;
             Send("Native_SendBluetoothSwitchToUnity", bluetoothStatus.ToString());
+            TellStatus("Android_SendBluetoothStatusToUnity", bluetoothStatus);
         }
 
         public void ChangeLark(bool connected)

@@ -1,13 +1,26 @@
 // Stand-in for the Unity engine's Java bridge (AndroidJavaObject, AndroidJavaClass, AndroidJavaException,
 // AndroidJavaRunnable). A Java class name resolves to the C# class of the same full name (the device
-// stand-ins in stubs/Device); Call and Call<T> dispatch by method name and argument count, and an unknown
-// class or method throws AndroidJavaException as the real bridge does. Not Unity's code.
+// stand-ins in stubs/Device); Call and Call<T> dispatch by method name and argument count, preferring the
+// method whose argument and return types fit (as a Java signature does), and an unknown class or method
+// throws AndroidJavaException as the real bridge does. Not Unity's code.
 using System;
 using System.Reflection;
 
 namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
+
+    /// <summary>
+    /// Names the Java method a stand-in method answers when its C# name can't be the Java name: the
+    /// form of a Java method that another version of the app asks with another return type (C# has
+    /// no overloads on the return type). The C# name starts with the Java name.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class JavaMethod : Attribute
+    {
+        public readonly string name;
+        public JavaMethod(string name) { this.name = name; }
+    }
 
     public class AndroidJavaException : Exception
     {
@@ -39,22 +52,25 @@ namespace UnityEngine
             return t;
         }
 
-        public void Call(string methodName, params object[] args) { Invoke(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { return Convert<T>(Invoke(methodName, args)); }
-        public void CallStatic(string methodName, params object[] args) { Invoke(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { return Convert<T>(Invoke(methodName, args)); }
+        public void Call(string methodName, params object[] args) { Invoke(methodName, args, null); }
+        public T Call<T>(string methodName, params object[] args) { return Convert<T>(Invoke(methodName, args, typeof(T))); }
+        public void CallStatic(string methodName, params object[] args) { Invoke(methodName, args, null); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Convert<T>(Invoke(methodName, args, typeof(T))); }
         public T Get<T>(string fieldName) { return Convert<T>(Field(fieldName)); }
         public T GetStatic<T>(string fieldName) { return Convert<T>(Field(fieldName)); }
         public void Dispose() { }
 
-        object Invoke(string methodName, object[] args)
+        object Invoke(string methodName, object[] args, Type returns)
         {
             if (args == null) args = new object[0];
             MethodInfo found = null;
+            int best = 0;
             foreach (MethodInfo m in type.GetMethods(Members))
             {
-                if (m.Name != methodName || m.GetParameters().Length != args.Length) continue;
-                if (found == null || Fits(m, args)) found = m;
+                if (!m.Name.StartsWith(methodName, StringComparison.Ordinal) || m.GetParameters().Length != args.Length) continue;
+                if (m.Name != methodName && (!m.IsDefined(typeof(JavaMethod)) || m.GetCustomAttribute<JavaMethod>().name != methodName)) continue;
+                int score = (Fits(m, args) ? 2 : 0) + (returns == null || returns.IsAssignableFrom(m.ReturnType) ? 1 : 0);
+                if (found == null || score >= best) { found = m; best = score; }
             }
             if (found == null)
                 throw new AndroidJavaException("java.lang.NoSuchMethodError: no method with name='" + methodName + "' in class " + type.FullName);

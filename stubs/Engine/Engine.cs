@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: the frame clock, Start/Update/LateUpdate, coroutines,
+// Stand-in for the Unity engine's player loop: the frame clock, Start/Update/LateUpdate/OnGUI, coroutines,
 // Invoke, deferred Destroy, scene loading through builders that the host registers, and work posted from
 // other threads (HTTP replies). Also Time, Application, Debug, PlayerPrefs and Resources. Not Unity's code.
 using System;
@@ -182,6 +182,9 @@ namespace UnityEngine
             ResumeCoroutines(false);
             foreach (Behaviour b in Running())
                 if (b.started && b.running) Guard(() => Reflect.Call(b, "LateUpdate", null));
+            foreach (Behaviour b in Running())
+                if (b.started && b.running) Guard(() => Reflect.Call(b, "OnGUI", null));
+            GUI.clicked = null;
             foreach (Action hook in frameHooks.ToArray()) Guard(hook);
             ResumeCoroutines(true);
 
@@ -470,8 +473,10 @@ namespace UnityEngine
             Object o;
             if (Engine.resources.TryGetValue(path, out o)) return type.IsInstanceOfType(o) ? o : null;
             if (!type.IsAssignableFrom(typeof(Texture2D))) return null;
+            // One asset a path, as Unity's loaded assets are: the code compares them.
             Texture2D blank = new Texture2D(2, 2);
             blank.name = path;
+            Engine.resources[path] = blank;
             return blank;
         }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }

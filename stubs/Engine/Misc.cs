@@ -1,6 +1,6 @@
 // Stand-in for smaller parts of the Unity engine: immediate-mode GUI (GUI, GUIText), UnityException,
 // the script attributes ExecuteInEditMode, Range and RequireComponent, and UnityEngine.UI.Text.
-// Nothing is drawn and no GUI button is ever clicked. Not Unity's code.
+// Nothing is drawn; a GUI button is clicked when the host or a test names it. Not Unity's code.
 using System;
 
 namespace UnityEngine
@@ -13,7 +13,10 @@ namespace UnityEngine
     public static class GUI
     {
         public static void DrawTexture(Rect position, Texture image) { }
-        public static bool Button(Rect position, string text) { return false; }
+        /// <summary>The text of the button clicked during the next frame's OnGUI.</summary>
+        public static string clicked;
+
+        public static bool Button(Rect position, string text) { return text == clicked; }
     }
 
     public class GUIText : Behaviour

@@ -40,7 +40,8 @@ namespace ContentService
 
         static readonly string[] PublicMethods = {
             "getViewHomePageVr", "getCategoryMedia", "getThemeMedia", "voiceSearchMedia", "getHotSearchMedia",
-            "getMediaItems", "getSearchResult", "getMedium", "getFeaturedMedia", "getCategories12", "immersive/api/getCategoryMedia"
+            "getMediaItems", "getSearchResult", "getMedium", "getFeaturedMedia", "getCategories12", "immersive/api/getCategoryMedia",
+            "getCategoryGame", "getGame", "getGameVersion", "version/version.txt"
         };
         static readonly string[] UserMethods = {
             "getUserFavoriteMedia", "getUserHistoryMedia", "addMediumFavorite", "deleteMediumFavorite",
@@ -124,6 +125,14 @@ namespace ContentService
                 return Categories();
             case "immersive/api/getCategoryMedia":
                 return ImmersiveMedia(f);
+            case "getCategoryGame":
+                return CategoryGames(f);
+            case "getGame":
+                return GetGame(f);
+            case "getGameVersion":
+                return GameVersions(f);
+            case "version/version.txt":
+                return VersionManifest();
             case "getUserFavoriteMedia":
                 return Favorites(user, f);
             case "getUserHistoryMedia":
@@ -309,6 +318,88 @@ namespace ContentService
             return Error(404, "no such category: " + cid);
         }
 
+        /// <summary>
+        /// A category's games (all of them for no category id), a page as ListReply pages them, under
+        /// "games", with the reply's version in "@attributes".
+        /// </summary>
+        JsonObject CategoryGames(Dictionary<string, string> f)
+        {
+            string cid = Field(f, "categoryid", "");
+            List<JsonObject> games = new List<JsonObject>();
+            foreach (JsonNode g in data["games"].AsArray()) {
+                if (cid == "" || Str(g, "cid") == cid)
+                    games.Add(GameJson(g));
+            }
+            JsonObject reply = ListReply(games, f, DefaultLimit, "games", "game");
+            JsonObject attributes = new JsonObject();
+            attributes["version"] = "1.0";
+            reply["@attributes"] = attributes;
+            return reply;
+        }
+
+        JsonObject GetGame(Dictionary<string, string> f)
+        {
+            foreach (JsonNode g in data["games"].AsArray()) {
+                if (Str(g, "id") == Field(f, "gameid", "")) {
+                    JsonObject reply = Success();
+                    reply["game"] = GameJson(g);
+                    return reply;
+                }
+            }
+            return Error(404, "no such game");
+        }
+
+        /// <summary>The latest version of each game of a comma-separated id list ("21,23,").</summary>
+        JsonObject GameVersions(Dictionary<string, string> f)
+        {
+            List<string> ids = new List<string>(Field(f, "gameid", "").Split(','));
+            List<JsonObject> games = new List<JsonObject>();
+            foreach (JsonNode g in data["games"].AsArray()) {
+                if (!ids.Contains(Str(g, "id")))
+                    continue;
+                JsonObject o = new JsonObject();
+                o["id"] = Str(g, "id");
+                o["version_code"] = Str(g, "version_code");
+                o["version_name"] = Str(g, "version_name");
+                games.Add(o);
+            }
+            JsonObject reply = Success();
+            reply["games"] = Container("game", games);
+            return reply;
+        }
+
+        /// <summary>The app update on offer: { versionId, apkURL }.</summary>
+        JsonObject VersionManifest()
+        {
+            JsonObject o = new JsonObject();
+            o["versionId"] = Str(data["version"], "versionId");
+            o["apkURL"] = baseUrl + Str(data["version"], "apk");
+            return o;
+        }
+
+        JsonObject GameJson(JsonNode g)
+        {
+            List<string> images = new List<string>();
+            foreach (string name in Strings(g["images"]))
+                images.Add(Image(name));
+            JsonObject o = new JsonObject();
+            o["id"] = Str(g, "id");
+            o["title"] = Str(g, "title");
+            o["package"] = Str(g, "package");
+            o["version_code"] = Str(g, "version_code");
+            o["version_name"] = Str(g, "version_name");
+            o["images"] = string.Join(" ", images);
+            o["poster_hor"] = Image(Str(g, "poster"));
+            o["poster_vert"] = Image(Str(g, "poster"));
+            o["introduction"] = Str(g, "introduction");
+            o["size"] = g["size"].GetValue<double>();
+            o["score"] = Int(g, "score");
+            o["download_count"] = Int(g, "download_count");
+            o["left_tag_image"] = Int(g, "left_tag_image");
+            o["download_url"] = baseUrl + "games/" + Str(g, "id") + ".zip";
+            return o;
+        }
+
         JsonObject Favorites(UserState user, Dictionary<string, string> f)
         {
             return ListReply(MediaJson(MediaOf(user.Favorites)), f, DefaultLimit);
@@ -443,7 +534,8 @@ namespace ContentService
         /// One page: page is 1-based (0 or less reads as the first page but is echoed as sent), limit
         /// defaults to defaultLimit; total is the number of pages, total_count the number of items.
         /// </summary>
-        static JsonObject ListReply(List<JsonObject> items, Dictionary<string, string> f, int defaultLimit)
+        static JsonObject ListReply(List<JsonObject> items, Dictionary<string, string> f, int defaultLimit,
+            string listName = "media", string itemName = "medium")
         {
             int limit = IntField(f, "limit", defaultLimit);
             if (limit <= 0)
@@ -454,7 +546,7 @@ namespace ContentService
             for (int i = first; i < items.Count && i < first + limit; i++)
                 slice.Add(items[i]);
             JsonObject reply = Success();
-            reply["media"] = Container("medium", slice);
+            reply[listName] = Container(itemName, slice);
             reply["total"] = (items.Count + limit - 1) / limit;
             reply["page"] = page;
             reply["total_count"] = items.Count;

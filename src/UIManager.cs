@@ -6,7 +6,8 @@ using Pvr_UnitySDKAPI;
 /// <summary>
 /// Switches the headset menu panels on and off; AddPanel and HidePanel also toggle the back
 /// objects, the crosshair and the controller model, so a panel shown another way leaves those in
-/// their old state.
+/// their old state. In the launcher it is the screen manager: the screen in front, the UI camera and
+/// GoToScreen.
 /// </summary>
 public class UIManager : MonoBehaviour
 {

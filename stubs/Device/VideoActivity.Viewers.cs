@@ -57,7 +57,7 @@ namespace Device
 
         public string getImageUriStringFromIntent() { return photoUri == "" ? null : photoUri; }
 
-        /// <summary>The viewer the app asks for ("picplayer" or "pic360player").</summary>
+        /// <summary>The launcher section or the viewer ("picplayer", "pic360player") the app asks for.</summary>
         public bool startActivityForUnity(string player) { Record("startActivityForUnity", player); return true; }
 
         /// <summary>The albums: the sub-folders of the photo folder, as { "gallery": [ { "dirName" } ] }.</summary>

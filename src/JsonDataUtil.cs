@@ -132,17 +132,24 @@ public class JsonDataUtil
     /************************  Device JSON  ************************/
 
     /// <summary>
+    /// One model for each row of a device answer that is an array of rows.
+    /// </summary>
+    private static List<T> ParseRows<T>(string json, Func<JsonData, T> parse)
+    {
+        List<T> list = new List<T>();
+        foreach (JsonData row in GetRows(json))
+        {
+            list.Add(parse(row));
+        }
+        return list;
+    }
+
+    /// <summary>
     /// Local scan result (Android side): an array of { Title, Extension, Size, PlayURL, Thumbnail }.
     /// </summary>
     public static List<LocalVideoModel> ParseLocalVideoData(string json)
     {
-        List<LocalVideoModel> list = new List<LocalVideoModel>();
-        List<JsonData> rows = GetRows(json);
-        for (int i = 0; i < rows.Count; i++)
-        {
-            list.Add(LocalVideoModel.ParseLocalVideoJson(rows[i]));
-        }
-        return list;
+        return ParseRows(json, LocalVideoModel.ParseLocalVideoJson);
     }
 
     /// <summary>
@@ -150,13 +157,7 @@ public class JsonDataUtil
     /// </summary>
     public static List<LocalVideoModel> ParseFlyScreenVideoData(string json)
     {
-        List<LocalVideoModel> list = new List<LocalVideoModel>();
-        List<JsonData> rows = GetRows(json);
-        for (int i = 0; i < rows.Count; i++)
-        {
-            list.Add(LocalVideoModel.ParseFlyScreenVideoJson(rows[i]));
-        }
-        return list;
+        return ParseRows(json, LocalVideoModel.ParseFlyScreenVideoJson);
     }
 
     /// <summary>
@@ -165,13 +166,7 @@ public class JsonDataUtil
     /// </summary>
     public static List<DownloadModel> ParseDownloadModels(string json)
     {
-        List<DownloadModel> list = new List<DownloadModel>();
-        List<JsonData> rows = GetRows(json);
-        for (int i = 0; i < rows.Count; i++)
-        {
-            list.Add(DownloadModel.ParseDownloadModel(rows[i]));
-        }
-        return list;
+        return ParseRows(json, DownloadModel.ParseDownloadModel);
     }
 
     /// <summary>
@@ -181,12 +176,7 @@ public class JsonDataUtil
     /// </summary>
     public static List<HistoryModel> ParseLocalHistoryVideoList(string json, ref int totalPage)
     {
-        List<HistoryModel> list = new List<HistoryModel>();
-        List<JsonData> rows = GetRows(json);
-        for (int i = 0; i < rows.Count; i++)
-        {
-            list.Add(HistoryModel.ParseLocalHistoryVideo(rows[i]));
-        }
+        List<HistoryModel> list = ParseRows(json, HistoryModel.ParseLocalHistoryVideo);
         totalPage = Mathf.CeilToInt((float)list.Count / MovieData.Instance.MPageCount);
         if (totalPage < 1)
         {

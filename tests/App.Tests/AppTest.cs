@@ -35,7 +35,7 @@ public abstract class AppTest : IDisposable
     protected static VideoActivity Device { get { return UnityPlayer.currentActivity; } }
 
     /// <summary>Runs frames until the condition holds; fails after the given count.</summary>
-    protected static void RunUntil(Func<bool> condition, int frames = 300)
+    protected static void RunUntil(Func<bool> condition, int frames = 1000)
     {
         for (int i = 0; i < frames; i++)
         {

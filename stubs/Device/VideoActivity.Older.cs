@@ -55,6 +55,17 @@ namespace Device
             Record("startMission", url, mid, name, provider, mediaType);
             missions[mid] = 2;
         }
+        /// <summary>An episode's download, kept under the episode's item id.</summary>
+        public void startMission(string url, string mid, string itemId, string name, string image, string provider, string width,
+            string height, string mediaType, int duration, int is3D, int is360)
+        {
+            Record("startMission", url, mid, itemId, name, provider, mediaType);
+            missions[itemId] = 2;
+        }
+        /// <summary>Nothing is fetched: a mission is at 0 until it is done.</summary>
+        public float getDownloadProgress(string mid) { return getDownloadStatus(mid) == 8 ? 1f : 0f; }
+        /// <summary>The address an episode plays and downloads from: the one the service gave.</summary>
+        public string getCylaVikVideoRealPlayURL(string userId, string mid, string title, string url) { return url; }
         public bool pauseMission(string mid) { Record("pauseMission", mid); return Move(mid, 2, 4); }
         public bool resumeMission(string mid) { Record("resumeMission", mid); return Move(mid, 4, 2); }
 

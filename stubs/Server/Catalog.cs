@@ -15,6 +15,9 @@ namespace ContentService
     public class Catalog
     {
         const int DefaultLimit = 24;
+        // MovieType numbers: 360 and 180 ones (with the side-by-side and stacked layouts), and 3D ones.
+        static readonly int[] Types360 = { 2, 3, 4, 5, 6, 10, 11, 12, 13, 14 };
+        static readonly int[] Types3D = { 1, 3, 4, 5, 6, 8, 9 };
 
         class HistoryEntry
         {
@@ -257,6 +260,18 @@ namespace ContentService
                 return Error(404, "no such medium");
             JsonObject reply = Success();
             reply["medium"] = MediumJson(m);
+            // The older app asks for the episodes with the medium (itemlistshow=1), in its item shape.
+            if (Field(f, "itemlistshow", "0") == "1" && m["episodes"] != null) {
+                JsonArray items = new JsonArray();
+                int seq = 1;
+                foreach (JsonNode e in m["episodes"].AsArray()) {
+                    JsonObject item = EpisodeJson(m, e, seq++);
+                    item["title"] = Str(e, "title");
+                    item["mp4url"] = item["play_url"].GetValue<string>();
+                    items.Add(item);
+                }
+                reply["medium"]["item_list"] = items;
+            }
             return reply;
         }
 
@@ -423,7 +438,10 @@ namespace ContentService
             string mid = Str(m, "mid");
             user.Favorites.Remove(mid);
             user.Favorites.Insert(0, mid);
-            return Success();
+            // The points the user earns for it, as the older app reads them.
+            JsonObject reply = Success();
+            reply["extra"] = JsonNode.Parse("{\"score\": {\"value\": " + Int(data, "favorite_score") + "}}");
+            return reply;
         }
 
         JsonObject DeleteFavorite(UserState user, Dictionary<string, string> f)
@@ -607,6 +625,10 @@ namespace ContentService
             o["mp4url"] = baseUrl + "videos/" + mid + ".mp4";
             o["source"] = Str(m, "provider") == "velbebex" ? baseUrl + "videos/" + mid + "/download.mp4" : "";
             o["allow_download"] = Str(m, "allow_download", "0");
+            // The older app's flags, from the movie type as the app's ModelTools counts 360 and 3D.
+            int movieType = Int(m, "movie_type");
+            o["immersive"] = Array.IndexOf(Types360, movieType) >= 0 ? "1" : "0";
+            o["tridimensional"] = Array.IndexOf(Types3D, movieType) >= 0 ? "1" : "0";
             AddStreams(o, m, "videos/" + mid);
             return o;
         }

@@ -164,6 +164,64 @@ public class OlderVersionTests : ServiceTest
         Assert.Equal("年份：2015-10-31\n时长：95:00\n评分：6.8\n简介：A house with a secret.", panel.textList.textLabel.text);
     }
 
+    // B: a 360 video's details button brings up the 360 panel, whose play button starts the 360
+    // player.
+    [Fact]
+    public void DetailsOfA360VideoPlayInThe360Player()
+    {
+        Details360 panel = Details(HomePoster(1, 0), "Details360");
+        Assert.False(panel.transform.parent.FindChild("Details").gameObject.activeSelf);
+        Assert.Equal("Mountain Flight 360", panel.TitleLable.text);
+
+        UICamera.Notify(panel.mPlay, "OnClick", null);
+        Assert.Contains("startActivityForUnity(video360player, 2, , " + ContentServer.BaseUrl + "videos/2.mp4, velbebexServer, 360Video, 1280, 720, Mountain Flight 360)", Device.calls);
+    }
+
+    // B: the detail panel's download button starts the video's download.
+    [Fact]
+    public void DetailsDownloadButtonStartsTheDownload()
+    {
+        Details360 panel = Details(HomePoster(1, 0), "Details360");
+        UICamera.Notify(panel.mDownloadIcon, "OnClick", null);
+
+        Assert.Contains("startMission(" + ContentServer.BaseUrl + "videos/2.mp4, 2, Mountain Flight 360, velbebex, 8)", Device.calls);
+        Assert.Equal("button_posters_downloading_schoose", panel.mDownloadIcon.GetComponent<UISprite>().spriteName);
+    }
+
+    // B: the detail panel's favourite button adds the video to the user's favourites; the toast
+    // tells the points earned.
+    [Fact]
+    public void DetailsFavouriteButtonTellsThePointsEarned()
+    {
+        UserData.Token = "token-alice";
+        Details360 panel = Details(HomePoster(2, 1), "Details");
+        UICamera.Notify(panel.mFavoriteIcon, "OnClick", null);
+        RunUntil(() => Toast() == Constant.TOAST_ADD_FAVORITE_OK + ",+5");
+
+        Assert.Equal("9", ContentServer.RequestsTo("addMediumFavorite")[0].Field("mediumid"));
+        Assert.Equal("button_posterschoose_collection_press", panel.mFavoriteIcon.GetComponent<UISprite>().spriteName);
+    }
+
+    // B: a series' download button opens its download list: a numbered slot for each episode of
+    // the service's getMedium; a click downloads that episode.
+    [Fact]
+    public void SeriesDownloadListDownloadsAnEpisode()
+    {
+        GameObject poster = HomePoster(2, 0);
+        UICamera.Notify(poster.transform.FindChild("SideBar/BtnThird").gameObject, "OnClick", null);
+        Transform table = GameObject.Find("UI Root/Movie/DetailUp/DownloadList/PanleForEpisode/TableA").transform;
+        RunUntil(() => table.childCount > 0);
+
+        Assert.Equal("1", ContentServer.RequestsTo("getMedium")[0].Field("itemlistshow"));
+        List<string> shown = new List<string>();
+        foreach (Transform slot in table)
+            if (slot.gameObject.activeSelf) shown.Add(slot.GetComponentInChildren<UILabel>().text);
+        Assert.Equal(new[] { "1", "2", "3", "4" }, shown);
+        UICamera.Notify(table.GetChild(1).gameObject, "OnClick", null);
+        Assert.Contains("startMission(" + ContentServer.BaseUrl + "videos/5/5002.mp4, 5, 5002, City Lights 2, zenvidex, 1)", Device.calls);
+        Assert.Equal(2, Device.getDownloadStatus("5002"));
+    }
+
     // B: with a row brought to the centre, its "more" button opens the list screen: the row's
     // category as title, its sub-categories as tabs (from the service's category tree) and its
     // first page of posters.
@@ -390,13 +448,15 @@ public class OlderVersionTests : ServiceTest
             DetailPanel(detailUp, "Details");
             DetailPanel(detailUp, "Details360");
             GameObject downloads = Scenes.Child(detailUp, "DownloadList");
-            downloads.AddComponent<DownloadList>();
+            DownloadList downloadList = downloads.AddComponent<DownloadList>();
+            downloadList.prefabEpisode = DownloadItem("Episode");
+            downloadList.prefabArt = DownloadItem("Art");
             GameObject episodes = Scenes.Child(downloads, "PanleForEpisode");
-            Scenes.Child(episodes, "TableA");
-            Scenes.Child(episodes, "TableB");
+            Scenes.Child(episodes, "TableA").AddComponent<UITable>();
+            Scenes.Child(episodes, "TableB").AddComponent<UITable>();
             GameObject art = Scenes.Child(downloads, "PanelForArt");
-            Scenes.Child(art, "TableC");
-            Scenes.Child(art, "TableD");
+            Scenes.Child(art, "TableC").AddComponent<UITable>();
+            Scenes.Child(art, "TableD").AddComponent<UITable>();
             Scenes.Child(downloads, "RightArrow");
             Scenes.Child(downloads, "LeftArrow");
             Local_Screen localScreen = Screen<Local_Screen>(movie, "LocalVideo", ScreenType.VideoLocalScreen, PosStatus.Down);
@@ -472,6 +532,19 @@ public class OlderVersionTests : ServiceTest
         Scenes.Child(go, "RightBarBg").AddComponent<UIScrollBar>();
         Scenes.Child(go, "DownloadBar").AddComponent<UIScrollBar>();
         return go;
+    }
+
+    // A slot of the download list: its number or title, its state's look.
+    static GameObject DownloadItem(string name)
+    {
+        return Engine.Prefab(name, go =>
+        {
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<UISprite>();
+            go.AddComponent<UIButton>();
+            go.AddComponent<DLItem>();
+            Scenes.Child(go, "Label").AddComponent<UILabel>();
+        });
     }
 
     static T Row<T>(GameObject home, string name, GameObject poster) where T : BaseHomeItem
@@ -591,6 +664,15 @@ public class OlderVersionTests : ServiceTest
         UICamera.Notify(item.allPoster[index], "OnHover", true);
         Engine.Frame();
         return item.allPoster[index];
+    }
+
+    // The poster's details button clicked: the panel it shows, with its picture loaded.
+    static Details360 Details(GameObject poster, string name)
+    {
+        UICamera.Notify(poster.transform.FindChild("SideBar/BtnFirst").gameObject, "OnClick", null);
+        Details360 panel = GameObject.Find("UI Root/Movie/DetailUp/" + name).GetComponent<Details360>();
+        RunUntil(() => panel.mThumbnail.GetComponent<UITexture>().mainTexture.width == 16);
+        return panel;
     }
 
     static string Toast()

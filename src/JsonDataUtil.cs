@@ -389,7 +389,8 @@ public class JsonDataUtil
             return false;
         }
         result = "1";
-        number = GetInt(jd, "score");
+        // The points the favourite earned, as Details360 reads them from the same reply.
+        number = GetInt(GetValue(GetValue(jd, "extra"), "score"), "value");
         return true;
     }
 

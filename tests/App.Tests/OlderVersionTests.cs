@@ -90,7 +90,7 @@ public class OlderVersionTests : ServiceTest
         GameObject button = poster.transform.FindChild("SideBar/BtnSecond").gameObject;
 
         UICamera.Notify(button, "OnClick", null);
-        RunUntil(() => Toast() == Constant.TOAST_ADD_FAVORITE_OK);
+        RunUntil(() => Toast() == Constant.TOAST_ADD_FAVORITE_OK + ",+5");
         Assert.Equal("button_posterschoose_collection_press", button.GetComponent<UISprite>().spriteName);
         UICamera.Notify(button, "OnClick", null);
         RunUntil(() => Toast() == Constant.TOAST_DEL_FAVORITE_OK);

@@ -174,14 +174,7 @@ namespace ContentService
             int homeCount = Int(data, "home_media_count", 4);
             List<JsonObject> categories = new List<JsonObject>();
             foreach (JsonNode c in data["categories"].AsArray()) {
-                int arrangement = Int(c, "arrangement", 1);
-                JsonObject category = CategoryJson(c, "0", arrangement);
-                JsonArray subs = new JsonArray();
-                if (c["sub"] != null) {
-                    foreach (JsonNode s in c["sub"].AsArray())
-                        subs.Add(CategoryJson(s, Str(c, "cid"), arrangement));
-                }
-                category["sub_list"] = subs;
+                JsonObject category = CategoryWithSubs(c);
                 List<JsonObject> first = MediaOfCategory(Str(c, "cid"));
                 if (first.Count > homeCount)
                     first.RemoveRange(homeCount, first.Count - homeCount);
@@ -291,21 +284,26 @@ namespace ContentService
             return reply;
         }
 
+        /// <summary>A top category with its sub-categories in its sub_list.</summary>
+        JsonObject CategoryWithSubs(JsonNode c)
+        {
+            int arrangement = Int(c, "arrangement", 1);
+            JsonObject category = CategoryJson(c, "0", arrangement);
+            JsonArray subs = new JsonArray();
+            if (c["sub"] != null) {
+                foreach (JsonNode sub in c["sub"].AsArray())
+                    subs.Add(CategoryJson(sub, Str(c, "cid"), arrangement));
+            }
+            category["sub_list"] = subs;
+            return category;
+        }
+
         /// <summary>The older versions' category tree: the top categories, each with its sub_list.</summary>
         JsonObject Categories()
         {
             List<JsonObject> categories = new List<JsonObject>();
-            foreach (JsonNode c in data["categories"].AsArray()) {
-                int arrangement = Int(c, "arrangement", 1);
-                JsonObject category = CategoryJson(c, "0", arrangement);
-                JsonArray subs = new JsonArray();
-                if (c["sub"] != null) {
-                    foreach (JsonNode sub in c["sub"].AsArray())
-                        subs.Add(CategoryJson(sub, Str(c, "cid"), arrangement));
-                }
-                category["sub_list"] = subs;
-                categories.Add(category);
-            }
+            foreach (JsonNode c in data["categories"].AsArray())
+                categories.Add(CategoryWithSubs(c));
             JsonObject reply = Success();
             reply["categories"] = Container("category", categories);
             return reply;

@@ -367,25 +367,15 @@ public class JsonDataUtil
 
     /// <summary>
     /// Add-favourite reply. result is "1" when the service added it, "0" otherwise; number is the
-    /// score the user gained ("score", 0 when absent).
+    /// points the user earned (extra.score.value, 0 when absent).
     /// </summary>
     public static bool PauseAddFavoriteVideo(string json, out string result, out int number, out int msg)
     {
         result = "0";
         number = 0;
-        msg = Constant.MSG_NORMAL;
-        JsonData jd = ToJsonData(json);
+        JsonData jd = SuccessfulReply(json, out msg);
         if (jd == null)
         {
-            msg = Constant.MSG_PAUSE_JSON_ERROR;
-            return false;
-        }
-        if (!IsSuccess(jd))
-        {
-            if (GetInt(jd, "errorCode") == 401)
-            {
-                msg = Constant.MSG_NO_LOGIN;
-            }
             return false;
         }
         result = "1";
@@ -400,12 +390,24 @@ public class JsonDataUtil
     public static bool PauseDelFavoriteVideo(string json, out string result, out int msg)
     {
         result = "0";
+        if (SuccessfulReply(json, out msg) == null)
+        {
+            return false;
+        }
+        result = "1";
+        return true;
+    }
+
+    // The reply when it reads and says success; else null, with msg set for an unreadable reply
+    // or a lost login (other failures leave it normal).
+    private static JsonData SuccessfulReply(string json, out int msg)
+    {
         msg = Constant.MSG_NORMAL;
         JsonData jd = ToJsonData(json);
         if (jd == null)
         {
             msg = Constant.MSG_PAUSE_JSON_ERROR;
-            return false;
+            return null;
         }
         if (!IsSuccess(jd))
         {
@@ -413,10 +415,9 @@ public class JsonDataUtil
             {
                 msg = Constant.MSG_NO_LOGIN;
             }
-            return false;
+            return null;
         }
-        result = "1";
-        return true;
+        return jd;
     }
 
     /************************  Helpers  ************************/

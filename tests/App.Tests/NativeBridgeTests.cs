@@ -174,6 +174,38 @@ public class NativeBridgeTests : ServiceTest
         Assert.Equal(0.6f, VelbebexData.currentVolume, 3);
     }
 
+    // The small status bar's battery in five steps of 20% (a full battery keeps the last step), and
+    // the home volume bar, follow what the device reports.
+    [Theory]
+    [InlineData(0.1f, "electric_1")]
+    [InlineData(0.45f, "electric_3")]
+    [InlineData(1f, "electric_5")]
+    public void StatusBarAndVolumeBarFollowTheDevice(float level, string sprite)
+    {
+        Device.batteryLevel = 0.9f;
+        Scenes.Start("0");
+        RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
+        GameObject go = new GameObject("status");
+        systmStatus status = go.AddComponent<systmStatus>();
+        status.Battery = Child(go, "Battery").AddComponent<UISprite>();
+        status.Wifi = Child(go, "Wifi").AddComponent<UISprite>();
+        status.SystemTime = Child(go, "Time").AddComponent<UILabel>();
+        homeVolume volume = go.AddComponent<homeVolume>();
+        volume.currentValue = Child(go, "current");
+        volume.currentValue.AddComponent<UISprite>();
+        volume.totalValue = Child(go, "total");
+        volume.loadingTips = Child(go, "tips").transform;
+        volume.loadingTips.gameObject.AddComponent<UIWidget>();
+        Engine.Frame();
+        Assert.Equal("electric_5", status.Battery.spriteName);
+        Assert.Equal(89, volume.currentValue.GetComponent<UISprite>().height);
+
+        Device.ChangeBattery(0, level);
+        Device.adjustVolume(true);
+        RunUntil(() => volume.currentValue.GetComponent<UISprite>().height == 106);
+        Assert.Equal(sprite, status.Battery.spriteName);
+    }
+
     // The lark headset's volume 0..15 shows as one of seven steps, 3 in the middle.
     [Theory]
     [InlineData("14", 3)]

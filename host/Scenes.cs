@@ -94,6 +94,8 @@ public static partial class Scenes
         GameObject controller = Child(go, "Controller");
         controller.AddComponent<Pvr_Controller>();
         rig.lark2pad = Child(controller, "lark2pad");
+        // The controller's swipes and keys, as InputManager's actions.
+        controller.AddComponent<lark2event>().go = rig.lark2pad;
     }
 
     public static GameObject Child(GameObject parent, string name)

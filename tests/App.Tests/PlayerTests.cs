@@ -304,6 +304,19 @@ public class PlayerTests : AppTest
         Assert.False(SDKNative.instance.lark2recent.activeSelf);
     }
 
+    // The controller's HOME button releases the player and rebuilds the lobby.
+    [Fact]
+    public void ControllerHomeLeavesThePlayerForTheLobby()
+    {
+        Play("1");
+        Controller.PressKey(Pvr_KeyCode.HOME);
+        Frames(1);
+        Controller.ReleaseKey(Pvr_KeyCode.HOME);
+        RunUntil(() => SceneManager.instance.currentScene == SceneManager.SceneTypePrefabs.movie);
+        Assert.Contains("SetUnityDestory()", Device.calls);
+        Assert.Null(Player);
+    }
+
     // Job 5: key C, or the More panel's hand button on lark1_1s, opens the rear camera and pauses the
     // video; back closes it and the video goes on.
     [Theory]

@@ -33,9 +33,50 @@ public static partial class Scenes
         }
     }
 
+    // The title bar: the search entrance, the user's badge and the user panel with the device's
+    // settings and status.
     static void BuildTitleBar(GameObject go)
     {
         Button(go, "SearchBtn").AddComponent<SearchEntrance>();
+        GameObject badge = Child(go, "userLogin");
+        userLogin login = badge.AddComponent<userLogin>();
+        login.UserName = Child(badge, "UserName").AddComponent<UILabel>();
+        login.UnloginPic = Child(badge, "UnloginPic");
+        login.ProfilePicture = Child(badge, "ProfilePicture");
+        login.ProfilePicture.AddComponent<UITexture>();
+        login.Vip = Child(badge, "Vip");
+        BuildUserInfo(Child(go, "UserInfoScreen"));
+    }
+
+    static void BuildUserInfo(GameObject go)
+    {
+        UserInfoScreen screen = go.AddComponent<UserInfoScreen>();
+        screen.Bluetooth = Child(go, "Bluetooth").AddComponent<UISprite>();
+        screen.Wifi = Child(go, "Wifi").AddComponent<UISprite>();
+        screen.SystemTime = Child(go, "SystemTime").AddComponent<UILabel>();
+        screen.Battery = Child(go, "Battery").AddComponent<UISprite>();
+        screen.BatteryProgress = Child(go, "BatteryProgress").AddComponent<UISprite>();
+        screen.ProfilePicture = Child(go, "ProfilePicture");
+        screen.ProfilePicture.AddComponent<UITexture>();
+        screen.UnloginPic = Child(go, "UnloginPic");
+        screen.UserName = Child(go, "UserName").AddComponent<UILabel>();
+        screen.UserScore = Child(go, "UserScore").AddComponent<UILabel>();
+        screen.ProgressText = Child(go, "ProgressText").AddComponent<UILabel>();
+        screen.Vip = Child(go, "Vip");
+        screen.Myopia = Button(go, "Myopia");
+        screen.Brightness = Button(go, "Brightness");
+        screen.Volume = Button(go, "Volume");
+        screen.Camera = Button(go, "Camera");
+        screen.Calibration = Button(go, "Calibration");
+        screen.BackBtn = Button(go, "BackBtn");
+        screen.LeftIcon = Button(go, "LeftIcon");
+        screen.LeftIcon.AddComponent<UISprite>();
+        screen.RightIcon = Button(go, "RightIcon");
+        screen.RightIcon.AddComponent<UISprite>();
+        screen.SliderProgressBar = Button(go, "SliderProgressBar");
+        Child(screen.SliderProgressBar, "Slider").AddComponent<UISlider>();
+        screen.MyopiaScreen = Engine.Prefab("MyopiaScreen", null);
+        screen.CalibrationScreen = Engine.Prefab("CalibrationScreen", null);
     }
 
     // The category list on the left, and the sub-category menu that opens beside it.

@@ -16,36 +16,12 @@ public class NativeBridgeTests : ServiceTest
         return Scenes.Child(parent, name);
     }
 
-    // The header of the lobby's user panel, with the children UserInfoScreen looks up.
+    // The lobby's user panel, once the lobby is there.
     static UserInfoScreen UserInfo()
     {
-        GameObject root = new GameObject("UI Root");
-        GameObject go = Child(root, "UserInfoScreen");
-        go.SetActive(false);
-        UserInfoScreen screen = go.AddComponent<UserInfoScreen>();
-        screen.Bluetooth = Child(go, "Bluetooth").AddComponent<UISprite>();
-        screen.Wifi = Child(go, "Wifi").AddComponent<UISprite>();
-        screen.SystemTime = Child(go, "SystemTime").AddComponent<UILabel>();
-        screen.Battery = Child(go, "Battery").AddComponent<UISprite>();
-        screen.BatteryProgress = Child(go, "BatteryProgress").AddComponent<UISprite>();
-        screen.ProfilePicture = Child(go, "ProfilePicture");
-        screen.ProfilePicture.AddComponent<UITexture>();
-        screen.UnloginPic = Child(go, "UnloginPic");
-        screen.UserName = Child(go, "UserName").AddComponent<UILabel>();
-        screen.UserScore = Child(go, "UserScore").AddComponent<UILabel>();
-        screen.ProgressText = Child(go, "ProgressText").AddComponent<UILabel>();
-        screen.Vip = Child(go, "Vip");
-        foreach (string name in new[] { "Myopia", "Brightness", "Volume", "Camera", "Calibration", "BackBtn" })
-            typeof(UserInfoScreen).GetField(name).SetValue(screen, Child(go, name));
-        screen.LeftIcon = Child(go, "LeftIcon");
-        screen.LeftIcon.AddComponent<UISprite>();
-        screen.RightIcon = Child(go, "RightIcon");
-        screen.RightIcon.AddComponent<UISprite>();
-        screen.SliderProgressBar = Child(go, "SliderProgressBar");
-        screen.SliderProgressBar.AddComponent<BoxCollider>();
-        Child(screen.SliderProgressBar, "Slider").AddComponent<UISlider>();
-        go.SetActive(true);
-        return screen;
+        RunUntil(() => Object.FindObjectOfType<UserInfoScreen>() != null);
+        Engine.Frame();
+        return Object.FindObjectOfType<UserInfoScreen>();
     }
 
     static void Click(GameObject go)
@@ -101,16 +77,10 @@ public class NativeBridgeTests : ServiceTest
     public void UserWithoutTokenIsSignedOut()
     {
         Device.userName = "Alice";
-        GameObject root = new GameObject("UI Root");
-        GameObject go = Child(root, "userLogin");
-        go.SetActive(false);
-        userLogin badge = go.AddComponent<userLogin>();
-        badge.UserName = Child(go, "UserName").AddComponent<UILabel>();
-        badge.UnloginPic = Child(go, "UnloginPic");
-        badge.ProfilePicture = Child(go, "ProfilePicture");
-        badge.Vip = Child(go, "Vip");
-        go.SetActive(true);
+        Scenes.Start("0");
+        RunUntil(() => Object.FindObjectOfType<userLogin>() != null);
         Engine.Frame();
+        userLogin badge = Object.FindObjectOfType<userLogin>();
 
         Assert.False(UserData.IsUserLogin);
         Click(badge.UserName.gameObject);
@@ -123,7 +93,6 @@ public class NativeBridgeTests : ServiceTest
         Scenes.Start("0");
         RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
         UserInfoScreen screen = UserInfo();
-        Engine.Frame();
 
         Click(screen.Brightness);
         Assert.Equal("50%", screen.ProgressText.text);
@@ -147,7 +116,6 @@ public class NativeBridgeTests : ServiceTest
         Scenes.Start("0");
         RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
         UserInfoScreen screen = UserInfo();
-        Engine.Frame();
         Assert.Equal(0.57f, screen.BatteryProgress.fillAmount, 3);
         Assert.Equal("wi-fi_close", screen.Wifi.spriteName);
         Assert.Equal("Bluetooth_open", screen.Bluetooth.spriteName);

@@ -2,7 +2,7 @@
 // (PicoUnityActivity.CallObjectMethod): the installed apps and games, the quick settings (Wi-Fi,
 // Bluetooth, brightness and volume in percent, message notices), the status the launcher's status bar
 // reads (battery, clock, Wi-Fi) and reports to the object it registers, the launcher's sections and
-// exits (recorded), and the app update's download. Not the device's code.
+// exits (recorded), and the app update's download (a Transfer). Not the device's code.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -32,7 +32,8 @@ namespace Device
         public string versionName = "1.0.4";
         /// <summary>The launcher's receivers of the status and settings messages.</summary>
         public string statusReceiver, settingsReceiver;
-        readonly List<long> downloadTasks = new List<long>();
+        /// <summary>The update's download tasks by id.</summary>
+        public readonly Dictionary<long, Transfer> downloadTasks = new Dictionary<long, Transfer>();
 
         public int GetAppCount() { return apps.Count; }
 
@@ -109,21 +110,33 @@ namespace Device
         public long downloadFile(string url, string fileName, int type)
         {
             Record("downloadFile", url, fileName, type);
-            downloadTasks.Add(downloadTasks.Count + 1);
-            return downloadTasks.Count;
+            Transfer t = new Transfer(url, DownloadFile(fileName), null);
+            downloadTasks[++lastTaskId] = t;
+            t.Start(netSpeed);
+            return lastTaskId;
         }
+        long lastTaskId;
 
         public void notifyNewVersion(string version, string url, long taskId, string md5, int type)
         {
             Record("notifyNewVersion", version, url, taskId, md5, type);
         }
 
-        /// <summary>Bytes so far, bytes in all and Android's download status (8 done): the download is done at once.</summary>
+        /// <summary>Bytes so far, bytes in all and Android's download status (2 running, 8 done, 16 failed).</summary>
         public int[] getDownloadTaskStatus(long taskId)
         {
-            return downloadTasks.Contains(taskId) ? new int[] { 100, 100, 8 } : new int[] { -1, -1, -1 };
+            Transfer t;
+            return downloadTasks.TryGetValue(taskId, out t) ? new int[] { (int)t.current, (int)t.total, t.status } : new int[] { -1, -1, -1 };
         }
 
-        public int removeDownloadTask(long taskId) { return downloadTasks.Remove(taskId) ? 1 : 0; }
+        /// <summary>Stops the task and removes its file.</summary>
+        public int removeDownloadTask(long taskId)
+        {
+            Transfer t;
+            if (!downloadTasks.TryGetValue(taskId, out t)) return 0;
+            t.Delete();
+            downloadTasks.Remove(taskId);
+            return 1;
+        }
     }
 }

@@ -2,11 +2,13 @@
 // the local player's start, the download service's table and the screen-cast (fly screen) connection. The
 // scan answers with the folder's video files (an image of the same name beside a video is its thumbnail);
 // deleting takes a video off the device's list, the files are left alone. The download service keeps its
-// rows and reports their changes; the file transfer is not rebuilt: a run or a test reports its progress
-// (DownloadProgress). The screen-cast search finds the PC named by DEVICE_FLYSCREEN_PC. Not the device's code.
+// rows, fetches each download's address into the device's download folder (Transfer) and reports what
+// arrived; deleting a download removes its file. The screen-cast search asks the PC named by
+// DEVICE_FLYSCREEN_PC for its list and tells whether it answered. Not the device's code.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using LitJson;
 
 namespace Device
@@ -139,6 +141,27 @@ namespace Device
             row["speed"] = 0;
             downloads.Add(row);
             SendDownload(row);
+            Transfer transfer = null;
+            transfer = new Transfer(downloadUrl, DownloadFile(mid + "_" + itemid + Path.GetExtension(downloadUrl)), delegate { Arrived(row, transfer); });
+            transfers[mid + "/" + itemid] = transfer;
+            transfer.Start(netSpeed);
+        }
+
+        /// <summary>Each download's transfer, by "mid/itemid".</summary>
+        public readonly Dictionary<string, Transfer> transfers = new Dictionary<string, Transfer>();
+
+        /// <summary>A file of the device's download folder.</summary>
+        public string DownloadFile(string name) { return Path.Combine(UnityEngine.Application.persistentDataPath, "Download", name); }
+
+        // The row takes what arrived; all of it completes the download, a failed transfer waits for the network.
+        void Arrived(JsonData row, Transfer transfer)
+        {
+            row["CURRENTSIZE"] = transfer.current;
+            row["TOTALSIZE"] = transfer.total;
+            row["speed"] = transfer.speed;
+            if (transfer.status == Transfer.Successful) row["DOWNLOADSTATE"] = 4;
+            if (transfer.status == Transfer.Failed) row["DOWNLOADSTATE"] = 3;
+            SendDownload(row);
         }
 
         void SendDownload(JsonData row)
@@ -163,10 +186,37 @@ namespace Device
         }
 
         public bool existDownload(string mid, string itemid) { return Download(mid, itemid) != null; }
-        public void pauseDownload(string mid, string itemid) { Record("pauseDownload", mid, itemid); SetDownloadState(mid, itemid, 2); }
-        public void resumeDownload(string mid, string itemid) { Record("resumeDownload", mid, itemid); SetDownloadState(mid, itemid, 1); }
-        public void deleteDownload(string mid, string itemid) { Record("deleteDownload", mid, itemid); downloads.Remove(Download(mid, itemid)); }
-        public void deleteAllDownload() { Record("deleteAllDownload"); downloads.Clear(); }
+        public void pauseDownload(string mid, string itemid)
+        {
+            Record("pauseDownload", mid, itemid);
+            if (Download(mid, itemid) != null) transfers[mid + "/" + itemid].Pause();
+            SetDownloadState(mid, itemid, 2);
+        }
+
+        public void resumeDownload(string mid, string itemid)
+        {
+            Record("resumeDownload", mid, itemid);
+            if (Download(mid, itemid) != null) transfers[mid + "/" + itemid].Start(netSpeed);
+            SetDownloadState(mid, itemid, 1);
+        }
+
+        public void deleteDownload(string mid, string itemid)
+        {
+            Record("deleteDownload", mid, itemid);
+            JsonData row = Download(mid, itemid);
+            if (row == null) return;
+            transfers[mid + "/" + itemid].Delete();
+            transfers.Remove(mid + "/" + itemid);
+            downloads.Remove(row);
+        }
+
+        public void deleteAllDownload()
+        {
+            Record("deleteAllDownload");
+            foreach (Transfer transfer in transfers.Values) transfer.Delete();
+            transfers.Clear();
+            downloads.Clear();
+        }
         public string queryAllDownload()
         {
             JsonData list = new JsonData();
@@ -182,22 +232,11 @@ namespace Device
         public bool diskAvailable() { return !diskFull; }
         public void playDownload(string mid, string itemid) { Record("playDownload", mid, itemid); }
 
-        /// <summary>The transfer of a running download got this far: the row and the app are told; all of it completes it.</summary>
-        public void DownloadProgress(string mid, string itemid, long current, long totalSize, int speed)
-        {
-            JsonData row = Download(mid, itemid);
-            row["CURRENTSIZE"] = current;
-            row["TOTALSIZE"] = totalSize;
-            row["speed"] = speed;
-            if (current >= totalSize) row["DOWNLOADSTATE"] = 4;
-            SendDownload(row);
-        }
-
         // ---- screen-cast from a PC ----
 
         /// <summary>The address of the PC the screen-cast is connected to; empty until a search finds one.</summary>
         public string flyScreenUrl = Setting("DEVICE_FLYSCREEN_URL", "");
-        /// <summary>The PC on the network that a search finds; empty: the search finds nothing yet.</summary>
+        /// <summary>The PC on the network that a search finds; empty: the search finds none.</summary>
         public string flyScreenPc = Setting("DEVICE_FLYSCREEN_PC", "");
 
         public string getFlyScreenConnectUrlStr() { return flyScreenUrl; }
@@ -205,9 +244,16 @@ namespace Device
         public void startFlyScreenSocket()
         {
             Record("startFlyScreenSocket");
-            if (flyScreenPc == "") return;
-            flyScreenUrl = flyScreenPc;
-            Send("ScanSocket_finish", flyScreenUrl);
+            string pc = flyScreenPc;
+            Task.Run(async delegate
+            {
+                bool found = false;
+                try { found = pc != "" && (await UnityEngine.Http.client.GetAsync(UnityEngine.Engine.Resolve(pc + "/list"))).IsSuccessStatusCode; }
+                catch (Exception) { }
+                if (com.unity3d.player.UnityPlayer.currentActivity != this) return;
+                if (found) flyScreenUrl = pc;
+                Send(found ? "ScanSocket_finish" : "ScanSocket_failed", found ? pc : "");
+            });
         }
 
         public void destroyFlyScreenSocket() { Record("destroyFlyScreenSocket"); }

@@ -1,7 +1,8 @@
 // Stand-in for the headset's Android activity, the part the older versions' screens call (through
 // PicoUnityActivity.CallObjectMethod): network state, the local video lists (the real files of the folder
 // DEVICE_VIDEO_DIR, a picture of the same name beside a video being its thumbnail), the native player
-// started with startActivityForUnity, local play history and downloads. Not the device's code.
+// started with startActivityForUnity, local play history and downloads (missions, fetched by a Transfer).
+// Not the device's code.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,8 +15,8 @@ namespace Device
     {
         /// <summary>The active connection as Android numbers it: -1 none, 0 mobile data, 1 Wi-Fi.</summary>
         public int netStatus = 1;
-        /// <summary>The older download service's missions, state per medium id: 1 none, 2 running, 4 paused, 8 done, 16 failed.</summary>
-        public readonly Dictionary<string, int> missions = new Dictionary<string, int>();
+        /// <summary>The older download service's missions by medium id (an episode's by its item id).</summary>
+        public readonly Dictionary<string, Transfer> missions = new Dictionary<string, Transfer>();
 
 
         public int getNetStatus() { return netStatus; }
@@ -23,7 +24,8 @@ namespace Device
         /// <summary>1: warn that mobile data is used, then play; any other answer plays at once.</summary>
         public int showNetTips(int type) { return netStatus == 0 ? 1 : -1; }
 
-        public int getDownloadStatus(string mid) { int s; return missions.TryGetValue(mid, out s) ? s : 1; }
+        /// <summary>1 none, 2 running, 4 paused, 8 done, 16 failed.</summary>
+        public int getDownloadStatus(string mid) { Transfer t; return missions.TryGetValue(mid, out t) ? t.status : 1; }
 
         public void getVideoTextureIdFromUnity(int[] ids) { Record("getVideoTextureIdFromUnity", ids.Length); }
 
@@ -48,31 +50,49 @@ namespace Device
             Record("addMediumHistory", mid, itemId, title, provider, url);
         }
 
-        /// <summary>A download the app starts for a video; it stays running until paused.</summary>
+        /// <summary>A download the app starts for a video.</summary>
         public void startMission(string url, string mid, string name, string image, string provider, string width, string height,
             string mediaType, int duration, int is3D, int is360)
         {
             Record("startMission", url, mid, name, provider, mediaType);
-            missions[mid] = 2;
+            StartMission(mid, url);
         }
         /// <summary>An episode's download, kept under the episode's item id.</summary>
         public void startMission(string url, string mid, string itemId, string name, string image, string provider, string width,
             string height, string mediaType, int duration, int is3D, int is360)
         {
             Record("startMission", url, mid, itemId, name, provider, mediaType);
-            missions[itemId] = 2;
+            StartMission(itemId, url);
         }
-        /// <summary>Nothing is fetched: a mission is at 0 until it is done.</summary>
-        public float getDownloadProgress(string mid) { return getDownloadStatus(mid) == 8 ? 1f : 0f; }
+
+        void StartMission(string id, string url)
+        {
+            Transfer t;
+            if (!missions.TryGetValue(id, out t)) missions[id] = t = new Transfer(url, DownloadFile(id + Path.GetExtension(url)), null);
+            t.Start(netSpeed);
+        }
+
+        /// <summary>The part of a mission that arrived, 0 to 1.</summary>
+        public float getDownloadProgress(string mid)
+        {
+            Transfer t;
+            return missions.TryGetValue(mid, out t) && t.total > 0 ? (float)t.current / t.total : 0f;
+        }
         /// <summary>The address an episode plays and downloads from: the one the service gave.</summary>
         public string getCylaVikVideoRealPlayURL(string userId, string mid, string title, string url) { return url; }
-        public bool pauseMission(string mid) { Record("pauseMission", mid); return Move(mid, 2, 4); }
-        public bool resumeMission(string mid) { Record("resumeMission", mid); return Move(mid, 4, 2); }
-
-        bool Move(string mid, int from, int to)
+        public bool pauseMission(string mid)
         {
-            if (getDownloadStatus(mid) != from) return false;
-            missions[mid] = to;
+            Record("pauseMission", mid);
+            if (getDownloadStatus(mid) != Transfer.Running) return false;
+            missions[mid].Pause();
+            return true;
+        }
+
+        public bool resumeMission(string mid)
+        {
+            Record("resumeMission", mid);
+            if (getDownloadStatus(mid) != Transfer.Paused) return false;
+            missions[mid].Start(netSpeed);
             return true;
         }
 

@@ -762,6 +762,19 @@ namespace ContentService
             return null;
         }
 
+        /// <summary>The byte count of a file the service hands out: a medium's video, episode or download (the
+        /// medium's "size", else "file_size"), the app update's ("file_size"); -1 for any other path.</summary>
+        public long FileSize(string path)
+        {
+            long size = data["file_size"].GetValue<long>();
+            if (path == Str(data["version"], "apk"))
+                return size;
+            JsonObject m;
+            if (!path.StartsWith("videos/") || !mediaById.TryGetValue(path.Substring(7).Split('/', '.')[0], out m))
+                return -1;
+            return m["size"] == null ? size : m["size"].GetValue<long>();
+        }
+
         JsonObject FindMedium(Dictionary<string, string> f)
         {
             JsonObject m;

@@ -1,7 +1,8 @@
 // Replacement for the app's content web service (the real service can't be had here), not the
 // service's own code. It answers the app's POST form calls on 127.0.0.1 with replies computed from
-// a data file (Catalog), serves small generated PNGs at GET /images/..., and records every request
-// so that a test can read what it received.
+// a data file (Catalog), serves small generated PNGs at GET /images/..., the bytes of the videos and the
+// app update it hands out (as many as the data file says; nothing reads what they hold), and records
+// every request so that a test can read what it received.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +11,7 @@ using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Threading.Tasks;
 
 namespace ContentService
 {
@@ -142,6 +144,7 @@ namespace ContentService
             int status = 200;
             string contentType = "application/json; charset=utf-8";
             byte[] body;
+            long fileSize = -1;
             lock (sync) {
                 requests.Add(record);
                 if (LogRequests)
@@ -149,6 +152,8 @@ namespace ContentService
                 if (method.StartsWith("images/") && method.EndsWith(".png")) {
                     contentType = "image/png";
                     body = Png.Make(method.Substring("images/".Length));
+                } else if ((fileSize = catalog.FileSize(method)) >= 0) {
+                    body = null;
                 } else {
                     JsonObject reply = null;
                     try {
@@ -165,11 +170,39 @@ namespace ContentService
                     body = Encoding.UTF8.GetBytes(reply.ToJsonString(jsonOptions));
                 }
             }
+            if (body == null) {
+                // Sent on another thread, so that a slow download holds up no other request.
+                Task.Run(() => SendFile(context, fileSize));
+                return;
+            }
             context.Response.StatusCode = status;
             context.Response.ContentType = contentType;
             context.Response.ContentLength64 = body.Length;
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.OutputStream.Close();
+        }
+
+        /// <summary>A file of the given size, from the start of a "bytes=N-" range when one is asked.</summary>
+        static void SendFile(HttpListenerContext context, long size)
+        {
+            long from;
+            string range = context.Request.Headers["Range"];
+            if (range == null || !range.StartsWith("bytes=") || !range.EndsWith("-") || !long.TryParse(range.Substring(6, range.Length - 7), out from) || from >= size)
+                from = 0;
+            if (from > 0) {
+                context.Response.StatusCode = 206;
+                context.Response.AddHeader("Content-Range", "bytes " + from + "-" + (size - 1) + "/" + size);
+            }
+            context.Response.ContentType = "application/octet-stream";
+            context.Response.ContentLength64 = size - from;
+            byte[] chunk = new byte[65536];
+            try {
+                for (long left = size - from; left > 0; left -= chunk.Length)
+                    context.Response.OutputStream.Write(chunk, 0, (int)Math.Min(left, chunk.Length));
+                context.Response.OutputStream.Close();
+            } catch (Exception) {
+                // the client stopped the download
+            }
         }
 
         /// <summary>The form fields of an x-www-form-urlencoded body, and of the query string if any.</summary>

@@ -46,6 +46,16 @@ public abstract class AppTest : IDisposable
         Assert.True(condition(), "condition not reached in " + frames + " frames");
     }
 
+    /// <summary>Runs frames as RunUntil does, for what must not change meanwhile.</summary>
+    protected static void RunFor(int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Engine.Frame();
+            System.Threading.Thread.Sleep(2);
+        }
+    }
+
     // SingleTon<T>, SingletonForInstance<T> and the native bridge keep statics between tests.
     protected static void ForgetSingletons()
     {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using ContentService;
 using Device;
 using UnityEngine;
@@ -132,6 +133,7 @@ public class LauncherTests : ServiceTest
         Device.score = "120";
         Device.vipLevel = "2";
         Device.avatar = ContentServer.BaseUrl + "images/alice.png";
+        Device.netSpeed = 8 << 20;
         Engine.hosts["version.example"] = "127.0.0.1:" + ContentServer.Port;
         UIManager ui = null;
         LoginInfo login = null;
@@ -163,7 +165,7 @@ public class LauncherTests : ServiceTest
             Scenes.Child(group, "text").AddComponent<EasyFontTextMesh>();
             Scenes.Child(group, "Texture");
             Scenes.Child(group, "DownloadBtn");
-            Scenes.Child(group, "PersonalCenterVersionProgress").AddComponent<UISlider>();
+            Scenes.Child(group, "PersonalCenterVersionProgress").AddComponent<UISlider>().value = 0f;
             root.AddComponent<PersonalCenterVersionManager>();
             root.AddComponent<ControlManager>().CurrentPicoScene = PicoScene.Launcher;
         });
@@ -183,6 +185,7 @@ public class LauncherTests : ServiceTest
         UICamera.Notify(download, "OnClick", null);
         Assert.Contains("downloadFile(" + ContentServer.BaseUrl + "apk/app-1.0.5.apk, velbebexWing_1.0.5.apk, 0)", Device.calls);
         RunUntil(() => Text("UI Root/VersionGroup/text") == "下载完成准备安装");
+        Assert.Equal(1 << 20, new FileInfo(Device.DownloadFile("velbebexWing_1.0.5.apk")).Length);
     }
 
     // The games of the category come from the service with their pictures, the centre one's details

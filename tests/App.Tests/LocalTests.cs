@@ -50,9 +50,13 @@ public class LocalTests : ServiceTest
         foreach (Transform t in Lobby.GetComponentInChildren<LeftCategoryManager>().mCategoryGrid.GetChildList())
             if (t.GetComponent<MovieCategory>().mName.text == "Movie_Home_Title_Local") Press(t.gameObject);
         RunUntil(() => SingletonForInstance<MovieData>.Instance.SubVideoType == "phone" && !Posters.mLoading.activeSelf);
-        if (sub != "Movie_Home_Title_Phone")
-            foreach (MovieSubCategory s in Lobby.GetComponentInChildren<SubCategoryManager>().mSubCategoryList)
-                if (s.gameObject.activeSelf && s.mName.text == sub) Press(s.gameObject);
+        if (sub != "Movie_Home_Title_Phone") OpenSub(sub);
+    }
+
+    static void OpenSub(string sub)
+    {
+        foreach (MovieSubCategory s in Lobby.GetComponentInChildren<SubCategoryManager>().mSubCategoryList)
+            if (s.gameObject.activeSelf && s.mName.text == sub) Press(s.gameObject);
     }
 
     static List<PosterItem> Shown()
@@ -172,7 +176,7 @@ public class LocalTests : ServiceTest
     }
 
     // Job 2 without an address: the device's search finds the PC and brings its list; when the
-    // connection breaks the app searches again, and a failed search is told.
+    // connection breaks and the PC is gone, the app searches again and the device's failed search is told.
     [Fact]
     public void FlySearchesForThePc()
     {
@@ -182,13 +186,11 @@ public class LocalTests : ServiceTest
         Assert.Equal("Flyscreen_Scan_Success", ToastText());
         Assert.Single(Device.calls.FindAll(c => c == "startFlyScreenSocket()"));
 
-        Device.flyScreenUrl = Device.flyScreenPc = "";
+        Device.flyScreenUrl = "";
+        FlyScreenPc.Stop();
         Device.Send("ScanSocket_break", "");
         RunUntil(() => Device.calls.FindAll(c => c == "startFlyScreenSocket()").Count == 2);
         Assert.Empty(Titles());
-        Assert.True(Posters.mLoading.activeSelf);
-
-        Device.Send("ScanSocket_failed", "");
         RunUntil(() => ToastText() == "Flyscreen_Scan_Fail");
         Assert.False(Posters.mLoading.activeSelf);
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
@@ -213,11 +215,13 @@ public class LocalTests : ServiceTest
         RunUntil(() => Lobby != null && Titles().Count > 0);
     }
 
-    // Job 3: on Wi-Fi the download button starts the download, whose progress the device reports;
-    // it pauses it, and on mobile data resumes it once the user confirms.
+    // Job 3: on Wi-Fi the download button starts the download, whose progress the device reports as
+    // it fetches the file; it pauses it (the transfer stops), and on mobile data resumes it once the
+    // user confirms, until the whole file is there.
     [Fact]
     public void DetailPageDownloadsAMedium()
     {
+        Device.netSpeed = 1 << 20;
         OpenLobby();
         Details details = OpenDetails("1");
         Assert.Equal("Detail_notDownload", details.downloadLabel.text);
@@ -227,12 +231,16 @@ public class LocalTests : ServiceTest
         Assert.Contains("insertDownload(1, , Deep Ocean 3D, " + ContentServer.BaseUrl + "videos/1/download.mp4)", Device.calls);
         Assert.Equal("Detail_downloading", details.downloadLabel.text);
         Assert.True(details.downloadbar.activeSelf);
-        Device.DownloadProgress("1", null, 50, 200, 10);
-        RunUntil(() => details.downloadProgress.fillAmount == 0.25f);
+        RunUntil(() => details.downloadProgress.fillAmount > 0f && details.downloadProgress.fillAmount < 1f);
 
         Click(details.btn_download);
         Assert.Contains("pauseDownload(1, )", Device.calls);
         Assert.Equal("Detail_donwload_pause", details.downloadLabel.text);
+        string file = Device.transfers["1/"].file;
+        long paused = new FileInfo(file).Length;
+        RunFor(300);
+        Assert.Equal(paused, new FileInfo(file).Length);
+        Assert.True(paused < 1 << 20);
 
         Engine.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
         Click(details.btn_download);
@@ -243,6 +251,9 @@ public class LocalTests : ServiceTest
         Click(confirm.ConfirmBtn);
         Assert.Contains("resumeDownload(1, )", Device.calls);
         Assert.Equal("Detail_downloading", details.downloadLabel.text);
+        RunUntil(() => details.downloadLabel.text == "Detail_downloaded");
+        Assert.Equal(1f, details.downloadProgress.fillAmount);
+        Assert.Equal(1 << 20, new FileInfo(file).Length);
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
 
@@ -273,11 +284,12 @@ public class LocalTests : ServiceTest
         Assert.Null(GameObject.Find("UI Root/ConfirmScreen"));
     }
 
-    static void AddDownload(string mid, string title, long current, long total)
+    // A download of the service's video, fetched by the device at the given speed.
+    static void AddDownload(string mid, string title, int speed)
     {
-        Device.insertDownload(mid, null, title, "http://media/" + mid + ".mp4", "http://media/" + mid + "/download.mp4", "", 0, 0, 0, 0, 0, 0, 0, 0,
-            null, null, null, null, null, null, null, null, null, null);
-        Device.DownloadProgress(mid, null, current, total, 0);
+        Device.netSpeed = speed;
+        Device.insertDownload(mid, null, title, ContentServer.BaseUrl + "videos/" + mid + ".mp4", ContentServer.BaseUrl + "videos/" + mid + "/download.mp4",
+            "", 0, 0, 0, 0, 0, 0, 0, 0, null, null, null, null, null, null, null, null, null, null);
     }
 
     static List<DownloadPoster> Downloads()
@@ -291,29 +303,43 @@ public class LocalTests : ServiceTest
 
     static string Label(DownloadPoster poster, string path) { return poster.transform.Find(path).GetComponent<UILabel>().text; }
 
-    // Job 3: Cache lists the device's downloads with their progress, which the device's messages
-    // advance; a click plays one and adds it to the signed-in user's history; delete one, then all.
+    // Job 3: Cache lists the device's downloads with their progress, which follows the device's
+    // transfer; the running one pauses and goes on from its button; a click plays a finished one and
+    // adds it to the signed-in user's history; delete one, then all, and their files go.
     [Fact]
     public void CacheListsTheDownloads()
     {
         Device.userName = "alice";
         Device.token = "token-alice";
-        AddDownload("1", "Deep Ocean 3D", 1024, 4096);
-        AddDownload("10", "Ocean Life", 3072, 3072);
+        AddDownload("10", "Ocean Life", 64 << 20);
+        RunUntil(() => Device.downloadState("10", null) == 4);
+        // Cache is opened before a download runs: the lobby reads the list it loads on each download message.
         OpenLocal("Movie_Home_Title_Cache");
+        RunUntil(() => Downloads().Count == 1);
+        AddDownload("1", "Deep Ocean 3D", 128 << 10);
+        OpenSub("Movie_Home_Title_Phone");
+        OpenSub("Movie_Home_Title_Cache");
         RunUntil(() => Downloads().Count == 2);
-        DownloadPoster running = Downloads()[0];
-        Assert.Equal(new[] { "Deep Ocean 3D", "Ocean Life" }, new[] { Label(running, "TextBg/TextContents"), Label(Downloads()[1], "TextBg/TextContents") });
-        Assert.Equal("1K/4K", Label(running, "TextBg/Size"));
-        Assert.Equal("3K", Label(Downloads()[1], "TextBg/Size"));
-        Assert.False(Downloads()[1].transform.Find("DMProgress").gameObject.activeSelf);
+        DownloadPoster running = Downloads()[1];
+        Assert.Equal(new[] { "Ocean Life", "Deep Ocean 3D" }, new[] { Label(Downloads()[0], "TextBg/TextContents"), Label(running, "TextBg/TextContents") });
+        Assert.Equal("3M", Label(Downloads()[0], "TextBg/Size"));
+        Assert.False(Downloads()[0].transform.Find("DMProgress").gameObject.activeSelf);
+        UISprite bar = running.transform.Find("DMProgress").GetComponent<UISprite>();
+        RunUntil(() => bar.fillAmount > 0f && bar.fillAmount < 1f && Label(running, "DMBtn/StartBtn/Label").EndsWith("K/s"));
+        Assert.EndsWith("K/1M", Label(running, "TextBg/Size"));
 
-        Device.DownloadProgress("1", null, 2048, 4096, 1024);
-        RunUntil(() => Label(running, "TextBg/Size") == "2K/4K");
-        Assert.Equal(0.5f, running.transform.Find("DMProgress").GetComponent<UISprite>().fillAmount);
-        Assert.Equal("1K/s", Label(running, "DMBtn/StartBtn/Label"));
+        Click(running.transform.Find("DMBtn/StartBtn").gameObject);
+        RunUntil(() => running.transform.Find("DMBtn/PauseBtn").gameObject.activeSelf);
+        string file = Device.transfers["1/"].file;
+        long paused = new FileInfo(file).Length;
+        RunFor(300);
+        Assert.Equal(paused, new FileInfo(file).Length);
+        Device.netSpeed = 64 << 20;
+        Click(running.transform.Find("DMBtn/PauseBtn").gameObject);
+        RunUntil(() => Label(running, "TextBg/Size") == "1M");
+        Assert.Equal(1 << 20, new FileInfo(file).Length);
 
-        Click(Downloads()[1].gameObject);
+        Click(Downloads()[0].gameObject);
         Assert.Contains("playDownload(10, )", Device.calls);
         RunUntil(() => ContentServer.RequestsTo("addMediumHistory").Count == 1);
         Assert.Equal("10", ContentServer.RequestsTo("addMediumHistory")[0].Field("mediumid"));
@@ -323,12 +349,14 @@ public class LocalTests : ServiceTest
         Click(running.transform.Find("Delete").gameObject);
         Assert.Contains("deleteDownload(1, )", Device.calls);
         Assert.Single(Downloads());
+        Assert.False(File.Exists(file));
         Click(edit.ClearBtn);
         Engine.Frame();
         Click(GameObject.Find("UI Root/ConfirmScreen").GetComponent<ConfirmScreen>().ConfirmBtn);
         Assert.Contains("deleteAllDownload()", Device.calls);
         Assert.Empty(Downloads());
         Assert.Empty(Device.downloads);
+        Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(file)));
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
 }

@@ -133,20 +133,34 @@ public class OlderVersionTests : ServiceTest
         Assert.Contains("startActivityForUnity(videoplayer, 1, , " + video + ", local, 2DVideo, , , Holiday)", Device.calls);
     }
 
-    // B: a poster's download button starts the video's download on the device, and a second click
-    // pauses it; the button shows the state.
+    // B: a poster's download button starts the video's download on the device, which fetches it; a
+    // second click pauses it (the transfer stops), a third goes on until the file is there, and the
+    // button shows each state.
     [Fact]
     public void PosterDownloadButtonStartsAndPauses()
     {
+        Device.netSpeed = 1 << 20;
         GameObject poster = HomePoster(2, 1);
         GameObject button = poster.transform.FindChild("SideBar/BtnThird").gameObject;
 
         UICamera.Notify(button, "OnClick", null);
         Assert.Contains("startMission(" + ContentServer.BaseUrl + "videos/9.mp4, 9, The Quiet House, velbebex, 0)", Device.calls);
         Assert.Equal(Constant.TOAST_ADD_DOWNLOAD_OK, Toast());
+        RunUntil(() => Device.getDownloadProgress("9") > 0f);
         UICamera.Notify(button, "OnClick", null);
         Assert.Equal(4, Device.getDownloadStatus("9"));
         Assert.Equal("button_posters_download_pause", button.GetComponent<UISprite>().spriteName);
+        string file = Device.missions["9"].file;
+        long paused = new FileInfo(file).Length;
+        RunFor(300);
+        Assert.Equal(paused, new FileInfo(file).Length);
+
+        UICamera.Notify(button, "OnClick", null);
+        RunUntil(() => Device.getDownloadStatus("9") == 8);
+        Assert.Equal(1f, Device.getDownloadProgress("9"));
+        Assert.Equal(1 << 20, new FileInfo(file).Length);
+        UICamera.Notify(poster, "OnHover", true);
+        Assert.Equal("button_posters_download_complete", button.GetComponent<UISprite>().spriteName);
     }
 
     // B: a poster's details button brings up the detail panel, filled from the poster's data:

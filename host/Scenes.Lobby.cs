@@ -15,22 +15,6 @@ public static partial class Scenes
         screen.mTitleBar = Engine.Prefab("TitleBar", BuildTitleBar);
         screen.mLeft_Bg = Engine.Prefab("Left_Bg", BuildCategoryMenu);
         screen.mHome_Poster = Engine.Prefab("Home_Poster", BuildPosters);
-        // The confirm dialog (clearing a list, downloading on mobile data), which WingConfirmManager loads.
-        Engine.resources["UI/ConfirmScreen"] = Engine.Prefab("ConfirmScreen", BuildConfirmScreen);
-    }
-
-    static void BuildConfirmScreen(GameObject go)
-    {
-        ConfirmScreen confirm = go.AddComponent<ConfirmScreen>();
-        confirm.TextLabel = Child(go, "TextLabel").AddComponent<UILabel>();
-        confirm.TextLabel1 = Child(go, "TextLabel1").AddComponent<UILabel>();
-        confirm.ConfirmBtn = Button(go, "ConfirmBtn");
-        confirm.CancelBtn = Button(go, "CancelBtn");
-        foreach (GameObject button in new[] { confirm.ConfirmBtn, confirm.CancelBtn })
-        {
-            Child(button, "rect");
-            Child(button, "Label").AddComponent<UILabel>();
-        }
     }
 
     // The title bar: the search entrance, the user's badge and the user panel with the device's

@@ -1,5 +1,6 @@
 // The prefab of the player, as SceneManager instantiates it: "player" holds "Main" (PlayerMain), the
-// "UI" with its "UI Root" (UIManager, the status bar, home_Panel with NewController and the panels),
+// "UI" with its "UI Root" (UIManager, the status bar, home_Panel with NewController and the panels; its home bar
+// holds the volume overlay, the small status bar and the volume bar),
 // and the screens, backdrops and common controls PlayerMain and NewController instantiate beside them.
 // Also the lark2 guide and reset scene prefabs and the Camera common prefab. Only what the code looks up.
 using System;
@@ -87,6 +88,19 @@ public static partial class Scenes
         home.mbtnPlayAndPause = BarButton(home.gameObject, "playAndPause");
         home.PreEpisode = BarButton(home.gameObject, "preEpisode");
         home.NextEpisode = BarButton(home.gameObject, "nextEpisode");
+        // The volume overlay that a volume change shows, hidden until then.
+        home.volumeChanged = Child(home.gameObject, "volumeChanged");
+        BuildVolumeAjust(home.volumeChanged);
+        home.volumeChanged.SetActive(false);
+        // The small status bar (clock, battery, Wi-Fi) and the volume bar.
+        systmStatus system = Child(home.gameObject, "systmStatus").AddComponent<systmStatus>();
+        system.Battery = Add(Child(system.gameObject, "battery"), typeof(UISprite)).GetComponent<UISprite>();
+        system.Wifi = Add(Child(system.gameObject, "wifi"), typeof(UISprite)).GetComponent<UISprite>();
+        system.SystemTime = Label(system.gameObject, "time");
+        homeVolume volume = Child(home.gameObject, "homeVolume").AddComponent<homeVolume>();
+        volume.currentValue = Add(Child(volume.gameObject, "current"), typeof(UISprite));
+        volume.totalValue = Add(Child(volume.gameObject, "total"), typeof(BoxCollider));
+        volume.loadingTips = Tips(volume.gameObject);
 
         BuildMore(panel, exit.transform, show.transform, controller);
 
@@ -166,15 +180,6 @@ public static partial class Scenes
         CountDown countDown = Panel<CountDown>(panel, "CountDown");
         countDown.text = Label(countDown.gameObject, "text");
 
-        // The confirm dialog that the player's error prompts load (WingConfirmManager).
-        Engine.resources["UI/ConfirmScreen"] = Engine.Prefab("ConfirmScreen", c =>
-        {
-            ConfirmScreen confirm = c.AddComponent<ConfirmScreen>();
-            confirm.ConfirmBtn = Option(c, "confirm");
-            confirm.CancelBtn = Option(c, "cancel");
-            confirm.TextLabel = Label(c, "text");
-            confirm.TextLabel1 = Label(c, "text1");
-        });
     }
 
     // The lark2 controller tutorial: four pages, the third left with a HOME long-press.

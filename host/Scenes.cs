@@ -24,6 +24,14 @@ public static partial class Scenes
         Engine.RegisterScene("Main", () => new GameObject("Main").AddComponent<Main>());
         Engine.RegisterScene("Home", BuildHome);
         RegisterConfirmScreen();
+        // The toast that WingToastManager loads: its label and background box.
+        Engine.resources["UI/ToastScreen"] = Engine.Prefab("ToastScreen", go =>
+        {
+            ToastScreen toast = go.AddComponent<ToastScreen>();
+            toast.mLabel = Child(go, "Label").AddComponent<UILabel>();
+            toast.box = Child(go, "box");
+            toast.box.AddComponent<UISprite>();
+        });
     }
 
     static void BuildHome()

@@ -968,20 +968,19 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
             Debug.Log("Cached video resource,need to record played time!");
 
         }
-        // The device answers the signed-in user as JSON, empty when nobody is signed in.
-        string userInfo = null;
-        PicoUnityActivity.CallObjectMethod<string>(ref userInfo, "getUserInfo");
+        string[] userInfo = null;
+        PicoUnityActivity.CallObjectMethod<string[]>(ref userInfo, "getUserInfo");
 
         if (userInfo == null)
         {
             Debug.LogWarning("UserInfo get from UnityActivity is null!");
             return;
         }
-        UserData.initUserInfo(userInfo);
+        string loginState = userInfo[0];
 
-        Debug.Log("Login state:" + UserData.IsUserLogin);
+        Debug.Log("login is null:" + (loginState == null) + ",Login state:" + loginState);
         //添加登录状态
-        if (UserData.IsUserLogin)
+        if (loginState != null && loginState.Equals("login"))
         {
             //Add video history for login.
             PlayerWebAPI webApi = new PlayerWebAPI();
@@ -998,8 +997,9 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
             }
             else
             {
-                // Seconds are sent, so 125900 ms becomes "125".
-                webApi.addMediumHistory(this, "addMediumHistory", UserData.Token, mediumId, mediumItemId, (VideoPlayedTime / 1000).ToString());
+                // Seconds are sent, so 125900 ms becomes "125". userInfo[4] is passed as the user
+                // field.
+                webApi.addMediumHistory(this, "addMediumHistory", userInfo[4], mediumId, mediumItemId, (VideoPlayedTime / 1000).ToString());
             }
 
         }

@@ -224,6 +224,7 @@ public class SearchScreen : MonoBehaviour, IMsgHandle
         // Shows the recognising prompt while the request runs; OnGetSearchVideos hides it.
         SetVoiceSearchStatus(1);
         SingleTon<BigDataManager>.Instance.SearchWord = result;
+        SingleTon<SearchData>.Instance.currentPage = 1;
         SingleTon<VideoRequestManager>.Instance.GetVoiceSearchVideoList(result, SingleTon<SearchData>.Instance.currentPage, pageCount);
 
 

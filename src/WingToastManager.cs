@@ -172,8 +172,7 @@ public class WingToastManager : SingleTon<WingToastManager>
     }
 
     /// <summary>
-    /// The "UI/ToastScreen" prefab when there is one; otherwise the toast is built here: a
-    /// ToastScreen with its label and background box.
+    /// The "UI/ToastScreen" prefab, made under the parent.
     /// </summary>
     private GameObject CreateToast(GameObject parent)
     {
@@ -181,32 +180,8 @@ public class WingToastManager : SingleTon<WingToastManager>
         {
             parent = GameObject.Find("UI Root");
         }
-        GameObject go;
-        GameObject prefab = Resources.Load("UI/ToastScreen") as GameObject;
-        if (prefab != null)
-        {
-            go = NGUITools.AddChild(parent, prefab);
-        }
-        else
-        {
-            go = AddChild(parent, "ToastScreen");
-            ToastScreen toast = go.AddComponent<ToastScreen>();
-            toast.box = AddChild(go, "box");
-            toast.box.AddComponent<UISprite>();
-            toast.mLabel = AddChild(go, "Label").AddComponent<UILabel>();
-        }
+        GameObject go = NGUITools.AddChild(parent, Resources.Load("UI/ToastScreen") as GameObject);
         go.name = "ToastScreen";
-        return go;
-    }
-
-    private static GameObject AddChild(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null)
-        {
-            go.transform.SetParent(parent.transform, false);
-            go.layer = parent.layer;
-        }
         return go;
     }
 }

@@ -48,6 +48,14 @@ namespace Device
             return info.ToJson();
         }
 
+        /// <summary>The same user as the stand-alone player asks for it: "login" (or "logout" when there is no
+        /// token) at 0 and the token at 4, which it reads; the name, points and VIP level between them.</summary>
+        [UnityEngine.JavaMethod("getUserInfo")]
+        public string[] getUserInfoFields()
+        {
+            return new string[] { token == "" ? "logout" : "login", userName, score, vipLevel, token };
+        }
+
         public void OnClickEvent(string eventId, string value, string json) { Record("OnClickEvent", eventId, value, json); }
         public void OnEvent(string eventId, string value) { Record("OnEvent", eventId, value); }
 

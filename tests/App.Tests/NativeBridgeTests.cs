@@ -11,11 +11,6 @@ public class NativeBridgeTests : ServiceTest
         return toast == null ? null : toast.GetComponent<ToastScreen>().mLabel.text;
     }
 
-    static GameObject Child(GameObject parent, string name)
-    {
-        return Scenes.Child(parent, name);
-    }
-
     // The lobby's user panel, once the lobby is there.
     static UserInfoScreen UserInfo()
     {
@@ -142,8 +137,8 @@ public class NativeBridgeTests : ServiceTest
         Assert.Equal(0.6f, VelbebexData.currentVolume, 3);
     }
 
-    // The small status bar's battery in five steps of 20% (a full battery keeps the last step), and
-    // the home volume bar, follow what the device reports.
+    // The player's small status bar: its battery in five steps of 20% (a full battery keeps the last
+    // step); and its home volume bar, follow what the device reports.
     [Theory]
     [InlineData(0.1f, "electric_1")]
     [InlineData(0.45f, "electric_3")]
@@ -151,26 +146,17 @@ public class NativeBridgeTests : ServiceTest
     public void StatusBarAndVolumeBarFollowTheDevice(float level, string sprite)
     {
         Device.batteryLevel = 0.9f;
-        Scenes.Start("0");
-        RunUntil(() => Device.inputManagerObject == "VelbebexMsgReciver");
-        GameObject go = new GameObject("status");
-        systmStatus status = go.AddComponent<systmStatus>();
-        status.Battery = Child(go, "Battery").AddComponent<UISprite>();
-        status.Wifi = Child(go, "Wifi").AddComponent<UISprite>();
-        status.SystemTime = Child(go, "Time").AddComponent<UILabel>();
-        homeVolume volume = go.AddComponent<homeVolume>();
-        volume.currentValue = Child(go, "current");
-        volume.currentValue.AddComponent<UISprite>();
-        volume.totalValue = Child(go, "total");
-        volume.loadingTips = Child(go, "tips").transform;
-        volume.loadingTips.gameObject.AddComponent<UIWidget>();
+        Scenes.Start("1");
+        RunUntil(() => Object.FindObjectOfType<homeVolume>() != null);
         Engine.Frame();
+        systmStatus status = Object.FindObjectOfType<systmStatus>();
+        UISprite volume = Object.FindObjectOfType<homeVolume>().currentValue.GetComponent<UISprite>();
         Assert.Equal("electric_5", status.Battery.spriteName);
-        Assert.Equal(89, volume.currentValue.GetComponent<UISprite>().height);
+        Assert.Equal(89, volume.height);
 
         Device.ChangeBattery(0, level);
         Device.adjustVolume(true);
-        RunUntil(() => volume.currentValue.GetComponent<UISprite>().height == 106);
+        RunUntil(() => volume.height == 106);
         Assert.Equal(sprite, status.Battery.spriteName);
     }
 

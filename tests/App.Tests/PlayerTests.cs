@@ -221,8 +221,8 @@ public class PlayerTests : AppTest
     [Theory]
     [InlineData("5", "FormatNotRecognition(Clone)", "Video_format_not_exist", "back")]
     [InlineData("4", "FormatNotRecognition(Clone)", "Player_Prepareing_failed", "back")]
-    [InlineData("1", "ConfirmScreen", "Toast_Play_WLAN_Notice", "confirm")]
-    [InlineData("3", "ConfirmScreen", "Network_connection_failed", "cancel")]
+    [InlineData("1", "ConfirmScreen", "Toast_Play_WLAN_Notice", "ConfirmBtn")]
+    [InlineData("3", "ConfirmScreen", "Network_connection_failed", "CancelBtn")]
     public void PlayerErrorShowsItsDialog(string code, string dialog, string text, string back)
     {
         Play("1");
@@ -315,6 +315,23 @@ public class PlayerTests : AppTest
         RunUntil(() => SceneManager.instance.currentScene == SceneManager.SceneTypePrefabs.movie);
         Assert.Contains("SetUnityDestory()", Device.calls);
         Assert.Null(Player);
+    }
+
+    // The controller's volume key sets the device's volume, and the player shows its volume overlay
+    // with the new volume.
+    [Fact]
+    public void VolumeKeyShowsTheOverlay()
+    {
+        Play("1");
+        Controller.PressKey(Pvr_KeyCode.VOLUMEUP);
+        Frames(1);
+        Controller.ReleaseKey(Pvr_KeyCode.VOLUMEUP);
+        GameObject bar = UI("home_Panel/Home/volumeChanged/shoujiAjust");
+        RunUntil(() => bar.activeInHierarchy && bar.GetComponentInChildren<UISprite>().fillAmount == 0.6f);
+        Frames(5);
+        Assert.Equal(1f, bar.GetComponent<UIPanel>().alpha);
+        Assert.Equal(0.6f, Device.volume, 3);
+        Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
 
     // Job 5: key C, or the More panel's hand button on lark1_1s, opens the rear camera and pauses the

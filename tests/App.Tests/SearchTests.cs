@@ -89,7 +89,8 @@ public class SearchTests : ServiceTest
         Assert.Equal("10", SingletonForInstance<MovieData>.Instance._Medium.Mid);
     }
 
-    // 30 titles with "Ocean": a page of 24, then 6 more when the list is scrolled to its end.
+    // 30 titles with "Ocean": a page of 24, then 6 more when the list is scrolled to its end; a new
+    // search then asks for its own first page, which replaces the list.
     [Fact]
     public void ScrollingToTheEndAppendsTheNextPage()
     {
@@ -128,6 +129,12 @@ public class SearchTests : ServiceTest
             // Past the last page nothing more is asked for.
             Idle();
             Assert.Equal(2, ContentServer.RequestsTo("voiceSearchMedia").Count);
+
+            Speak(screen, "Mountain");
+            RunUntil(() => ContentServer.RequestsTo("voiceSearchMedia").Count == 3);
+            Assert.Equal("1", ContentServer.RequestsTo("voiceSearchMedia")[2].Field("page"));
+            RunUntil(() => Titles(screen).Count == 1);
+            Assert.Equal(new[] { "Mountain Flight 360" }, Titles(screen));
         }
         finally
         {

@@ -54,7 +54,6 @@ namespace Device
         {
             if (status == Running || status == Successful) return;
             status = Running;
-            speed = 0;
             stop = new CancellationTokenSource();
             live.Add(this);
             CancellationToken token = stop.Token;
@@ -66,7 +65,6 @@ namespace Device
             if (status != Running) return;
             Cancel();
             status = Paused;
-            speed = 0;
         }
 
         public void Delete()

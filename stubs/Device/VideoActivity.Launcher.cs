@@ -34,6 +34,7 @@ namespace Device
         public string statusReceiver, settingsReceiver;
         /// <summary>The update's download tasks by id.</summary>
         public readonly Dictionary<long, Transfer> downloadTasks = new Dictionary<long, Transfer>();
+        long lastTaskId;
 
         public int GetAppCount() { return apps.Count; }
 
@@ -115,7 +116,6 @@ namespace Device
             t.Start(netSpeed);
             return lastTaskId;
         }
-        long lastTaskId;
 
         public void notifyNewVersion(string version, string url, long taskId, string md5, int type)
         {

@@ -143,12 +143,14 @@ namespace Device
             SendDownload(row);
             Transfer transfer = null;
             transfer = new Transfer(downloadUrl, DownloadFile(mid + "_" + itemid + Path.GetExtension(downloadUrl)), delegate { Arrived(row, transfer); });
-            transfers[mid + "/" + itemid] = transfer;
+            transfers[TransferKey(mid, itemid)] = transfer;
             transfer.Start(netSpeed);
         }
 
-        /// <summary>Each download's transfer, by "mid/itemid".</summary>
+        /// <summary>Each download's transfer, by TransferKey.</summary>
         public readonly Dictionary<string, Transfer> transfers = new Dictionary<string, Transfer>();
+
+        static string TransferKey(string mid, string itemid) { return mid + "/" + itemid; }
 
         /// <summary>A file of the device's download folder.</summary>
         public string DownloadFile(string name) { return Path.Combine(UnityEngine.Application.persistentDataPath, "Download", name); }
@@ -189,14 +191,16 @@ namespace Device
         public void pauseDownload(string mid, string itemid)
         {
             Record("pauseDownload", mid, itemid);
-            if (Download(mid, itemid) != null) transfers[mid + "/" + itemid].Pause();
+            Transfer transfer;
+            if (transfers.TryGetValue(TransferKey(mid, itemid), out transfer)) transfer.Pause();
             SetDownloadState(mid, itemid, 2);
         }
 
         public void resumeDownload(string mid, string itemid)
         {
             Record("resumeDownload", mid, itemid);
-            if (Download(mid, itemid) != null) transfers[mid + "/" + itemid].Start(netSpeed);
+            Transfer transfer;
+            if (transfers.TryGetValue(TransferKey(mid, itemid), out transfer)) transfer.Start(netSpeed);
             SetDownloadState(mid, itemid, 1);
         }
 
@@ -205,8 +209,8 @@ namespace Device
             Record("deleteDownload", mid, itemid);
             JsonData row = Download(mid, itemid);
             if (row == null) return;
-            transfers[mid + "/" + itemid].Delete();
-            transfers.Remove(mid + "/" + itemid);
+            transfers[TransferKey(mid, itemid)].Delete();
+            transfers.Remove(TransferKey(mid, itemid));
             downloads.Remove(row);
         }
 

@@ -170,7 +170,7 @@ namespace ContentService
                     body = Encoding.UTF8.GetBytes(reply.ToJsonString(jsonOptions));
                 }
             }
-            if (body == null) {
+            if (fileSize >= 0) {
                 // Sent on another thread, so that a slow download holds up no other request.
                 Task.Run(() => SendFile(context, fileSize));
                 return;

@@ -17,6 +17,8 @@ namespace Device
         public int netStatus = 1;
         /// <summary>The older download service's missions by medium id (an episode's by its item id).</summary>
         public readonly Dictionary<string, Transfer> missions = new Dictionary<string, Transfer>();
+        /// <summary>What the synced list shows of each mission: { name, image, style }.</summary>
+        readonly Dictionary<string, string[]> missionVideos = new Dictionary<string, string[]>();
 
 
         public int getNetStatus() { return netStatus; }
@@ -55,20 +57,21 @@ namespace Device
             string mediaType, int duration, int is3D, int is360)
         {
             Record("startMission", url, mid, name, provider, mediaType);
-            StartMission(mid, url);
+            StartMission(mid, url, name, image, is3D, is360);
         }
         /// <summary>An episode's download, kept under the episode's item id.</summary>
         public void startMission(string url, string mid, string itemId, string name, string image, string provider, string width,
             string height, string mediaType, int duration, int is3D, int is360)
         {
             Record("startMission", url, mid, itemId, name, provider, mediaType);
-            StartMission(itemId, url);
+            StartMission(itemId, url, name, image, is3D, is360);
         }
 
-        void StartMission(string id, string url)
+        void StartMission(string id, string url, string name, string image, int is3D, int is360)
         {
             Transfer t;
             if (!missions.TryGetValue(id, out t)) missions[id] = t = new Transfer(url, DownloadFile(id + Path.GetExtension(url)), null);
+            missionVideos[id] = new[] { name, image, is360 == 1 ? "360Video" : is3D == 1 ? "3DVideo" : "2DVideo" };
             t.Start(netSpeed);
         }
 
@@ -80,6 +83,8 @@ namespace Device
         }
         /// <summary>The address an episode plays and downloads from: the one the service gave.</summary>
         public string getCylaVikVideoRealPlayURL(string userId, string mid, string title, string url) { return url; }
+        /// <summary>The address a zenvidex medium plays from: the one the service gave.</summary>
+        public string getHuaShuVideoRealPlayURL(string userId, string mid, string title, string url) { return url; }
         public bool pauseMission(string mid)
         {
             Record("pauseMission", mid);
@@ -102,8 +107,20 @@ namespace Device
         /// <summary>The same list, answered later to the local list screen with the request's key.</summary>
         public string getVideoListJson(string key) { return AnswerLocalList(key, MediaStoreVideos()); }
 
-        /// <summary>The app's own synced videos of a style: its finished downloads, of which this device has none.</summary>
-        public string getVelbebexVideoList(string style, string key) { return AnswerLocalList(key, new List<Dictionary<string, object>>()); }
+        /// <summary>The app's own synced videos of a style ("AllVideo" for every one): its finished missions.</summary>
+        public string getVelbebexVideoList(string style, string key)
+        {
+            List<Dictionary<string, object>> list = new List<Dictionary<string, object>>();
+            foreach (KeyValuePair<string, Transfer> mission in missions)
+            {
+                string[] video = missionVideos[mission.Key];
+                if (mission.Value.status != Transfer.Successful || style != "AllVideo" && style != video[2]) continue;
+                Dictionary<string, object> entry = VideoEntry(list.Count + 1, mission.Value.file, video[0], video[1]);
+                entry["multimediaType"] = video[2];
+                list.Add(entry);
+            }
+            return AnswerLocalList(key, list);
+        }
 
         string AnswerLocalList(string key, List<Dictionary<string, object>> videos)
         {
@@ -127,18 +144,25 @@ namespace Device
             foreach (string path in LocalVideos())
             {
                 string thumb = ThumbnailOf(path) ?? "";
-                Dictionary<string, object> video = new Dictionary<string, object>();
-                video["_id"] = list.Count + 1;
-                video["_data"] = path;
-                video["title"] = Path.GetFileNameWithoutExtension(path);
-                video["mime_type"] = "video/" + Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
-                video["_display_name"] = Path.GetFileName(path);
+                Dictionary<string, object> video = VideoEntry(list.Count + 1, path, Path.GetFileNameWithoutExtension(path), thumb);
                 video["thumb_path"] = thumb;
-                video["multimediaThumbPath"] = thumb;
-                video["multimediaPlayUrl"] = path;
                 list.Add(video);
             }
             return list;
+        }
+
+        /// <summary>A video of a local list: the file, its title and its thumbnail.</summary>
+        static Dictionary<string, object> VideoEntry(int id, string path, string title, string thumb)
+        {
+            Dictionary<string, object> video = new Dictionary<string, object>();
+            video["_id"] = id;
+            video["_data"] = path;
+            video["title"] = title;
+            video["mime_type"] = "video/" + Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
+            video["_display_name"] = Path.GetFileName(path);
+            video["multimediaThumbPath"] = thumb;
+            video["multimediaPlayUrl"] = path;
+            return video;
         }
     }
 }

@@ -163,6 +163,25 @@ public class OlderVersionTests : ServiceTest
         Assert.Equal("button_posters_download_complete", button.GetComponent<UISprite>().spriteName);
     }
 
+    // B: a download the device finishes is the first of the local screen's synced videos, listed
+    // by its title; its play button plays the downloaded file.
+    [Fact]
+    public void FinishedDownloadIsListedOnTheLocalScreen()
+    {
+        Device.netSpeed = 8 << 20;
+        UICamera.Notify(HomePoster(2, 1).transform.FindChild("SideBar/BtnThird").gameObject, "OnClick", null);
+        RunUntil(() => Device.getDownloadStatus("9") == 8);
+
+        UICamera.Notify(GameObject.Find("UI Root/Movie/OtherButton/Local"), "OnClick", null);
+        GameObject poster = null;
+        RunUntil(() => (poster = GameObject.Find("UI Root/Movie/LocalVideo/LocalVideoList/List1/LocalPoster 1")) != null);
+        Assert.Equal("The Quiet...", poster.transform.FindChild("TextContents").GetComponent<UILabel>().text);
+        UICamera.Notify(poster, "OnHover", true);
+        Engine.Frame();
+        UICamera.Notify(poster.transform.FindChild("BtnPlay").gameObject, "OnClick", null);
+        Assert.Contains("startActivityForUnity(videoplayer, 1, , " + Device.missions["9"].file + ", local, 2DVideo, , , The Quiet House)", Device.calls);
+    }
+
     // B: a poster's details button brings up the detail panel, filled from the poster's data:
     // title, year, duration, score, introduction and picture.
     [Fact]
@@ -189,6 +208,18 @@ public class OlderVersionTests : ServiceTest
 
         UICamera.Notify(panel.mPlay, "OnClick", null);
         Assert.Contains("startActivityForUnity(video360player, 2, , " + ContentServer.BaseUrl + "videos/2.mp4, velbebexServer, 360Video, 1280, 720, Mountain Flight 360)", Device.calls);
+    }
+
+    // B: the detail panel's play of a zenvidex medium asks the device for its address and starts
+    // the player on it.
+    [Fact]
+    public void DetailsPlayOfAZenvidexMedium()
+    {
+        Details360 panel = Details(HomePoster(0, 1), "Details360");
+        Assert.Equal("Dragon Valley", panel.TitleLable.text);
+
+        UICamera.Notify(panel.mPlay, "OnClick", null);
+        Assert.Contains("startActivityForUnity(video360player, 4, , " + ContentServer.BaseUrl + "videos/4.mp4, zenvidexServer, 360Video, 1280, 720, Dragon Valley)", Device.calls);
     }
 
     // B: the detail panel's download button starts the video's download.
@@ -669,7 +700,9 @@ public class OlderVersionTests : ServiceTest
         OpenVideoApp();
         BaseHomeItem item = HomeManager.Instance.allItem[row];
         RunUntil(() => item.allPoster.Count > index);
-        for (int i = 0; i < row; i++)
+        // Row 0 is in front before its posters come, so they take clicks once the ring of rows
+        // brings it round again.
+        for (int i = 0; i < (row == 0 ? HomeManager.Instance.allItem.Count : row); i++)
         {
             Raise("OnUp");
             Engine.Run(20);

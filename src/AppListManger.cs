@@ -167,6 +167,13 @@ public class AppListManger : BaseManager
 		
 		}
 
+		for (int i = currentPageAppList.Count; i < appObjList.Count; i++) {
+			appObjList[i].GetComponent<Renderer>().material.mainTexture=null;
+		}
+		for (int i = currentPageAppList.Count; i < easyFontTextMeshList.Count; i++) {
+			easyFontTextMeshList[i].Text=string.Empty;
+		}
+
 		//刷新页码
 		var pager=GameObject.Find("Pager");
 		var textMesh=pager.GetComponent<EasyFontTextMesh>();

@@ -64,7 +64,7 @@ public class LauncherTests : ServiceTest
         Assert.Equal(6, GameObject.Find("Quad2").GetComponent<Renderer>().material.mainTexture.width);
         GUI.clicked = "Next";
         RunUntil(() => Text("Pager") == "2/2");
-        Assert.Equal(new[] { "A10", "A11", "A3" }, new[] { Text("GameObject1"), Text("GameObject2"), Text("GameObject3") });
+        Assert.Equal(new[] { "A10", "A11", "" }, new[] { Text("GameObject1"), Text("GameObject2"), Text("GameObject3") });
 
         Engine.RegisterScene("Games", () => { });
         UICamera.Notify(GameObject.Find("UI Root/HomeScreen/Button"), "OnClick", null);

@@ -138,12 +138,12 @@ public class BaseRootListManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fades out the list that last left the center over disappearDurTime, then ShowNewStyleP
+	/// Fades out the list in the center slot over disappearDurTime, then ShowNewStyleP
 	/// clears it and restores its alpha; the animation flag blocks input meanwhile.
 	/// </summary>
 	protected void ChangeStylesP ()
 	{
-		switch (lastCenter) {
+		switch (GetCenterListNo ()) {
 		case 1:
 			GlobalClass.ListAnimationRunning = true;
 			TweenAlpha.Begin (list1Obj, disappearDurTime, alpha0);
@@ -166,11 +166,28 @@ public class BaseRootListManager : MonoBehaviour
 		}
 	}
 
+	private int GetCenterListNo ()
+	{
+		if (list1PosCtrl.ListPosOrder.Equals(Constant.ListPosOrder.POS_Center))
+		{
+			return 1;
+		}
+		else if (list2PosCtrl.ListPosOrder.Equals(Constant.ListPosOrder.POS_Center))
+		{
+			return 2;
+		}
+		else if (list3PosCtrl.ListPosOrder.Equals(Constant.ListPosOrder.POS_Center))
+		{
+			return 3;
+		}
+		return 0;
+	}
+
     protected void ShowNewStyleP()
 	{
 		GlobalClass.ListAnimationRunning = false;
 
-		switch (lastCenter) {
+		switch (GetCenterListNo ()) {
 		case 1:
 			mChildListManager1.ClearPosters();
 			// Duration 0 snaps the alpha back at once, so the cleared list is visible again for
@@ -277,8 +294,8 @@ public class BaseRootListManager : MonoBehaviour
 			list2PosCtrl.ListPosOrder = Constant.ListPosOrder.POS_Center;
 			list3PosCtrl.ListPosOrder = Constant.ListPosOrder.POS_Right;
 
-			// Records the list that just left the center, so ResetAnimationFlag and ChangeStylesP
-			// know which one to clear.
+			// Records the list that just left the center, so ResetAnimationFlag knows which one
+			// to clear.
 			lastCenter = 1;
 			// Clears the animation flag after the same duration as the tweens; input is ignored
 			// until then.

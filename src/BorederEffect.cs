@@ -17,6 +17,7 @@ public class BorederEffect : MonoBehaviour {
                 else
                 {
                     DestroyImmediate(transform.GetChild(i).gameObject);
+                    i--;
                 }
             }
         }

@@ -8,7 +8,7 @@ public class CameraScript : MonoBehaviour {
 	void Start () {
 
 		// If there are several rear cameras the last one wins; with none the texture stays null,
-		// and Play throws NullReferenceException, which the UnityException catch does not handle.
+		// and Play is skipped.
 		for(int i=0;i<WebCamTexture.devices.Length;i++){
 			Debug.Log("has camera  " + i);
 			if(WebCamTexture.devices[i].isFrontFacing == false){
@@ -21,7 +21,7 @@ public class CameraScript : MonoBehaviour {
 		cameraPrview.GetComponent<MeshRenderer>().material.mainTexture = webCameraTexture;
 		//开始摄像头拍摄
 		try{
-			webCameraTexture.Play();
+			if(webCameraTexture != null) webCameraTexture.Play();
 		}catch(UnityException e){
 			Debug.LogError("Exception calling method " + this.name + ": " + e);
 		}
@@ -50,6 +50,6 @@ public class CameraScript : MonoBehaviour {
 
 	void OnDisable(){
 		//万一是用返回键退出的软件，要关闭摄像头的实时画面。
-		webCameraTexture.Stop();
+		if(webCameraTexture != null) webCameraTexture.Stop();
 	}
 }

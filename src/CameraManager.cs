@@ -76,7 +76,7 @@ public class CameraManager : MonoBehaviour
 				VelbebexDebug.Log("has camera  " + i);
 				if (!WebCamTexture.devices[i].isFrontFacing)
 				{
-					this.cameraTexture = new WebCamTexture(i, 640, 480);
+					this.cameraTexture = new WebCamTexture(WebCamTexture.devices[i].name, 640, 480);
 				}
 			}
 			this.cameraPrview.material.mainTexture = this.cameraTexture;

@@ -12,7 +12,7 @@ public class CameraScript : MonoBehaviour {
 		for(int i=0;i<WebCamTexture.devices.Length;i++){
 			Debug.Log("has camera  " + i);
 			if(WebCamTexture.devices[i].isFrontFacing == false){
-				webCameraTexture = new WebCamTexture(i,640,480);
+				webCameraTexture = new WebCamTexture(WebCamTexture.devices[i].name,640,480);
 				// The 1.6:1.2 scale keeps the 640x480 (4:3) aspect.
 				cameraPrview.transform.localScale = new Vector3(1.6f,1.2f,1f);
 			}

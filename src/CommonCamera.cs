@@ -21,7 +21,7 @@ public class CommonCamera : MonoBehaviour {
         for(int i =0; i<nums ;i++){
             Debug.Log("has camera  "+ i);
             if(WebCamTexture.devices[i].isFrontFacing == false){
-                webCameraTexture = new WebCamTexture(i, 640, 480);
+                webCameraTexture = new WebCamTexture(WebCamTexture.devices[i].name, 640, 480);
                 // The 1.6 : 1.2 scale matches the 640x480 (4:3) request, so the quad is not
                 // stretched.
                 cameraPrview.transform.localScale = new Vector3(1.6f, 1.2f, 1f);
@@ -61,6 +61,7 @@ public class CommonCamera : MonoBehaviour {
 
     public void ShowCamera(){
         
+         if (webCameraTexture == null) return;
          try{
             // Set the flag before Play, so the flag is already true even if Play throws.
             CameraData.IsCameraShow = true;

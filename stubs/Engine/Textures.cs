@@ -234,7 +234,7 @@ namespace UnityEngine
     /// <summary>There is one fake back-facing camera; Play and Stop only record isPlaying.</summary>
     public class WebCamTexture : Texture
     {
-        public WebCamTexture(int requestedWidth, int requestedHeight, int requestedFPS)
+        public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight)
         {
             texWidth = requestedWidth;
             texHeight = requestedHeight;

@@ -50,7 +50,9 @@ public static class VideoCategoryData
 		// root.
 		if (dic != null && dic.Count > 0) {
 			hasData = true;
-			categoryDic.Clear ();
+			if (!object.ReferenceEquals (categoryDic, dic)) {
+				categoryDic.Clear ();
+			}
 			// The caller's dictionary is stored directly, not copied. Later changes the caller
 			// makes to it show up here.
 			categoryDic = dic;

@@ -329,6 +329,7 @@ public class Controller360 : PlayerControllerBase
                 // The controls are hidden and pushed away so the end dialog is the only thing the
                 // crosshair can target.
                 ShowControler(false);
+                VelbebexInput.SetCrosshairActive(true);
                 canScaleControler(false);
                 break;
             case MsgID.PauseIsOn:

@@ -466,8 +466,8 @@ public class Controller3D : PlayerControllerBase
                 reloadContent.GetComponent<reLoadPlayer>().clearEvent();
                 reLoadPlayer.OnPlayerBack += _onclick_3D._return_event;
                 reLoadPlayer.OnReload += tryplay;
-                VelbebexInput.SetCrosshairActive(true);
                 ShowUI(false);
+                VelbebexInput.SetCrosshairActive(true);
                 break;
             case MsgID.ControlPlayerPlayAndPause:
                 _onclick_3D.OnClickPlayAndPause(this.gameObject);

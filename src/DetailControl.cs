@@ -614,6 +614,7 @@ public class DetailControl : MonoBehaviour,ICallBack
         {
             if (NotDownload)
             {
+                bool started = false;
                 if (eNetStatus == (int)ConnectivityManager.NetStatus.NetDisonnect)
                 {
                     if (!Toast.GetComponent<NetToast>().IsShow())
@@ -624,6 +625,7 @@ public class DetailControl : MonoBehaviour,ICallBack
                 else if (eNetStatus == (int)ConnectivityManager.NetStatus.NetConnect)
                 {
                     download();
+                    started = true;
                 }
                 else if (eNetStatus == (int)ConnectivityManager.NetStatus.MobileConnect)
                 {
@@ -634,14 +636,18 @@ public class DetailControl : MonoBehaviour,ICallBack
                     else
                     {
                         download();
+                        started = true;
                     }
                 }
-                // The button is switched to its loading state on every click while NotDownload
-                // holds, whatever branch ran. Further clicks are then ignored until the detail
+                // The button is switched to its loading state once a download has been requested.
+                // Further clicks are then ignored until the detail
                 // reply sets the state again.
-                sDownload.spriteName = "download_loding";
-                bDwonload.normalSprite = "download_loding";
-                NotDownload = false;
+                if (started)
+                {
+                    sDownload.spriteName = "download_loding";
+                    bDwonload.normalSprite = "download_loding";
+                    NotDownload = false;
+                }
             }                       
         }
         else if (obj == btn3D)

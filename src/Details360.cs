@@ -204,8 +204,7 @@ public class Details360 : MonoBehaviour {
         this.status = DetailsTool.DownloadStatus.NotDownload;
 
 
-        // Button handlers read DM, so clicks between this and a successful parse would hit a null
-        // model.
+        // Button handlers read DM, so clicks between this and a successful parse are ignored.
         this.DM = null;
 
         Debug.Log("set all default !!!!!");
@@ -248,6 +247,11 @@ public class Details360 : MonoBehaviour {
             ToastManager.Instance.Show(Localization.Get("Detail_Toast_No_Network"));
 
             Debug.Log("Details360 OnButtonClick Toast ..... ");
+            return;
+        }
+
+        if (DM == null)
+        {
             return;
         }
 

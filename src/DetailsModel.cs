@@ -313,8 +313,10 @@ public class DetailsModel {
                     playItem.Duration = jdItem [i] ["duration"].ToString ();
                     model.list.Add (playItem);
                 }
-                // An empty array makes jdItem[0] throw here, so an empty item_list is not handled.
-                model.dateforArt = jdItem [0] ["date"].ToString ();
+                // An empty array leaves dateforArt unset.
+                if (jdItem.Count > 0) {
+                    model.dateforArt = jdItem [0] ["date"].ToString ();
+                }
             }
         } else {
             // No item_list leaves list null rather than empty; callers must null-check before

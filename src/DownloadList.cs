@@ -326,9 +326,9 @@ public class DownloadList : MonoBehaviour {
 		}else{
 			leftarrow.SetActive(false);
 		}
-		if (page==totalPage) {
+		if (page>=totalPage) {
 			rightarrow.SetActive(false);
-			if (list.Count % EpisodeDefaultCount !=0) {
+			if (list.Count % EpisodeDefaultCount !=0 || list.Count == 0) {
 				listLength = list.Count % EpisodeDefaultCount;
 			}
 		}else{
@@ -379,9 +379,9 @@ public class DownloadList : MonoBehaviour {
 		}else{
 			leftarrow.SetActive(false);
 		}
-		if (page==totalPage) {
+		if (page>=totalPage) {
 			rightarrow.SetActive(false);
-			if (list.Count%ArtDefaultCount!=0) {
+			if (list.Count%ArtDefaultCount!=0 || list.Count == 0) {
 				listLength = list.Count%ArtDefaultCount;
 			}
 		}else{
@@ -610,7 +610,7 @@ public class DownloadList : MonoBehaviour {
 		}
 		
 		// Stops at the last page. When totalPage is 0 or 1 the list never moves.
-		if (page==totalPage) {
+		if (page>=totalPage) {
 			return;
 		}
 		// page is raised before the rebuild because setEpisodeTable and setArtTable read it to

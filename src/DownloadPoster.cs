@@ -554,7 +554,9 @@ public class DownloadPoster : BaseScrollItem {
 
         WWW www = new WWW(path);
         yield return www;
-        if (www.texture != null && www.error == null)
+        if (downloadModel != mDownloadModel)
+            yield break;
+        if (www.error == null)
         {
             Texture2D texture0 = new Texture2D(512, 256, TextureFormat.ETC_RGB4, true);
             texture0.LoadImage(www.bytes);
@@ -592,6 +594,8 @@ public class DownloadPoster : BaseScrollItem {
 	    var www = new WWW(thumbPath);
 	    yield return www;
 	
+	    if (mDownloadModel == null || mDownloadModel.Imagelink != thumbPath)
+	        yield break;
 	    // On failure the tile keeps whatever texture it had, which after ResetInitial is none.
 	    if (www.error == null && www.texture != null)
 	    {

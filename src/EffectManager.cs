@@ -58,7 +58,6 @@ public class EffectManager {
             if(tQueue.Count == 0)
             {
                 go = Object.Instantiate(ResourcesManager.Load(EffectManager.path + name)) as GameObject;
-                tQueue.Enqueue(go);
                 return go;
             }else{
                 // RemoveEffect hid pooled objects with zero scale, so the scale is set back before
@@ -71,7 +70,6 @@ public class EffectManager {
             Queue<GameObject> tQueue = new Queue<GameObject>();
             effectDic.Add(name, tQueue);
 			go = Object.Instantiate(ResourcesManager.Load(EffectManager.path + name)) as GameObject;
-            tQueue.Enqueue(go);
             return go;
         }
     }

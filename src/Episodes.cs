@@ -52,8 +52,8 @@ public class Episodes : MonoBehaviour, IMsgHandle
     }
 
     /// <summary>
-    /// ShowEvent is called here and also subscribed to the scene's show event. If both fire, the
-    /// handlers are added twice.
+    /// ShowEvent is called here and also subscribed to the scene's show event. It removes the
+    /// handlers before adding them, so they are added once when both fire.
     /// </summary>
     void OnEnable()
     {
@@ -75,6 +75,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
 
     public void ShowEvent()
     {
+        HideEvent();
         InputManager.OnUp += OnUp;
         InputManager.OnDown += OnDown;
 
@@ -297,11 +298,12 @@ public class Episodes : MonoBehaviour, IMsgHandle
 
     /// <summary>
     /// First instantiates one prefab per episode, then binds each child by index to its episode.
-    /// Calling it again adds another full set of children.
+    /// Calling it again replaces the existing children.
     /// </summary>
     private void CreateEpisodeTable(Transform transform, List<Episode> list)
     {
         VelbebexDebug.Log("CreateEpisodeTable list count : " + list.Count);
+        ClearTable(transform);
 
         for (int i = 0; i < list.Count; i++)
         {
@@ -328,6 +330,16 @@ public class Episodes : MonoBehaviour, IMsgHandle
             UIEventListener.Get(t3.gameObject).onClick = OnPlaylistItemClick;
         }
         transform.GetComponent<UITable>().repositionNow = true;
+    }
+
+    private void ClearTable(Transform table)
+    {
+        for (int k = table.childCount - 1; k >= 0; k--)
+        {
+            GameObject child = table.GetChild(k).gameObject;
+            child.transform.parent = null;
+            Destroy(child);
+        }
     }
 
     public void playCurrItem()
@@ -385,6 +397,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
     private void CreateShowTable(Transform transform, List<Episode> list)
     {
         VelbebexDebug.Log("CreateShowTable list count : " + list.Count);
+        ClearTable(transform);
 
         for (int i = 0; i < list.Count; i++)
         {

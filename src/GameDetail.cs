@@ -223,8 +223,8 @@ public class GameDetail
     /// <returns>The game images URL.</returns>
     public string[] getGameImagesUrl ()
     {
-        // A null or empty images string gives null, not an empty array, so callers that read
-        // Length throw.
+        // A null or empty images string gives null, not an empty array, so callers check for null
+        // before they read Length.
         if (string.IsNullOrEmpty (images)) {
             VelbebexDebug.LogWarning ("Images get from server is null!Please check it!");
             return null;
@@ -243,7 +243,11 @@ public class GameDetail
     {
         // Call this once, after images is set. A second call throws because Add finds the indices
         // already present. An unset images string makes getGameImagesUrl return null.
-        for (int i = 0; i < getGameImagesUrl ().Length; i++) {
+        string[] imagesUrl = getGameImagesUrl ();
+        if (imagesUrl == null) {
+            return;
+        }
+        for (int i = 0; i < imagesUrl.Length; i++) {
             LoopImagesLoadingState.Add (i, false);
         }
     }
@@ -266,7 +270,11 @@ public class GameDetail
     {
         // Same once-only rule as initLoopImagesLoadingState. Every slot starts with the default
         // poster until setLoopImagesDictionary replaces it.
-        for (int i = 0; i < getGameImagesUrl().Length; i++) {
+        string[] imagesUrl = getGameImagesUrl ();
+        if (imagesUrl == null) {
+            return;
+        }
+        for (int i = 0; i < imagesUrl.Length; i++) {
             LoopImagesDictionary.Add (i, Resources.Load ("Games/game_poster_default") as Texture2D);
         }
     }

@@ -48,8 +48,11 @@ public class GameJsonUtil  {
 	//Parse Json Data to downloadModel array
 	public static List<EXGameDownloadModel> GetGameLatestVersion(string jsonString) {
 
-		// There is no "error" guard here, so a failed request string reaches the JSON parser
-		// directly.
+		// The same "error" literal marks a failed request and returns null before parsing.
+		if (jsonString.Equals("error")) {
+			VelbebexDebug.Log("GetGameLatestVersion---input parameter jsonString is error!");
+			return null;
+		}
 		JsonData jsonData = JsonMapper.ToObject(jsonString);
 		return JsonDataUtil.GetPOJOArray<EXGameDownloadModel>(jsonData, typeof(EXGameDownloadModel), "games", "game");		
 	}

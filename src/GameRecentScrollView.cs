@@ -74,7 +74,9 @@ public class GameRecentScrollView : MonoBehaviour, GameDataManager.GameDataListe
             {
                 Destroy(g);
             }
+            Items = null;
         }
+        totalPage = 1;
         // New items are laid out at page-one positions, so the page counter must start there
         // again.
         currentPage = 1;
@@ -410,7 +412,10 @@ public class GameRecentScrollView : MonoBehaviour, GameDataManager.GameDataListe
                 }
             }
         }
-        UpdateRecentBorderDisplayInfo();
+        if (Items != null)
+        {
+            UpdateRecentBorderDisplayInfo();
+        }
     }
 
     private void fillPosterForEachItem()

@@ -137,13 +137,12 @@ public class GameRefreshItemImages : MonoBehaviour {
 	}	
 	
 	/// <summary>
-	/// This does not stop the running coroutine; it only clears the flag, so the loop ends after
-	/// its current wait.
+	/// This stops the running coroutine and clears the flag, so the loop ends at once.
 	/// </summary>
 	public void ResetLoop() {
 		loopImageIndex = 0;
 		PageIndicators.GetComponent<GamePageIndicators>().ResetIndicatorState();
-		isLooping = false;
+		StopLoop();
 	}
 	
 	public int GetCurLoopImageIndex() {

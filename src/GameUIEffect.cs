@@ -17,9 +17,10 @@ public class GameUIEffect : MonoBehaviour {
 	private bool isHomePage = true;
 
 	void Awake(){
-		// A second instance destroys its object, but Instance is still reassigned to it below.
+		// A second instance destroys its object and leaves Instance on the existing one.
 		if(Instance != null && Instance != this) {
 			Destroy(this.gameObject);
+			return;
 		}
 		Instance = this;
 	}

@@ -131,10 +131,10 @@ public class HomeListShowCtl : MonoBehaviour
 			count += poster.Is360Video ? 2 : 1;
 			posterModel.Add(poster);
 			// A page closes when the width units reach a multiple of 5, or at the last poster so a
-			// short final page is still laid out. A 360 poster counts as two units, so a page can
-			// end at 6 units (e.g. 2+2+2) without hitting a multiple of 5, and its posters roll
-			// into the next check.
-			if(count % pageSize == 0 || (count % pageSize != 0 && i == posterList.Count - 1)){
+			// short final page is still laid out. A 360 poster counts as two units, so a page also
+			// closes before a poster that would carry the total past its next multiple of 5.
+			if(count % pageSize == 0 || (count % pageSize != 0 && i == posterList.Count - 1) ||
+				(i < posterList.Count - 1 && (count + (posterList[i + 1].Is360Video ? 2 : 1) - 1) / pageSize > count / pageSize)){
 				float posX = 0f;
 				MVideoModel cModel = null;
 				foreach(MVideoModel m in posterModel){

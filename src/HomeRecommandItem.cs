@@ -162,7 +162,8 @@ public class HomeRecommandItem:BaseHomeItem
         {
             count += poster.Is360Video ? 2 : 1;
             posterModel.Add(poster);
-            if (count%pageSize == 0 || (count%pageSize != 0 && i == posterList.Count - 1))
+            if (count%pageSize == 0 || (count%pageSize != 0 && i == posterList.Count - 1) ||
+                (i < posterList.Count - 1 && (count + (posterList[i + 1].Is360Video ? 2 : 1) - 1)/pageSize > count/pageSize))
             {
                 float posX = 0f;
                 MVideoModel cModel = null;
@@ -209,7 +210,7 @@ public class HomeRecommandItem:BaseHomeItem
                     allModels.Add(m);
                     cModel = m;
                     // Posters laid out once the total reaches 6 units or more start hidden and
-                    // unclickable; this is meant to be every page after the first.
+                    // unclickable, which is every page after the first.
                     if (count/(pageSize + 1) >= 1)
                     {
                         TweenAlpha.Begin(o, 0f, 0f);

@@ -133,8 +133,7 @@ public class InputManager : MonoBehaviour
 		{
 			Setting();	
 		}
-		// Recenter is handled before Submit because both use the same selectIsDown, selectDownTime
-		// and longPressTriggered fields.
+		// Recenter is handled before Submit; each keeps its own press state fields.
 		CheckAdjustInput ();
 
 		CheckInput ();
@@ -200,21 +199,21 @@ public class InputManager : MonoBehaviour
 		//存储按键按下的触发时间
 		if(Input.GetButtonDown("Recenter"))
 		{
-			selectIsDown = true;
-			selectDownTime = Time.time;
+			adjustIsDown = true;
+			adjustDownTime = Time.time;
 		}
 		if(Input.GetButtonUp("Recenter"))
 		{
-			selectIsDown = false;
-			longPressTriggered = false;
+			adjustIsDown = false;
+			adjusLongPressTriggered = false;
 		}
-		// longPressTriggered makes Setting run only once per hold; it is reset when the button is
+		// adjusLongPressTriggered makes Setting run only once per hold; it is reset when the button is
 		// released.
-		if (selectIsDown && !longPressTriggered)
+		if (adjustIsDown && !adjusLongPressTriggered)
 		{
-			if((Time.time - selectDownTime) > longHoldDuration)
+			if((Time.time - adjustDownTime) > longHoldDuration)
 			{
-				longPressTriggered = true;
+				adjusLongPressTriggered = true;
 				Setting();
 			}
 		}

@@ -95,7 +95,8 @@ public class PlayerTests : AppTest
     }
 
     // Job 2: on a lark headset a press of A opens the control bar while no panel is shown, and a
-    // press beside it hides the bar again.
+    // press beside it hides the bar again. Holding A does not open the settings panel, which is
+    // the recenter button's long press.
     [Fact]
     public void PressAOpensAndHidesTheControlBar()
     {
@@ -106,6 +107,8 @@ public class PlayerTests : AppTest
         Frames(1);
         Assert.Equal(UIManager.PanelType.Home, UIManager.Instance.panelType);
         Assert.True(UI("home_Panel/Home/more").GetComponent<BoxCollider>().enabled);
+        Frames(40);
+        Assert.Equal(UIManager.PanelType.Home, UIManager.Instance.panelType);
         Input.ReleaseButton("Submit");
         Frames(20);
         Input.PressButton("Submit");

@@ -145,9 +145,9 @@ using UnityEngine;
 
             mCategoryGrid.Reposition();
 
-            // GetCategoryByIndex matches on Index, so Left_index must name an entry that exists in
-            // this list.
-            SingletonForInstance<MovieData>.Instance.Mcategory = GetCategoryByIndex(SingletonForInstance<MovieData>.Instance._CatorygData.Left_index);
+            // GetCategoryByIndex matches on Index; when Left_index names no entry in this list,
+            // the Local entry is used.
+            SingletonForInstance<MovieData>.Instance.Mcategory = GetCategoryByIndex(SingletonForInstance<MovieData>.Instance._CatorygData.Left_index) ?? GetCategoryByIndex(MainCategory.LOCAL);
             SingletonForInstance<MovieData>.Instance.Mcategory.SetSelect(true);
             // With no local list loaded yet, a category change is raised so that one is loaded.
             // Otherwise the existing data is re-sent to the posters.
@@ -184,9 +184,9 @@ using UnityEngine;
 
             mCategoryGrid.Reposition();
 
-            // Restores the previous selection by Index. This yields null if no entry carries the
-            // stored Left_index.
-            SingletonForInstance<MovieData>.Instance.Mcategory = GetCategoryByIndex(SingletonForInstance<MovieData>.Instance._CatorygData.Left_index);
+            // Restores the previous selection by Index. If no entry carries the stored Left_index,
+            // the Featured entry is selected.
+            SingletonForInstance<MovieData>.Instance.Mcategory = GetCategoryByIndex(SingletonForInstance<MovieData>.Instance._CatorygData.Left_index) ?? GetCategoryByIndex(MainCategory.SELECTED);
             SingletonForInstance<MovieData>.Instance.Mcategory.SetSelect(true);
             SingletonForInstance<MovieData>.Instance.Mcategory.MovieCategoryBack();
             SingletonForInstance<MovieData>.Instance.CallBackPosterData();

@@ -22,6 +22,7 @@ public class ListLoadingCtl : MonoBehaviour {
 		if (Instance != null && Instance != this)
 		{
 			Destroy(this.gameObject); 
+			return;
 		}
 		
 		Instance = this;

@@ -265,6 +265,11 @@ public class LocalListAdapter : MBaseAdapter, MVideoImageLoader.VideoImageLoader
         }
         Debug.Log("loadComplete: url = " + localImageLoader.Url);
         GameObject cell = localImageLoader.Tag as GameObject;
+        // The cell may have been reused for another item since this load started.
+        if (cell.GetComponent<MVideoItem>().mVideoModel.VideoModelThumbPath != localImageLoader.Url)
+        {
+            return;
+        }
         UITexture texture = cell.transform.FindChild("PosterIcon").GetComponent<UITexture>();
         texture.mainTexture = response.DataAsTexture2D;
     }

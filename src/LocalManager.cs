@@ -24,6 +24,7 @@ public class LocalManager : MonoBehaviour, IMsgHandle
     public UIButton mDownBtn;
     private List<LocalPoster> mPosters = new List<LocalPoster>();
     private List<Transform> mList = new List<Transform>();
+    private int mPageCount;
     
     public int PlayIndex { get; set; }
    
@@ -106,11 +107,12 @@ public class LocalManager : MonoBehaviour, IMsgHandle
         int page = 8;
         // Page count rounds up, e.g. 17 videos give 3 pages, the last holding one visible poster.
         int count = Mathf.CeilToInt(localList.Count * 1f / page);
+        mPageCount = count;
         mDownBtn.isEnabled = count > 1;
         for (int i = 0; i < count; i++)
         {
             // Rows are created only when more pages are needed; existing rows are reused and never
-            // removed.
+            // removed, only hidden when not needed.
             if (i >= mList.Count)
             {
                 GameObject row = Instantiate(mTemplate, mGrid.transform) as GameObject;
@@ -118,6 +120,7 @@ public class LocalManager : MonoBehaviour, IMsgHandle
                 row.transform.Reset();
                 mList.Add(row.transform);
             }
+            mList[i].gameObject.SetActive(true);
             UIGrid grid = mList[i].GetComponentInChildren<UIGrid>();
             for (int j = 0; j < grid.GetChildList().Count; j++)
             {
@@ -143,12 +146,19 @@ public class LocalManager : MonoBehaviour, IMsgHandle
             }
             grid.Reposition();
         }
+        for (int i = count; i < mList.Count; i++)
+        {
+            mList[i].gameObject.SetActive(false);
+        }
         mGrid.Reposition();
-        // Always returns to the first page, matching the up button being disabled above.
-        mCenter.CenterOn(mGrid.GetChild(0));
+        if (count > 0)
+        {
+            // Always returns to the first page, matching the up button being disabled above.
+            mCenter.CenterOn(mGrid.GetChild(0));
 
-        //初始化当前可见海报
-        LoadTexture();
+            //初始化当前可见海报
+            LoadTexture();
+        }
     }
 
     //加载当前页面的海报图
@@ -158,7 +168,7 @@ public class LocalManager : MonoBehaviour, IMsgHandle
         string path = "file://" + url;
         WWW www = new WWW(path);
         yield return www;
-        if (www.texture != null && www.error == null)
+        if (www.error == null)
         {
             // The initial size and format are replaced by LoadImage; Compress then recompresses
             // the decoded image.
@@ -227,9 +237,8 @@ public class LocalManager : MonoBehaviour, IMsgHandle
     {
         var index = mGrid.GetIndex(mCenter.centeredObject.transform);
         mCenter.CenterOn(mGrid.GetChild(++index));
-        // Down stays enabled until the last row, counting every row in the grid, including rows
-        // reused from an earlier, longer scan.
-        mDownBtn.isEnabled = index < (mGrid.GetChildList().Count - 1);
+        // Down stays enabled until the last page built by the latest scan result.
+        mDownBtn.isEnabled = index < (mPageCount - 1);
         mUpBtn.isEnabled = true;
         LoadTexture();
     }

@@ -48,7 +48,7 @@ public class LockView : MonoBehaviour
     //方法概述:开始
     private void Start()
     {
-        QuaternionForReset = new Quaternion(0, 0, 0, 0);
+        QuaternionForReset = Quaternion.identity;
 
         InputManager.OnPressA += OnPressA;
     }

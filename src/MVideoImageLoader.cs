@@ -115,14 +115,18 @@ public class MVideoImageLoader
                 // that size is reported as no texture.
                 if (image.width == 8 && image.height == 8)
                 {
-                    mListener.TextureCallback(imageStyle, url, true, null);
+                    Object.Destroy(image);
+                    if (mListener != null)
+                        mListener.TextureCallback(imageStyle, url, true, null);
                 }
                 else if (imageStyle != null && imageStyle.Length > 0)
                 {
-                    mListener.TextureCallback(imageStyle, url, true, www.texture);
+                    if (mListener != null)
+                        mListener.TextureCallback(imageStyle, url, true, image);
                 }
                 else
                 {
+                    Object.Destroy(image);
                     Debug.LogError("GetNetImage-> unHandled Error:");
                 }
                 // Every finishing path clears isImageLoading and removes the queue head, so the
@@ -133,7 +137,8 @@ public class MVideoImageLoader
             else
             {
                 Debug.LogError("GetNetImage->error:" + www.error);
-                mListener.TextureCallback(imageStyle, url, true, null);
+                if (mListener != null)
+                    mListener.TextureCallback(imageStyle, url, true, null);
                 isImageLoading = false;
                 imageLoadingList.RemoveAt(0);
                 yield break;
@@ -143,7 +148,8 @@ public class MVideoImageLoader
         catch (System.Exception exp)
         {
             Debug.LogError("GetNetImage-> exception:" + exp.StackTrace);
-            mListener.TextureCallback(imageStyle, url, true, null);
+            if (mListener != null)
+                mListener.TextureCallback(imageStyle, url, true, null);
             isImageLoading = false;
             imageLoadingList.RemoveAt(0);
             www.Dispose();
@@ -163,7 +169,9 @@ public class MVideoImageLoader
             Texture2D image = www.texture;
             if (image.width == 8 && image.height == 8)
             {
-                mListener.TextureCallback(imageStyle, url, false, null);
+                Object.Destroy(image);
+                if (mListener != null)
+                    mListener.TextureCallback(imageStyle, url, false, null);
             }
             else if (imageStyle != null && www.progress >= 1.0f)
             {
@@ -171,10 +179,14 @@ public class MVideoImageLoader
                 {
                     Debug.LogError("ObjectInstanceUtil.mOnlineListShowCtl.mVideoAdapter is null-> 000000000000000000000:");
                 }
-                mListener.TextureCallback(imageStyle, url, false, www.texture);
+                else
+                {
+                    mListener.TextureCallback(imageStyle, url, false, image);
+                }
             }
             else
             {
+                Object.Destroy(image);
                 Debug.LogError("LoadLocalImage-> unHandled Error:");
             }
             isImageLoading = false;
@@ -183,7 +195,8 @@ public class MVideoImageLoader
         else
         {
             Debug.LogError("LoadLocalImage->error:" + www.error);
-            mListener.TextureCallback(imageStyle, url, false, null);
+            if (mListener != null)
+                mListener.TextureCallback(imageStyle, url, false, null);
             isImageLoading = false;
             imageLoadingList.RemoveAt(0);
             yield break;

@@ -26,6 +26,7 @@ public class MainButton : MonoBehaviour {
 	/// </summary>
 	private Transform transform;
 	private Vector3 highlightResetLocalPosition;
+	private Quaternion highlightResetLocalRotation;
 	
 	public Transform fallPoint;
 	
@@ -37,6 +38,7 @@ public class MainButton : MonoBehaviour {
 		transform = highlight.transform;
 		renderer = highlight.GetComponent<Renderer>();
 		highlightResetLocalPosition = transform.localPosition;
+		highlightResetLocalRotation = transform.localRotation;
 		
 		UIEventListener.Get(gameObject).onHover = onHover;
 		UIEventListener.Get(gameObject).onPress = onPress;
@@ -48,6 +50,7 @@ public class MainButton : MonoBehaviour {
 		if(isHover)
 		{
 			transform.localPosition = highlightResetLocalPosition;
+			transform.localRotation = highlightResetLocalRotation;
 			
 			HideOrDisplayHightLigth(true);
 			HideOrDisplayText(true);

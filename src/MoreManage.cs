@@ -651,13 +651,17 @@ public class MoreManage : MonoBehaviour
 
                 VelbebexData.LockingState = false;
             }
+            if (mCalibrationScreen != null)
+            {
+                return;
+            }
             // The overlay is parented to the head at zero local offset, so it stays fixed in front
             // of the viewer wherever they look during the two-second wait.
             mCalibrationScreen = Instantiate(CalibrationScreen);
             GameObject head = SDKNative.instance.head;
             mCalibrationScreen.transform.parent = head.transform;
             mCalibrationScreen.transform.localPosition = new Vector3(0, 0, 0);
-            mCalibrationScreen.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            mCalibrationScreen.transform.localRotation = Quaternion.identity;
             StartCoroutine(CalibrationBack());
         }
     }
@@ -665,8 +669,8 @@ public class MoreManage : MonoBehaviour
 
     /// <summary>
     /// Two seconds after the calibration overlay appears, this removes it, resets the locked view,
-    /// clears the lock flag and recenters. Starting it twice without waiting makes the second
-    /// instantiate overwrite mCalibrationScreen, so only the newest overlay is destroyed.
+    /// clears the lock flag and recenters. A press while the overlay is still shown is ignored,
+    /// so only one overlay exists at a time.
     /// </summary>
     private System.Collections.IEnumerator CalibrationBack()
     {

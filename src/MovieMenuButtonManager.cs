@@ -188,7 +188,7 @@ public class MovieMenuButtonManager : MonoBehaviour {
 	/// </summary>
 	public void onScaleTweenFinish() {
 		Debug.Log("-- " + UITweener.current.name + " mAnimationFinish : " + mAnimationFinish);
-		if(UITweener.current.name == mFirstButton.name && !mAnimationFinish) {
+		if(UITweener.current.name == mFirstButton.name && !mAnimationFinish && UITweener.current.direction == AnimationOrTween.Direction.Forward) {
 			mFirstButtonCompent.setText(mFirstButtonCompent.mDocModel.MDocumentName);
 			mFirstButtonCompent.setSprite(mFirstButtonCompent.mDocModel.MSpriteName);
 			mFirstButtonTweenScale.PlayReverse();

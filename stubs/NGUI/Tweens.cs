@@ -14,7 +14,7 @@ public abstract class UITweener : MonoBehaviour
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float factor;
-    int direction = 1;
+    int sign = 1;
     bool started;
     float startTime;
 
@@ -33,7 +33,7 @@ public abstract class UITweener : MonoBehaviour
         if (tween == null) tween = go.AddComponent<T>();
         tween.started = false;
         tween.factor = 0f;
-        tween.direction = 1;
+        tween.sign = 1;
         tween.duration = duration;
         tween.enabled = true;
         return tween;
@@ -48,12 +48,15 @@ public abstract class UITweener : MonoBehaviour
         enabled = false;
     }
 
+    /// <summary>Forward while the tween plays towards its end, Reverse while it plays back.</summary>
+    public AnimationOrTween.Direction direction { get { return (AnimationOrTween.Direction)sign; } }
+
     public void PlayForward() { Play(1); }
     public void PlayReverse() { Play(-1); }
 
     void Play(int dir)
     {
-        direction = dir;
+        sign = dir;
         if (!enabled)
         {
             started = false;
@@ -75,15 +78,15 @@ public abstract class UITweener : MonoBehaviour
         }
         if (Time.time < startTime - 0.0001f) return;
 
-        factor += duration > 0f ? direction * Time.deltaTime / duration : direction;
-        bool finished = direction > 0 ? factor >= 0.9999f : factor <= 0.0001f;
+        factor += duration > 0f ? sign * Time.deltaTime / duration : sign;
+        bool finished = sign > 0 ? factor >= 0.9999f : factor <= 0.0001f;
         if (!finished)
         {
             OnUpdate(factor);
             return;
         }
 
-        factor = direction > 0 ? 1f : 0f;
+        factor = sign > 0 ? 1f : 0f;
         OnUpdate(factor);
         enabled = false;
         UITweener before = current;

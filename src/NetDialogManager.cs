@@ -34,6 +34,7 @@ public class NetDialogManager : MonoBehaviour {
         //初始化Instance
         if (Instance != null && Instance != this) {
             Destroy(this.gameObject);
+            return;
         }
         Instance = this;
     }

@@ -37,6 +37,8 @@ public class OnlineListAdapter : MBaseAdapter, MVideoImageLoader.VideoImageLoade
 
         set
         {
+            if (value != mVideoModelList)
+                mUrlToItemIndexMap.Clear();
             mVideoModelList = value;
         }
     }

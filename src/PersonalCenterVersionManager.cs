@@ -125,6 +125,9 @@ public class PersonalCenterVersionManager : MonoBehaviour, ICallBack
 
             versionCheckStatus = www.error;
 
+            versionCheckIcon.SetActive(false);
+            status = 0;
+            yield break;
 
         }
         else

@@ -20,15 +20,18 @@ public class Player360UIControl : MonoBehaviour
 
     private System.Timers.Timer ControlPanelAutoHideTimer;
 
+    // Set by the timer thread and consumed in Update on Unity's main thread.
+    private volatile bool autoHidePending = false;
+
     public static Player360UIControl Instance { get; private set; }
 
     void Awake()
     {
-        // A second instance destroys its own game object, but Instance is still reassigned to it
-        // below.
+        // A second instance destroys its own game object and leaves Instance on the existing one.
         if (Instance != null && Instance != this)
         {
             Destroy(gameObject);
+            return;
         }
 
         Instance = this;
@@ -65,6 +68,12 @@ public class Player360UIControl : MonoBehaviour
 
     void Update()
     {
+        if (autoHidePending)
+        {
+            autoHidePending = false;
+            ApplyAutoHide();
+        }
+
         if (Input.GetKeyDown(KeyCode.JoystickButton0) || Input.GetKeyDown(KeyCode.Mouse0))
         {
             Debug.Log("Player360UIControl Update");
@@ -96,6 +105,11 @@ public class Player360UIControl : MonoBehaviour
     /// System.Timers.Timer raises Elapsed on a thread-pool thread, not Unity's main thread.
     /// </summary>
     private void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+    {
+        autoHidePending = true;
+    }
+
+    private void ApplyAutoHide()
     {
         if(Is360ControllerPanelVisible)
         {

@@ -125,8 +125,8 @@ using Pvr_UnitySDKAPI;
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.PVR_CODEC_ERROR_URL_DECODE, this);
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.PVR_CODEC_ERROR_WLAN, this);
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.MediaPlayerParseURL, this);
-        // FilmCodeInfo_Open, FilmCodeInfo_Close and ChangeVideoFormat are registered here but are
-        // not among the removals in destroy.
+        // FilmCodeInfo_Open, FilmCodeInfo_Close and ChangeVideoFormat are registered here and are
+        // among the removals in destroy.
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.MedaiPlayerRecontentIsOK, this);
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.MediaPlayerPrepareing, this);
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.MedaiPlayerBufferingEnd, this);
@@ -489,6 +489,9 @@ using Pvr_UnitySDKAPI;
         SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.PVR_CODEC_ERROR_VIDEO_NOT_EXIST, this);
         SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.PVR_CODEC_ERROR_SEAGULL_PC_OFF, this);
         SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.PVR_CODEC_ERROR_66P_SOFT4K, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.FilmCodeInfo_Open, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.FilmCodeInfo_Close, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.ChangeVideoFormat, this);
 
 
 

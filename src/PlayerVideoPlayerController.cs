@@ -41,6 +41,9 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
 
     private System.Timers.Timer NetworkStatusTimer;
 
+    private volatile bool IsNetworkStatusTimerElapsed;
+    private volatile bool IsControllerPanelTimerElapsed;
+
     GameObject ControllerPanel;
     Vector3 ControllerPanelPosition;
 
@@ -148,14 +151,14 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
 
     IEnumerator InitVideoNameText()
     {
+        VideoNameText = GameObject.Find(PlayerVideoPlayerConstants.VideoNameTextObjName);
+
         // Waits frame by frame until a media name is available, so the label is never filled with
         // a null or empty name.
         while (PlayerMediaInfo.MediaName == null || PlayerMediaInfo.MediaName.Equals(string.Empty))
         {
             yield return 0;
         }
-
-        VideoNameText = GameObject.Find(PlayerVideoPlayerConstants.VideoNameTextObjName);
 
         VideoNameText.GetComponent<UILabel>().text = PlayerMediaInfo.MediaName;
 
@@ -188,8 +191,8 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
             {
                 ZenvidexSourceObj.GetComponent<UILabel>().alpha = 1;
                 // Shifts the name left by half the badge's scaled width so the name and badge
-                // together stay centred. This relies on VideoNameText already being found, though
-                // InitVideoNameText sets it from a coroutine that may still be waiting.
+                // together stay centred. InitVideoNameText finds VideoNameText before it waits
+                // for the media name.
                 VideoNameText.transform.DOLocalMoveX(VideoNameText.transform.localPosition.x - ZenvidexSourceObj.GetComponent<UIWidget>().width * VideoNameText.transform.localScale.x / 2, 0);
             }
             else
@@ -254,6 +257,12 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
 
     void NetworkStatusTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
     {
+        // Runs on a worker thread; the alert is handled on the main thread in Update.
+        IsNetworkStatusTimerElapsed = true;
+    }
+
+    private void ShowNetworkStatusAlertIfRemote()
+    {
         PlayerMediaInfo mediaInfoInstance = gameObject.GetComponent<PlayerMediaInfo>();
         // The network warning is shown only for non-local media. Local playback can buffer without
         // it.
@@ -312,6 +321,16 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
     // Update is called once per frame
     void Update()
     {
+        if (IsNetworkStatusTimerElapsed)
+        {
+            IsNetworkStatusTimerElapsed = false;
+            ShowNetworkStatusAlertIfRemote();
+        }
+        if (IsControllerPanelTimerElapsed)
+        {
+            IsControllerPanelTimerElapsed = false;
+            HideControllerPanelOnTimeout();
+        }
         if (UpdateFloatTimeText)
         {
             CreateFloatTimeText();
@@ -414,6 +433,12 @@ public class PlayerVideoPlayerController : MonoBehaviour, ICallBack
     }
 
     void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+    {
+        // Runs on a thread-pool thread; the panel is hidden on the main thread in Update.
+        IsControllerPanelTimerElapsed = true;
+    }
+
+    private void HideControllerPanelOnTimeout()
     {
         Debug.Log("timer Timer_Elapsed----IsVideoControllerPanelVisible :" + IsVideoControllerPanelVisible);
         if (IsVideoControllerPanelVisible)

@@ -46,7 +46,7 @@ public class PlayerViewLock : MonoBehaviour {
 		UIEventListener.Get(LockScreenButton).onClick += OnLockButtonClick;
 		SetLockState(true, LockState.Lock);
 		
-		QuaternionForReset = new Quaternion(0f, 0f, 0f, 0f);
+		QuaternionForReset = Quaternion.identity;
 		
 		CardboardMainInstance = GameObject.Find("CardboardMain");
 		SceneMaterial = GameObject.Find("cinema_MeshPart1").GetComponent<Renderer>().material;

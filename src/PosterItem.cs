@@ -668,7 +668,10 @@ public class PosterItem : BaseScrollItem
 	{
 		if (mIconFrame != null && mIconFrame.mainTexture != null)
 		{
-			DestroyImmediate(mIconFrame.mainTexture, true);
+			if (mIconFrame.mainTexture != Resources.Load("Games/game_poster_default") as Texture)
+			{
+				DestroyImmediate(mIconFrame.mainTexture, true);
+			}
 			mIconFrame.mainTexture = null;
 		}
 	}
@@ -679,9 +682,10 @@ public class PosterItem : BaseScrollItem
 
 	private IEnumerator LoadThumnail(string url)
 	{
+		Medium requested = medium;
 		WWW www = new WWW(url);
 		yield return www;
-		if (url != www.url)
+		if (url != www.url || requested != medium)
 		{
 			yield break;
 		}
@@ -754,7 +758,11 @@ public class PosterItem : BaseScrollItem
 		VelbebexDebug.Log("localVideoModel.ThumbNail：" + url);
 		WWW www = new WWW(path);
 		yield return www;
-		if (www.texture != null && www.error == null)
+		if (localVideoModel != this.localVideoModel)
+		{
+			yield break;
+		}
+		if (www.error == null)
 		{
 			Texture2D texture0 = new Texture2D(512, 256, TextureFormat.ETC_RGB4, true);
 			texture0.LoadImage(www.bytes);

@@ -733,8 +733,12 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 					SingleTon<VideoRequestManager>.Instance.GetNetVideoList(SingletonForInstance<MovieData>.Instance.Mcategory.Cid, SingletonForInstance<MovieData>.Instance.MCurrentPage, SingletonForInstance<MovieData>.Instance.MPageCount);
 				} else {
 					ShowLoading();
-					SingletonForInstance<MovieData>.Instance.Cid = SingletonForInstance<MovieData>.Instance.MSubCategory.SubCid;
-					SingleTon<VideoRequestManager>.Instance.GetNetVideoList(SingletonForInstance<MovieData>.Instance.MSubCategory.SubCid, SingletonForInstance<MovieData>.Instance.MCurrentPage, SingletonForInstance<MovieData>.Instance.MPageCount);
+					if (SingletonForInstance<MovieData>.Instance.VideoType == "Theme") {
+						SingleTon<VideoRequestManager>.Instance.GetThemeVideoList(SingletonForInstance<MovieData>.Instance.MSubCategory.SubCid, SingletonForInstance<MovieData>.Instance.MCurrentPage, SingletonForInstance<MovieData>.Instance.MPageCount);
+					} else {
+						SingletonForInstance<MovieData>.Instance.Cid = SingletonForInstance<MovieData>.Instance.MSubCategory.SubCid;
+						SingleTon<VideoRequestManager>.Instance.GetNetVideoList(SingletonForInstance<MovieData>.Instance.MSubCategory.SubCid, SingletonForInstance<MovieData>.Instance.MCurrentPage, SingletonForInstance<MovieData>.Instance.MPageCount);
+					}
 				}
 			}
 			break;
@@ -1128,12 +1132,13 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 			if (SingletonForInstance<MovieData>.Instance.VideoType == "localVideo" && SingletonForInstance<MovieData>.Instance.SubVideoType == "fly") {
 				ResetPosterItems();
 				mainScroll.gameObject.SetActive(false);
-				if (SingletonForInstance<MovieData>.Instance.LocalVideoModels != null) {
-					SingletonForInstance<MovieData>.Instance.LocalVideoModels.Clear();
+				if (SingletonForInstance<MovieData>.Instance.FlyscreenVideoModels != null) {
+					SingletonForInstance<MovieData>.Instance.FlyscreenVideoModels.Clear();
 				}
 
 				SingletonForInstance<MovieData>.Instance.MaxPage = SingletonForInstance<MovieData>.Instance.MCurrentPage = 1;
 				IOSAPI.FlyScreenMark = 0;
+				HiddenLoading();
 				SingletonForInstance<MovieData>.Instance.isReset_local = true;
 				VelbebexDebug.Log("FlyscreenScanFail~~~~~~~~~~");
 			}
@@ -1196,7 +1201,7 @@ public class PosterManager : MonoBehaviour, IMsgHandle {
 		}
 		WWW www = new WWW(path);
 		yield return www;
-		if (www.texture != null && www.error == null) {
+		if (www.error == null) {
 			// LoadImage replaces the size and format given here with those of the decoded image;
 			// Compress(true) then compresses it at high quality to save memory.
 			Texture2D texture0 = new Texture2D(512, 256, TextureFormat.ETC_RGB4, true);

@@ -702,7 +702,10 @@ public class SceneManager : MonoBehaviour
                     {
                         ExistSenceObjects.Add(_sceneType, _scenePrefab);
                         PushScene();
-                        RecordState(currentScene, _sceneType);
+                        if (currentScene != _sceneType)
+                        {
+                            RecordState(currentScene, _sceneType);
+                        }
                     }
                     else
                     {
@@ -724,6 +727,15 @@ public class SceneManager : MonoBehaviour
 
                             }
 
+                        }
+                        else
+                        {
+                            GameObject oldScene;
+                            if (ExistSenceObjects.TryGetValue(_sceneType, out oldScene))
+                            {
+                                DestroyImmediate(oldScene);
+                                ExistSenceObjects[_sceneType] = _scenePrefab;
+                            }
                         }
                     }
 

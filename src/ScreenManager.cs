@@ -99,10 +99,11 @@ public class ScreenManager : MonoBehaviour
 
 
 	void Awake(){
-		// A second manager destroys its own object, yet the next line still points Instance at it.
+		// A second manager destroys its own object and leaves Instance on the existing one.
 		if (Instance != null && Instance != this)
 		{
 			Destroy(this.gameObject);
+			return;
 		}
 		Instance = this;
 
@@ -420,8 +421,8 @@ public class ScreenManager : MonoBehaviour
 					GoToScreen (screenDownId, screenUpId);
 				}
 			} else {
-				// Passes Back to the upper screen, not the centered lower one.
-				screenUpId.OnBack ();
+				// Passes Back to the centered lower screen.
+				screenDownId.OnBack ();
 				return;
 			}
 				

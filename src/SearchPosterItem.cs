@@ -36,6 +36,8 @@ public class SearchPosterItem : BaseScrollItem
 	
 	private HTTPRequest mRequest;
 
+	private Coroutine mPosterRoutine;
+
 	public override void UpdateData(int index)
 	{
 		base.UpdateData(index);
@@ -53,9 +55,12 @@ public class SearchPosterItem : BaseScrollItem
 		set{ 
 			medium = value; 
 
+			if (mPosterRoutine != null)
+				StopCoroutine(mPosterRoutine);
+			mPosterRoutine = null;
 			ResetInitial();
 			if(medium!=null){
-				StartCoroutine(GetTextureByWWW(medium.ImageLink2));
+				mPosterRoutine = StartCoroutine(GetTextureByWWW(medium.ImageLink2));
 				hasFavorited = medium.isFavorated;
 				mTextContents.text = medium.Title;
 				WingUIExtensions.LabelWarp(mTextContents);
@@ -266,10 +271,11 @@ public class SearchPosterItem : BaseScrollItem
 	public void ClearTexture()
 	{		
 		// Destroys the texture object itself, not just the reference, so a replaced poster does
-		// not keep its memory.
+		// not keep its memory. The shared default poster is only dereferenced.
 		if (mIconFrame != null && mIconFrame.mainTexture != null)
 		{
-            DestroyImmediate(mIconFrame.mainTexture,true);
+			if (mIconFrame.mainTexture != Resources.Load("Games/game_poster_default"))
+	            DestroyImmediate(mIconFrame.mainTexture,true);
 			mIconFrame.mainTexture = null;
 		}		
 	}

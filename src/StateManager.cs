@@ -105,8 +105,8 @@ public class StateManager : MonoBehaviour
 			// see the new current state.
 			UpdateState(state);
 			
-			// Both old and new sections play forward.
-			DoAnimation(lastState,FORWARE_ANIMATION_DIRECTION);
+			// The old section plays in reverse and the new section plays forward.
+			DoAnimation(lastState,REVERSE_ANIMATION_DIRECTION);
 			DoAnimation(curState,FORWARE_ANIMATION_DIRECTION);
 
 	}
@@ -166,9 +166,11 @@ public class StateManager : MonoBehaviour
 				mCommonVideoTween.PlayForward();
 				GameObject view = GameObject.Find("CommonVideo");
 				if (view != null) {
-					// Each entry to the common state adds one more OnlineVideoListController to
+					// The first entry to the common state adds one OnlineVideoListController to
 					// the object.
-					view.AddComponent<OnlineVideoListController>();
+					if (view.GetComponent<OnlineVideoListController>() == null) {
+						view.AddComponent<OnlineVideoListController>();
+					}
 				}
 				else {
 					Debug.LogError("Can not find the CommonVideo object");

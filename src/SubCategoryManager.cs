@@ -469,8 +469,10 @@ public class SubCategoryManager : MonoBehaviour
 		// Runs after the activation loop so the layout reflects the new set of items.
 		mSubCategoryGrid.Reposition();
 
-		// The selection is restored from the stored Sub_index.
-		MovieData.Instance.MSubCategory = mSubCategoryList[MovieData.Instance._CatorygData.Sub_index];
+		// The selection is restored from the stored Sub_index, or item 0 when that index is past
+		// the current subcategory count.
+		int subIndex = MovieData.Instance._CatorygData.Sub_index < mSubCategoryCount ? MovieData.Instance._CatorygData.Sub_index : 0;
+		MovieData.Instance.MSubCategory = mSubCategoryList[subIndex];
 
 		MovieData.Instance.MSubCategory.SetSelect(true);
 

@@ -24,11 +24,12 @@ public class HomeManager : MonoBehaviour
     #region 初始化
     private void Awake()
     {
-        // Only one HomeManager may exist; a second one destroys its own GameObject. Instance is
-        // still set to it afterwards, so it points at an object about to be destroyed.
+        // Only one HomeManager may exist; a second one destroys its own GameObject and leaves
+        // Instance on the existing one.
         if (Instance != null && Instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         Instance = this;
         

@@ -17,6 +17,7 @@ public class ToastManager : MonoBehaviour
 		if (Instance != null && Instance != this)
 		{
 			Destroy(this.gameObject); 
+			return;
 		}
 
 		Instance = this;

@@ -46,6 +46,7 @@ public class UserInfoScreen : MonoBehaviour,IMsgHandle
 
 	Texture2D texture0;
 	GameObject mCalibrationScreen;
+	Coroutine mCalibrationBack;
 
 	// Use this for initialization
 	void Start ()
@@ -93,6 +94,7 @@ public class UserInfoScreen : MonoBehaviour,IMsgHandle
     {
         SceneManager.ShowEvent -= ShowEvent;
         SceneManager.HideEvent -= HideEvent;
+        HideEvent();
     }
 
     public void ShowEvent()
@@ -338,14 +340,16 @@ public class UserInfoScreen : MonoBehaviour,IMsgHandle
         }
         else
         {
+            if (mCalibrationBack != null) StopCoroutine(mCalibrationBack);
+            if (mCalibrationScreen != null) UnityEngine.Object.DestroyImmediate(mCalibrationScreen);
             mCalibrationScreen = UnityEngine.Object.Instantiate(CalibrationScreen);
             GameObject Head = SDKNative.instance.head;
             // The calibration screen is parented to the head at zero offset so it stays in front
             // of the view.
             mCalibrationScreen.transform.parent = Head.transform;
             mCalibrationScreen.transform.localPosition = new Vector3(0, 0, 0);
-            mCalibrationScreen.transform.localRotation = new Quaternion(0, 0, 0, 0);
-            StartCoroutine(CalibrationBack());
+            mCalibrationScreen.transform.localRotation = Quaternion.identity;
+            mCalibrationBack = StartCoroutine(CalibrationBack());
         }
         userSettingState = -1;
         SetSettingState(userSettingState);

@@ -81,9 +81,9 @@ public class VelbebexCross : MonoBehaviour
 
         // Fixed heights for the brightness and wholeScreen targets apply only outside the player
         // scene.
-        if (rayhit.collider != null && rayhit.collider.transform.parent.name == "brightness" && SceneManager._sceneType != SceneManager.SceneTypePrefabs.player) {
+        if (rayhit.collider != null && rayhit.collider.transform.parent != null && rayhit.collider.transform.parent.name == "brightness" && SceneManager._sceneType != SceneManager.SceneTypePrefabs.player) {
             transform.position = new Vector3(transform.position.x, 0.32f, transform.position.z);
-        } else if (rayhit.collider != null && rayhit.collider.transform.parent.name == "wholeScreen" && SceneManager._sceneType != SceneManager.SceneTypePrefabs.player) {
+        } else if (rayhit.collider != null && rayhit.collider.transform.parent != null && rayhit.collider.transform.parent.name == "wholeScreen" && SceneManager._sceneType != SceneManager.SceneTypePrefabs.player) {
             transform.position = new Vector3(transform.position.x, -0.03f, transform.position.z);
         }
         else

@@ -18,6 +18,7 @@ public class VelbebexInitData : MonoBehaviour
         if (Instance != null && Instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         Instance = this;

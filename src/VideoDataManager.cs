@@ -302,8 +302,10 @@ public class VideoDataManager
             case "localVideo":
                 break;
             case "Favourite":
+                DispatchOnlineData(key, result, msg);
                 break;
             case "History":
+                DispatchOnlineData(key, result, msg);
                 break;
             case "Download":
                 break;

@@ -89,7 +89,7 @@ public class VideoImageLoader
 		// With an empty style no callback is made, so the adapter's IsLoading flag for that item
 		// is never cleared.
 		if (imageStyle!=null && imageStyle.Length>0) {
-			mListener.TextureCallback (imageStyle, url, www.texture);
+			mListener.TextureCallback (imageStyle, url, image);
 		}
 	}
 

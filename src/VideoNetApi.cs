@@ -401,6 +401,8 @@ public class VideoNetApi
         onDataCallback( req, resp);
 		// The key is removed after the callback, so IsValidRequest still returns true while the
 		// callback runs.
-		reqDic.Remove(key);
+		if (key != null && reqDic.ContainsKey(key) && reqDic[key] == req) {
+			reqDic.Remove(key);
+		}
 	}
 }

@@ -636,6 +636,8 @@ public class VideoPlayerBase : MonoBehaviour, IMsgHandle
             UnityEngine.Object.DestroyImmediate(myTexture2D);
             myTexture2D = null;
             RenderTexture.active = orginRT;
+            rt.Release();
+            UnityEngine.Object.DestroyImmediate(rt);
             VelbebexDebug.Log("RenderTexture width2" + saveTexture.width + "RenderTexture height2" + saveTexture.height);
                
         }

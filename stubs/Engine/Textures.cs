@@ -220,6 +220,7 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public void DiscardContents() { }
+        public void Release() { }
     }
 
     public struct WebCamDevice

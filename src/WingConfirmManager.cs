@@ -57,6 +57,10 @@ public class WingConfirmManager : SingleTon<WingConfirmManager>
                 {//360影片
                     mGameObj.transform.localPosition = new Vector3(0f, 0, 900f);
                 }
+                else
+                {
+                    mGameObj.transform.localPosition = pos;
+                }
             }
             else
             {

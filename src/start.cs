@@ -33,6 +33,7 @@ public class start : MonoBehaviour
             {
                 Screen.sleepTimeout = SleepTimeout.NeverSleep;
                 Application.LoadLevel(1);
+                return;
             }
         }
         if (haveToStartScene)

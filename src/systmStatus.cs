@@ -114,6 +114,9 @@ public class systmStatus : MonoBehaviour,IMsgHandle {
 
 	public void HandleMessage (MsgID id, Bundle bundle)
 	{
+		if (this == null) {
+			return;
+		}
 		switch (id) {
 		case MsgID.BatteryStatusUpdate:
 			UpdateBatteryStyle ();

@@ -172,7 +172,7 @@ public class DetailTests : ServiceTest
         }
     }
 
-    // Job 1: the page shows the medium; a series lists its episodes, the watched one marked from the
+    // The page shows the medium; a series lists its episodes, the watched one marked from the
     // service's is_looked (signed in) or the device's MediaLookIds (signed out); back to the lobby.
     [Theory]
     [InlineData(true, 1)]
@@ -205,7 +205,7 @@ public class DetailTests : ServiceTest
         Assert.Null(Object.FindObjectOfType<Episodes>());
     }
 
-    // Job 2: the play button plays the first episode from the start, an episode button the episode,
+    // The play button plays the first episode from the start, an episode button the episode,
     // from the history's time when it is the one the service remembers; each goes to the history.
     [Fact]
     public void PlayButtonAndEpisodesHandTheDeviceTheVideo()
@@ -265,7 +265,7 @@ public class DetailTests : ServiceTest
         Assert.Equal(plays != null, Device.localHistory.Exists(row => (string)row["MID"] == mid));
     }
 
-    // Job 3: the detail page's button removes and adds the favourite; My -> Collect pages through
+    // The detail page's button removes and adds the favourite; My -> Collect pages through
     // the favourites; in edit mode one is deleted, and "clear", once confirmed, deletes them all.
     [Fact]
     public void FavouritesAreAddedListedAndDeleted()
@@ -329,7 +329,7 @@ public class DetailTests : ServiceTest
         Assert.Equal("Movie_Toast_No_CollectVideo", LastToast());
     }
 
-    // Job 4: My -> History lists the service's history when signed in, the device's local history
+    // My -> History lists the service's history when signed in, the device's local history
     // when not; a poster plays from its recorded time; edit mode deletes one, "clear" all, on the
     // side that holds them.
     [Theory]

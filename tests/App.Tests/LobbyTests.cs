@@ -81,7 +81,7 @@ public class LobbyTests : ServiceTest
 
     static readonly string[] FullMenu = { "Movie_Home_Featured", "Movie_Home_Title_Theme", "3D", "360", "2D", "Movie_Home_Title_Local", "Movie_Home_Title_My" };
 
-    // Job 1: the menu from getViewHomePageVr; each kind of entry opens its own sub-menu.
+    // The menu from getViewHomePageVr; each kind of entry opens its own sub-menu.
     [Theory]
     [InlineData("360", "Movie_Home_Title_All|360 Travel|360 Events")]
     [InlineData("Movie_Home_Title_Theme", "Under the Sea|Into the Sky|Family Night")]
@@ -98,7 +98,7 @@ public class LobbyTests : ServiceTest
         Assert.Equal(subCategories.Split('|'), SubMenu());
     }
 
-    // Job 1, service down: the menu saved from an earlier launch, else the local entry alone.
+    // Service down: the menu saved from an earlier launch, else the local entry alone.
     [Theory]
     [InlineData(false, "Movie_Home_Title_Local")]
     [InlineData(true, "Movie_Home_Featured|Movie_Home_Title_Theme|3D|360|2D|Movie_Home_Title_Local|Movie_Home_Title_My")]
@@ -120,7 +120,7 @@ public class LobbyTests : ServiceTest
         Assert.Equal("Movie_Toast_No_Network", ToastText());
     }
 
-    // Job 2: the featured media of the home page as posters, with their pictures from image_link2.
+    // The featured media of the home page as posters, with their pictures from image_link2.
     [Fact]
     public void FeaturedPostersShowTheHomePagesFeaturedMedia()
     {
@@ -144,7 +144,7 @@ public class LobbyTests : ServiceTest
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
 
-    // Job 3: a theme shows its media from getThemeMedia, the first theme when the entry is pressed.
+    // A theme shows its media from getThemeMedia, the first theme when the entry is pressed.
     [Fact]
     public void ThemeShowsItsMedia()
     {
@@ -162,7 +162,7 @@ public class LobbyTests : ServiceTest
         Assert.Equal("24", requests[1].Field("limit"));
     }
 
-    // Job 4: page 1 of a category, then of a sub-category; the end of the list asks for the next
+    // Page 1 of a category, then of a sub-category; the end of the list asks for the next
     // page and appends it; past the last page nothing more is asked.
     [Fact]
     public void CategoryListPagesToItsEnd()
@@ -201,7 +201,7 @@ public class LobbyTests : ServiceTest
         Assert.Equal(new[] { "11:1", "112:1", "112:2" }, asked);
     }
 
-    // Job 5: the back button shows the exit toast, and quits when it ends; with a lark2
+    // The back button shows the exit toast, and quits when it ends; with a lark2
     // controller the lobby stays.
     [Theory]
     [InlineData(0, true)]

@@ -75,7 +75,7 @@ public class LocalTests : ServiceTest
         return titles;
     }
 
-    // Job 1: Phone scans the device's folder and shows its videos; a video the device cannot play by
+    // Phone scans the device's folder and shows its videos; a video the device cannot play by
     // itself opens the player picker, which plays it as 360; then the device plays it directly.
     [Fact]
     public void PhoneShowsTheFolderAndPlaysAVideo()
@@ -103,7 +103,7 @@ public class LocalTests : ServiceTest
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
 
-    // Job 1: deleting one video and then all of them takes them off the device's list, which a
+    // Deleting one video and then all of them takes them off the device's list, which a
     // refresh scans again.
     [Fact]
     public void DeletingVideosUpdatesTheList()
@@ -154,7 +154,7 @@ public class LocalTests : ServiceTest
         return FlyScreenPc.Url;
     }
 
-    // Job 2: Fly connects to the PC the device is connected to, lists its videos with their posters,
+    // Fly connects to the PC the device is connected to, lists its videos with their posters,
     // and plays one on the device through the player picker.
     [Fact]
     public void FlyListsThePcsVideosAndPlaysOne()
@@ -175,7 +175,7 @@ public class LocalTests : ServiceTest
         Assert.DoesNotContain("startFlyScreenSocket()", Device.calls);
     }
 
-    // Job 2 without an address: the device's search finds the PC and brings its list; when the
+    // Without an address: the device's search finds the PC and brings its list; when the
     // connection breaks and the PC is gone, the app searches again and the device's failed search is told.
     [Fact]
     public void FlySearchesForThePc()
@@ -215,7 +215,7 @@ public class LocalTests : ServiceTest
         RunUntil(() => Lobby != null && Titles().Count > 0);
     }
 
-    // Job 3: on Wi-Fi the download button starts the download, whose progress the device reports as
+    // On Wi-Fi the download button starts the download, whose progress the device reports as
     // it fetches the file; it pauses it (the transfer stops), and on mobile data resumes it once the
     // user confirms, until the whole file is there.
     [Fact]
@@ -257,7 +257,7 @@ public class LocalTests : ServiceTest
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
 
-    // Job 3, what the button refuses: a series (its button is off), a VIP medium for a user who is
+    // What the button refuses: a series (its button is off), a VIP medium for a user who is
     // not VIP, mobile data the user has not allowed, no network; and a full disk, which the device tells.
     [Theory]
     [InlineData("5", "series", null)]
@@ -303,7 +303,7 @@ public class LocalTests : ServiceTest
 
     static string Label(DownloadPoster poster, string path) { return poster.transform.Find(path).GetComponent<UILabel>().text; }
 
-    // Job 3: Cache lists the device's downloads with their progress, which follows the device's
+    // Cache lists the device's downloads with their progress, which follows the device's
     // transfer; the running one pauses and goes on from its button; a click plays a finished one and
     // adds it to the signed-in user's history; delete one, then all, and their files go.
     [Fact]

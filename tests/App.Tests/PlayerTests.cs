@@ -38,7 +38,7 @@ public class PlayerTests : AppTest
         return Device.calls.Count(c => c == call);
     }
 
-    // Job 1: the launcher's action makes the player, which starts the native side, builds the screen
+    // The launcher's action makes the player, which starts the native side, builds the screen
     // for the video's type, draws every frame and shows the title it reads from the device.
     [Theory]
     [InlineData("1", 1, PlayerType.Player3D, "PlayerLeftScreen")]
@@ -62,7 +62,7 @@ public class PlayerTests : AppTest
         Assert.Equal("Sea", MovieData.Instance.PlayModel.Title);
     }
 
-    // Job 2: each control reaches the device with the value the code computes.
+    // Each control reaches the device with the value the code computes.
     [Theory]
     [InlineData("Home/playAndPause", 0, 1, "Pause()")]
     [InlineData("Home/nextEpisode", 0, 1, "playNextEpisode()")]
@@ -94,7 +94,7 @@ public class PlayerTests : AppTest
         RunUntil(() => Device.calls.Contains(call), 30);
     }
 
-    // Job 2: on a lark headset a press of A opens the control bar while no panel is shown, and a
+    // On a lark headset a press of A opens the control bar while no panel is shown, and a
     // press beside it hides the bar again. Holding A does not open the settings panel, which is
     // the recenter button's long press.
     [Fact]
@@ -116,7 +116,7 @@ public class PlayerTests : AppTest
         Assert.Equal(UIManager.PanelType.None, UIManager.Instance.panelType);
     }
 
-    // Job 2: the bar and labels follow the player's progress; a click on the bar seeks to its share of
+    // The bar and labels follow the player's progress; a click on the bar seeks to its share of
     // the duration, and right/left step 10 s from there.
     [Fact]
     public void ProgressBarFollowsThePlayerAndSeeks()
@@ -166,7 +166,7 @@ public class PlayerTests : AppTest
         Assert.Equal("SetSeekPosition(" + seek + ")", Device.calls.Last(c => c.StartsWith("SetSeekPosition")));
     }
 
-    // Job 2: the More panel's backdrop, screen size, screenshot and calibration.
+    // The More panel's backdrop, screen size, screenshot and calibration.
     [Fact]
     public void MorePanelSetsBackdropScreenSizeScreenshotAndCalibration()
     {
@@ -189,7 +189,7 @@ public class PlayerTests : AppTest
         Assert.Equal(Quaternion.identity, SDKNative.instance.head.transform.localRotation);
     }
 
-    // Job 3: the end dialog's back button releases the player and goes back to the scene before it,
+    // The end dialog's back button releases the player and goes back to the scene before it,
     // or quits when there is none (a lark headset falls back to the lobby instead).
     [Theory]
     [InlineData(false, 0, false)]
@@ -220,7 +220,7 @@ public class PlayerTests : AppTest
         Assert.Equal(toLobby, SceneManager.instance.currentScene == SceneManager.SceneTypePrefabs.movie);
     }
 
-    // Job 3: a player error shows its message in the reload or confirm dialog, whose back leaves.
+    // A player error shows its message in the reload or confirm dialog, whose back leaves.
     [Theory]
     [InlineData("5", "FormatNotRecognition(Clone)", "Video_format_not_exist", "back")]
     [InlineData("4", "FormatNotRecognition(Clone)", "Player_Prepareing_failed", "back")]
@@ -238,7 +238,7 @@ public class PlayerTests : AppTest
         Assert.Contains("SetUnityDestory()", Device.calls);
     }
 
-    // Job 3: a phone call and taking the headset off pause the video; the call's end and putting
+    // A phone call and taking the headset off pause the video; the call's end and putting
     // the headset on resume it.
     [Theory]
     [InlineData(true)]
@@ -257,7 +257,7 @@ public class PlayerTests : AppTest
         Assert.Equal(1, Count("Play()"));
     }
 
-    // Job 4: the first run on a lark2 headset shows the controller guide, stepped through with the
+    // The first run on a lark2 headset shows the controller guide, stepped through with the
     // keys it asks for, then the lobby.
     [Fact]
     public void Lark2FirstRunStepsThroughTheGuide()
@@ -291,7 +291,7 @@ public class PlayerTests : AppTest
         RunUntil(() => SceneManager.instance.currentScene == SceneManager.SceneTypePrefabs.movie, 30);
     }
 
-    // Job 4: later runs show the reset screen, which a HOME long-press leaves for the scene asked for.
+    // Later runs show the reset screen, which a HOME long-press leaves for the scene asked for.
     [Fact]
     public void Lark2LaterRunsShowTheResetScreen()
     {
@@ -337,7 +337,7 @@ public class PlayerTests : AppTest
         Assert.False(Engine.log.Exists(l => l.StartsWith("Exception")));
     }
 
-    // Job 5: key C, or the More panel's hand button on lark1_1s, opens the rear camera and pauses the
+    // Key C, or the More panel's hand button on lark1_1s, opens the rear camera and pauses the
     // video; back closes it and the video goes on.
     [Theory]
     [InlineData(false)]

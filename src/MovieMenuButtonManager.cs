@@ -325,18 +325,18 @@ public class MovieMenuButtonManager : MonoBehaviour {
 				
 			}
 		} else if(movieMenuToggle.MDocmentModel != null) {
-			VideoStateModel vMovieMenuButtonsManagerstateModel = mManager.getVideoState();
+			VideoStateModel stateModel = mManager.getVideoState();
 			// A null state means level 1, so the leaf id becomes the type with no style or order.
-			if(vMovieMenuButtonsManagerstateModel == null) {
-				vMovieMenuButtonsManagerstateModel = new VideoStateModel();
-				vMovieMenuButtonsManagerstateModel.type = movieMenuToggle.MDocmentModel.MDocumentId;
-				vMovieMenuButtonsManagerstateModel.style = null;
-				vMovieMenuButtonsManagerstateModel.order = null;
+			if(stateModel == null) {
+				stateModel = new VideoStateModel();
+				stateModel.type = movieMenuToggle.MDocmentModel.MDocumentId;
+				stateModel.style = null;
+				stateModel.order = null;
 			} else if(level == 2) {
-				vMovieMenuButtonsManagerstateModel.style = movieMenuToggle.MDocmentModel.MDocumentId;
-				vMovieMenuButtonsManagerstateModel.order = null;
+				stateModel.style = movieMenuToggle.MDocmentModel.MDocumentId;
+				stateModel.order = null;
 			} else if(level ==3 ){
-				vMovieMenuButtonsManagerstateModel.order = movieMenuToggle.MDocmentModel.MDocumentId;
+				stateModel.order = movieMenuToggle.MDocmentModel.MDocumentId;
 			}
 		}
 	}

@@ -190,7 +190,7 @@ public class ArtManager : MonoBehaviour
     /// <param name="isHover"></param>
     protected void OnHoverCallBack(GameObject go, bool isHover)
     {
-        GameObject feng = go.transform.Find("rect").gameObject;
+        GameObject rect = go.transform.Find("rect").gameObject;
         if (isHover)
         {
             // On lark2 headsets the dot cursor is swapped for the pointer object while hovering,
@@ -203,7 +203,7 @@ public class ArtManager : MonoBehaviour
             // Hovering moves the item 50 units toward negative Z over 0.3 s, and leaving moves it
             // back.
             AnimationManager.DOLocalMoveZ(go, -50, 0.3f);
-            feng.SetActive(true);
+            rect.SetActive(true);
         }
         else
         {
@@ -213,7 +213,7 @@ public class ArtManager : MonoBehaviour
                 SDKNative.instance.point.SetActive(false);
             }
             AnimationManager.DOLocalMoveZ(go, 0, 0.3f);
-            feng.SetActive(false);
+            rect.SetActive(false);
         }
     }
 

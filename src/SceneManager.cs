@@ -330,10 +330,10 @@ public class SceneManager : MonoBehaviour
 
     public void DestroyCommon(CommonTypePrefabs CommonType)
     {
-        GameObject committy;
-        if (ExistCommonObjects.TryGetValue(CommonType, out committy))
+        GameObject common;
+        if (ExistCommonObjects.TryGetValue(CommonType, out common))
         {
-            Destroy(committy);
+            Destroy(common);
             ExistCommonObjects.Remove(CommonType);
         }
     }
@@ -415,11 +415,11 @@ public class SceneManager : MonoBehaviour
 
                 if (currentScene == SceneTypePrefabs.player)
                 {
-                    GameObject committye;
+                    GameObject home;
 
-                    if (ExistCommonObjects.TryGetValue(CommonTypePrefabs.Home, out committye))
+                    if (ExistCommonObjects.TryGetValue(CommonTypePrefabs.Home, out home))
                     {
-                        DestroyImmediate(committye);
+                        DestroyImmediate(home);
                         ExistCommonObjects.Remove(CommonTypePrefabs.Home);
                     }
                 }
@@ -669,11 +669,11 @@ public class SceneManager : MonoBehaviour
             }
             else
             {
-                GameObject committye = null;
+                GameObject home = null;
 
-                if (ExistCommonObjects.TryGetValue(CommonTypePrefabs.Home, out committye))
+                if (ExistCommonObjects.TryGetValue(CommonTypePrefabs.Home, out home))
                 {
-                    DestroyImmediate(committye);
+                    DestroyImmediate(home);
                     ExistCommonObjects.Remove(CommonTypePrefabs.Home);
                 }
                 VelbebexInitData.InitBrightness();

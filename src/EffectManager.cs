@@ -53,8 +53,7 @@ public class EffectManager {
         string name = _type.ToString();
         if(effectDic.ContainsKey(name))
         {
-            Queue<GameObject> tQueue = new Queue<GameObject>();
-            tQueue = effectDic[name];
+            Queue<GameObject> tQueue = effectDic[name];
             if(tQueue.Count == 0)
             {
                 go = Object.Instantiate(ResourcesManager.Load(EffectManager.path + name)) as GameObject;

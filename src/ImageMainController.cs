@@ -121,8 +121,7 @@ public class ImageMainController : MonoBehaviour
             //获取图片列表之前，先调整每个分类的位置信息
             InitEveryStyleImagePosition(ImageStateMachine.STATE_LOCAL, style);
             //初始化图片列表，最终获取数据
-            LinkedList<String> imagePathList = new LinkedList<string>();
-            imagePathList = mImgStyleCacheManager.GetImagePathListFromCache(style);
+            LinkedList<String> imagePathList = mImgStyleCacheManager.GetImagePathListFromCache(style);
             if (imagePathList != null)
             {
                 CreateListViewFromList(style, imagePathList);

@@ -91,7 +91,7 @@ public class GameRecentScrollView : MonoBehaviour, GameDataManager.GameDataListe
 		{
 			foreach(GameObject g in Items)
 			{
-				  ((Transform)g.transform.FindChild("RecentItemFocusedBorder")).gameObject.SetActive(false);
+				  g.transform.FindChild("RecentItemFocusedBorder").gameObject.SetActive(false);
 			}
 		}
 	}
@@ -289,10 +289,10 @@ public class GameRecentScrollView : MonoBehaviour, GameDataManager.GameDataListe
         {
 			foreach(GameObject g in Items)
 			{
-				  ((Transform)g.transform.FindChild("RecentItemFocusedBorder")).gameObject.SetActive(false);
+				  g.transform.FindChild("RecentItemFocusedBorder").gameObject.SetActive(false);
 			}
 
-            ((Transform)obj.transform.FindChild("RecentItemFocusedBorder")).gameObject.SetActive(true);
+            obj.transform.FindChild("RecentItemFocusedBorder").gameObject.SetActive(true);
         }		
 	}
 
@@ -316,12 +316,12 @@ public class GameRecentScrollView : MonoBehaviour, GameDataManager.GameDataListe
             
             if(isAppInstalled)
             {
-                ((Transform)obj.transform.FindChild("RecentItemFocusedBorder").transform.FindChild("RecentUpgradeHint")).GetComponent<UILabel>().text = string.Empty;
+                obj.transform.FindChild("RecentItemFocusedBorder").transform.FindChild("RecentUpgradeHint").GetComponent<UILabel>().text = string.Empty;
             }
             else
             {
                 DownloadStatus gameState = GameUtils.GetGameState(item.GameId);
-                ((Transform)obj.transform.FindChild("RecentItemFocusedBorder").transform.FindChild("RecentUpgradeHint")).GetComponent<UILabel>().text = GameUtils.GetGameStateCorrespondingString(gameState);
+                obj.transform.FindChild("RecentItemFocusedBorder").transform.FindChild("RecentUpgradeHint").GetComponent<UILabel>().text = GameUtils.GetGameStateCorrespondingString(gameState);
             }
         }
     }
@@ -339,8 +339,8 @@ public class GameRecentScrollView : MonoBehaviour, GameDataManager.GameDataListe
             VelbebexDebug.Log("UpdateGameNameAndOperationTime 2");
             if (allgamesList != null && allgamesList.Count > 0)
             {
-                ((Transform)Items[i].transform.FindChild("Label")).GetComponent<UILabel>().text = allgamesList[i].GameTitle;
-                ((Transform)Items[i].transform.FindChild("RecentOperationTime")).GetComponent<UILabel>().text = allgamesList[i].Createtime;
+                Items[i].transform.FindChild("Label").GetComponent<UILabel>().text = allgamesList[i].GameTitle;
+                Items[i].transform.FindChild("RecentOperationTime").GetComponent<UILabel>().text = allgamesList[i].Createtime;
             }
         }
     }
@@ -444,7 +444,7 @@ public class GameRecentScrollView : MonoBehaviour, GameDataManager.GameDataListe
         {
             TempTexture = Resources.Load("Games/game_poster_default") as Texture2D;
         }
-        ((Transform)obj.transform.FindChild("Texture")).GetComponent<UITexture>().mainTexture = TempTexture;
+        obj.transform.FindChild("Texture").GetComponent<UITexture>().mainTexture = TempTexture;
     }
 
     /// <summary>

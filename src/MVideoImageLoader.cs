@@ -116,13 +116,11 @@ public class MVideoImageLoader
                 if (image.width == 8 && image.height == 8)
                 {
                     Object.Destroy(image);
-                    if (mListener != null)
-                        mListener.TextureCallback(imageStyle, url, true, null);
+                    ReportTexture(imageStyle, url, true, null);
                 }
                 else if (imageStyle != null && imageStyle.Length > 0)
                 {
-                    if (mListener != null)
-                        mListener.TextureCallback(imageStyle, url, true, image);
+                    ReportTexture(imageStyle, url, true, image);
                 }
                 else
                 {
@@ -137,8 +135,7 @@ public class MVideoImageLoader
             else
             {
                 Debug.LogError("GetNetImage->error:" + www.error);
-                if (mListener != null)
-                    mListener.TextureCallback(imageStyle, url, true, null);
+                ReportTexture(imageStyle, url, true, null);
                 isImageLoading = false;
                 imageLoadingList.RemoveAt(0);
                 yield break;
@@ -148,14 +145,20 @@ public class MVideoImageLoader
         catch (System.Exception exp)
         {
             Debug.LogError("GetNetImage-> exception:" + exp.StackTrace);
-            if (mListener != null)
-                mListener.TextureCallback(imageStyle, url, true, null);
+            ReportTexture(imageStyle, url, true, null);
             isImageLoading = false;
             imageLoadingList.RemoveAt(0);
             www.Dispose();
             yield break;
         }
 
+    }
+
+    // The listener is gone when UnRegisterListener ran while the image was loading.
+    private void ReportTexture(string imageStyle, string url, bool isNet, Texture2D texture)
+    {
+        if (mListener != null)
+            mListener.TextureCallback(imageStyle, url, isNet, texture);
     }
 
     private IEnumerator GetLocalImage(string imageStyle, string url)
@@ -170,8 +173,7 @@ public class MVideoImageLoader
             if (image.width == 8 && image.height == 8)
             {
                 Object.Destroy(image);
-                if (mListener != null)
-                    mListener.TextureCallback(imageStyle, url, false, null);
+                ReportTexture(imageStyle, url, false, null);
             }
             else if (imageStyle != null && www.progress >= 1.0f)
             {
@@ -179,10 +181,7 @@ public class MVideoImageLoader
                 {
                     Debug.LogError("ObjectInstanceUtil.mOnlineListShowCtl.mVideoAdapter is null-> 000000000000000000000:");
                 }
-                else
-                {
-                    mListener.TextureCallback(imageStyle, url, false, image);
-                }
+                ReportTexture(imageStyle, url, false, image);
             }
             else
             {
@@ -195,8 +194,7 @@ public class MVideoImageLoader
         else
         {
             Debug.LogError("LoadLocalImage->error:" + www.error);
-            if (mListener != null)
-                mListener.TextureCallback(imageStyle, url, false, null);
+            ReportTexture(imageStyle, url, false, null);
             isImageLoading = false;
             imageLoadingList.RemoveAt(0);
             yield break;

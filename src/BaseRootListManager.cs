@@ -168,19 +168,8 @@ public class BaseRootListManager : MonoBehaviour
 
 	private int GetCenterListNo ()
 	{
-		if (list1PosCtrl.ListPosOrder.Equals(Constant.ListPosOrder.POS_Center))
-		{
-			return 1;
-		}
-		else if (list2PosCtrl.ListPosOrder.Equals(Constant.ListPosOrder.POS_Center))
-		{
-			return 2;
-		}
-		else if (list3PosCtrl.ListPosOrder.Equals(Constant.ListPosOrder.POS_Center))
-		{
-			return 3;
-		}
-		return 0;
+		ChildListManager center = GetCurShowChildListManagerP ();
+		return center == mChildListManager1 ? 1 : center == mChildListManager2 ? 2 : center == mChildListManager3 ? 3 : 0;
 	}
 
     protected void ShowNewStyleP()

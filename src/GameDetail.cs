@@ -223,11 +223,10 @@ public class GameDetail
     /// <returns>The game images URL.</returns>
     public string[] getGameImagesUrl ()
     {
-        // A null or empty images string gives null, not an empty array, so callers check for null
-        // before they read Length.
+        // A null or empty images string gives an empty array, so callers loop over no images.
         if (string.IsNullOrEmpty (images)) {
             VelbebexDebug.LogWarning ("Images get from server is null!Please check it!");
-            return null;
+            return new string[0];
         }
 
         // Consecutive separators give empty entries, so "a  b" yields three items with "" in the
@@ -242,12 +241,8 @@ public class GameDetail
     public void initLoopImagesLoadingState ()
     {
         // Call this once, after images is set. A second call throws because Add finds the indices
-        // already present. An unset images string makes getGameImagesUrl return null.
-        string[] imagesUrl = getGameImagesUrl ();
-        if (imagesUrl == null) {
-            return;
-        }
-        for (int i = 0; i < imagesUrl.Length; i++) {
+        // already present. An unset images string makes getGameImagesUrl return an empty array.
+        for (int i = 0; i < getGameImagesUrl ().Length; i++) {
             LoopImagesLoadingState.Add (i, false);
         }
     }
@@ -270,11 +265,7 @@ public class GameDetail
     {
         // Same once-only rule as initLoopImagesLoadingState. Every slot starts with the default
         // poster until setLoopImagesDictionary replaces it.
-        string[] imagesUrl = getGameImagesUrl ();
-        if (imagesUrl == null) {
-            return;
-        }
-        for (int i = 0; i < imagesUrl.Length; i++) {
+        for (int i = 0; i < getGameImagesUrl().Length; i++) {
             LoopImagesDictionary.Add (i, Resources.Load ("Games/game_poster_default") as Texture2D);
         }
     }

@@ -303,7 +303,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
     private void CreateEpisodeTable(Transform transform, List<Episode> list)
     {
         VelbebexDebug.Log("CreateEpisodeTable list count : " + list.Count);
-        ClearTable(transform);
+        transform.DestroyChildren();
 
         for (int i = 0; i < list.Count; i++)
         {
@@ -330,16 +330,6 @@ public class Episodes : MonoBehaviour, IMsgHandle
             UIEventListener.Get(t3.gameObject).onClick = OnPlaylistItemClick;
         }
         transform.GetComponent<UITable>().repositionNow = true;
-    }
-
-    private void ClearTable(Transform table)
-    {
-        for (int k = table.childCount - 1; k >= 0; k--)
-        {
-            GameObject child = table.GetChild(k).gameObject;
-            child.transform.parent = null;
-            Destroy(child);
-        }
     }
 
     public void playCurrItem()
@@ -397,7 +387,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
     private void CreateShowTable(Transform transform, List<Episode> list)
     {
         VelbebexDebug.Log("CreateShowTable list count : " + list.Count);
-        ClearTable(transform);
+        transform.DestroyChildren();
 
         for (int i = 0; i < list.Count; i++)
         {

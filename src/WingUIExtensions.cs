@@ -24,12 +24,19 @@ public static class WingUIExtensions
     }
 
     /// <summary>
-    /// Destroys every child of the grid. They leave the grid at once, so it can be filled again in
-    /// the same frame.
+    /// Destroys every child of the grid.
     /// </summary>
     public static void Clear(this UIGrid grid)
     {
-        Transform t = grid.transform;
+        grid.transform.DestroyChildren();
+    }
+
+    /// <summary>
+    /// Destroys every child of t. They leave t at once, so it can be filled again in the same
+    /// frame.
+    /// </summary>
+    public static void DestroyChildren(this Transform t)
+    {
         for (int i = t.childCount - 1; i >= 0; i--)
         {
             Transform child = t.GetChild(i);

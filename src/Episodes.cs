@@ -61,7 +61,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
         SceneManager.ShowEvent += ShowEvent;
         SceneManager.HideEvent += HideEvent;
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.MediaLookIdsMsg, this);
-        SingleTon<MsgManager>.Instance.RegistMsg(MsgID.MediaLookIdsMsg, this);
+        SingleTon<MsgManager>.Instance.RegistMsg(MsgID.CurrMediaLookIdMsg, this);
     }
 
     void OnDisable()
@@ -70,7 +70,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
         SceneManager.ShowEvent -= ShowEvent;
         SceneManager.HideEvent -= HideEvent;
         SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.MediaLookIdsMsg, this);
-        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.MediaLookIdsMsg, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.CurrMediaLookIdMsg, this);
     }
 
     public void ShowEvent()
@@ -473,7 +473,7 @@ public class Episodes : MonoBehaviour, IMsgHandle
             }
 
         }
-        else if (id == MsgID.MediaLookIdsMsg)
+        else if (id == MsgID.CurrMediaLookIdMsg)
         {
             string json = bundle.GetValue<string>("json");
             VelbebexDebug.Log("HandleMessageLookId:" + json);

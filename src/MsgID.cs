@@ -111,11 +111,7 @@ public enum MsgID
 	BeginSpeech = 4004,
 	SpeechResult = 4005,
 	MediaLookIdsMsg = 4201,
-	/// <summary>
-	/// This has the same value as MediaLookIdsMsg (4201), so the two compare equal and cannot be
-	/// told apart in a switch.
-	/// </summary>
-	CurrMediaLookIdMsg = 4201,
+	CurrMediaLookIdMsg = 4206,
 	ChangeVideoFormat = 4202,
 	LarkVoiumeChange = 4203,
 	videoScreenScale = 4204,

@@ -484,15 +484,11 @@ public class VelbebexMsgReciver : MonoBehaviour
         MsgManager.Instance.SendMsg(MsgID.MediaLookIdsMsg, info);
     }
 
-    /// <summary>
-    /// Sends the same message id as MediaLookIds, so listeners cannot tell a full list from a
-    /// single entry.
-    /// </summary>
     public void currMediaLookId(string json)
     {
         Bundle info = new Bundle();
         info.SetValue("json", json);
-        MsgManager.Instance.SendMsg(MsgID.MediaLookIdsMsg, info);
+        MsgManager.Instance.SendMsg(MsgID.CurrMediaLookIdMsg, info);
     }
 
     /// <summary>

@@ -173,7 +173,8 @@ public class DetailTests : ServiceTest
     }
 
     // The page shows the medium; a series lists its episodes, the watched one marked from the
-    // service's is_looked (signed in) or the device's MediaLookIds (signed out); back to the lobby.
+    // service's is_looked (signed in) or the device's MediaLookIds (signed out), the current one
+    // from the device's currMediaLookId; back to the lobby.
     [Theory]
     [InlineData(true, 1)]
     [InlineData(false, 0)]
@@ -195,6 +196,8 @@ public class DetailTests : ServiceTest
         Assert.Equal(new[] { "1", "2", "3" }, EpisodeButtons().ConvertAll(t => t.GetComponentInChildren<UILabel>().text));
         for (int i = 0; i < 3; i++)
             Assert.Equal(i == watched, EpisodeButtons()[i].GetComponent<UIButton>().defaultColor != Color.white);
+        Device.Send("currMediaLookId", "{\"mid\":\"13\",\"current_itemid\":\"1303\"}");
+        RunUntil(() => EpisodeButtons()[2].GetComponent<UIButton>().defaultColor != Color.white);
         Assert.Equal("13", Assert.Single(ContentServer.RequestsTo("getMediaItems")).Field("mediumid"));
         Assert.Equal(signedIn ? 1 : 0, ContentServer.RequestsTo("getUserMediaInformation").Count);
         Assert.Equal(signedIn ? "Detail_favorited" : "", FavoriteLabel(details));

@@ -33,8 +33,7 @@ public class GamePageIndicators : MonoBehaviour {
 		
 		for(int i = 0; i < indicators.Length; i ++) {
 
-			// Dot 1 is highlighted on reset even though the loop index is reset to 0.
-			if(i == 1) {
+			if(i == 0) {
 				indicators[i].GetComponent<UISprite>().alpha = 1.0f;
 			} else {
 				indicators[i].GetComponent<UISprite>().alpha = 0.0f;		

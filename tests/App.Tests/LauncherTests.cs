@@ -189,7 +189,7 @@ public class LauncherTests : ServiceTest
     }
 
     // The games of the category come from the service with their pictures, the centre one's details
-    // shown; play opens the installed game's package. The recent page lists the device's installed
+    // shown, its first picture's dot lit; play opens the installed game's package. The recent page lists the device's installed
     // games and asks the service for their latest versions.
     [Fact]
     public void GamesListTheCategoryAndTheDeviceGamesAndPlayOpensOne()
@@ -216,6 +216,9 @@ public class LauncherTests : ServiceTest
                 images.PageIndicators = Scenes.Child(loop.items[i], "Indicators");
                 images.PageIndicators.AddComponent<GamePageIndicators>().indicators = new GameObject[0];
             }
+            GamePageIndicators dots = loop.items[2].GetComponent<GameRefreshItemImages>().PageIndicators.GetComponent<GamePageIndicators>();
+            dots.indicators = new[] { Scenes.Child(dots.gameObject, "Dot0"), Scenes.Child(dots.gameObject, "Dot1") };
+            foreach (GameObject dot in dots.indicators) dot.AddComponent<UISprite>();
             foreach (string field in new[] { "MaskColliderLeft", "MaskColliderRight", "BackgroundCollider", "ItemFocusedBorder", "GameDetailInfoDisplayScrollView" })
                 typeof(GameItemsLoop).GetField(field).SetValue(loop, Scenes.Child(main, field));
             loop.GameDetailInfoDisplayScrollView.AddComponent<UIScrollView>();
@@ -259,6 +262,7 @@ public class LauncherTests : ServiceTest
         Assert.Equal("", request.Field("categoryid"));
         Assert.Equal("Sky Racer", loop.gamedetail_name.GetComponent<UILabel>().text);
         Assert.Equal("games_version:1.2", loop.gamedetail_version.GetComponent<UILabel>().text);
+        Assert.Equal(new[] { 1f, 0f }, System.Array.ConvertAll(loop.items[2].GetComponentInChildren<GamePageIndicators>().indicators, d => d.GetComponent<UISprite>().alpha));
         Assert.Contains(ContentServer.Requests, r => r.Method == "images/g21_a.png");
         Assert.True(loop.PlayButton.activeSelf);
         UICamera.Notify(loop.PlayButton, "OnClick", null);

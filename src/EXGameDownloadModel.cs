@@ -175,10 +175,10 @@ public class EXGameDownloadModel
 			str = "场景体验";
 			break;
 		case GameType.PVR_GAME_TYPE_SPORTS:
-			str = "动作冒险";
+			str = "体育竞速";
 			break;
 		case GameType.PVR_GAME_TYPE_ACTION:
-			str = "体育竞速";
+			str = "动作冒险";
 			break;
 		case GameType.PVR_GAME_TYPE_PUZZLE:
 			str = "益智休闲";

@@ -53,7 +53,7 @@ public class AsyncLoadTexture : MonoBehaviour {
 
         Quaternion rotate = new Quaternion(-180, 0, 0, 0);
         TweenRotation.Begin(PosterIcon, 0.0f, rotate);
-        int countPerPage = ObjectInstanceUtil.mOnlineListShowCtl.pagePerCount;
+        int countPerPage = asyncLoadobj.CountPerPage;
         // Example with 8 per page: index 13 is page 1, slot 5. An odd page reads array entry 5 + 8
         // = 13. Even pages use entries 0 to 7.
         int pageIndex = asyncLoadobj.Index / countPerPage;

@@ -143,8 +143,8 @@ public class LocalListAdapter : MBaseAdapter, MVideoImageLoader.VideoImageLoader
         int itemIndex = mUrlToItemIndexMap[hashCode];
 
         // The absolute index is turned into a slot on the shown page, so with 15 per page item 17
-        // lands in slot 2. The page size is read from the online list controller, not this one.
-        GameObject gobj = mChildListManager.GetItem(itemIndex % ObjectInstanceUtil.mOnlineListShowCtl.pagePerCount);
+        // lands in slot 2.
+        GameObject gobj = mChildListManager.GetItem(itemIndex % mLocalListShowCtl.pagePerCount);
         if (gobj != null)
         {
             UITexture texture = gobj.transform.FindChild("PosterIcon").GetComponent<UITexture>();

@@ -37,11 +37,15 @@ public class PlayerSystemInfoDisplay:MonoBehaviour,IMsgHandle
     void Start()
     {
         UpdateBatteryStyle();
-        // Registration has no matching removal here, so the manager keeps a reference to this
-        // handler after it is destroyed.
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.MediaInfoReady, this);
         SingleTon<MsgManager>.Instance.RegistMsg(MsgID.BatteryStatusUpdate, this);
         time12 = SDKNative.DeviceAPI.Is12HourFormat();
+    }
+
+    void OnDestroy()
+    {
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.MediaInfoReady, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.BatteryStatusUpdate, this);
     }
 
     private void Update()

@@ -119,6 +119,14 @@ public class UserInfoScreen : MonoBehaviour,IMsgHandle
         // Detaches the input handlers in case HideEvent never ran, which would otherwise leave
         // InputManager calling a destroyed object.
         HideEvent();
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.BrightnessChanged, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.VolumeChanged, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.BatteryStatusUpdate, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.BluetoothSwitchOpen, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.BluetoothSwitchClose, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.MobileNetworkChangeWifi, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.WifiNetworkClose, this);
+        SingleTon<MsgManager>.Instance.RemoveMsg(MsgID.WifiChangeMobileNetwork, this);
         UnityEngine.Object.DestroyImmediate(texture0);
     }
 

@@ -199,10 +199,13 @@ public class PlayerTests : AppTest
     {
         Device.larkType = larkType;
         Device.duration = 2;
+        UserInfoScreen lobbyInfo = null;
         if (fromLobby)
         {
             Scenes.Start("0");
             RunUntil(() => SceneManager.instance.currentScene == SceneManager.SceneTypePrefabs.movie);
+            RunUntil(() => (lobbyInfo = Object.FindObjectOfType<UserInfoScreen>()) != null);
+            Frames(1);
             Device.Send("Native_SendPlayerTypeToUnity", "3DVideo");
             RunUntil(() => Player != null && Player.m_CurrentState == PlayerConstants.PLAY_STATE_PLAYING);
         }
@@ -213,11 +216,19 @@ public class PlayerTests : AppTest
         RunUntil(() => GameObject.Find("Reload(Clone)") != null);
         Assert.Equal("Player_End", UI("Reload(Clone)/text").GetComponent<UILabel>().text);
         Frames(1);
+        UISprite playerBattery = UI("status/battery").GetComponent<UISprite>();
         UICamera.Notify(UI("Reload(Clone)/back"), "OnClick", null);
 
         Assert.Contains("SetUnityDestory()", Device.calls);
         Assert.Equal(!toLobby, Engine.quitRequested);
         Assert.Equal(toLobby, SceneManager.instance.currentScene == SceneManager.SceneTypePrefabs.movie);
+        if (!toLobby) return;
+        // The player's status bar and the first lobby's user panel, both gone, no longer follow
+        // the device.
+        Device.ChangeBattery(1, 0.6f);
+        Frames(2);
+        Assert.NotEqual("ic_player_stat_charging", playerBattery.spriteName);
+        if (fromLobby) Assert.NotEqual("ic_player_stat_charging", lobbyInfo.Battery.spriteName);
     }
 
     // A player error shows its message in the reload or confirm dialog, whose back leaves.

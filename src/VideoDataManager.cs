@@ -248,12 +248,13 @@ public class VideoDataManager
                 }
                 DispatchResult(key, resp.DataAsText, msg);
                 break;
-            // A request that ends in error only logs a warning, so no listener is told about it.
             case HTTPRequestStates.Error:
                 Debug.LogWarning("onDataCallback->Request Finished with Error! " +
                                  (req.Exception != null
                                      ? (req.Exception.Message + "\n" + req.Exception.StackTrace)
                                      : "No Exception"));
+                msg = -102;
+                DispatchResult(key, null, msg);
                 break;
             case HTTPRequestStates.Aborted:
                 Debug.LogWarning("onDataCallback->Request Aborted!");

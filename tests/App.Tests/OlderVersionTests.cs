@@ -269,16 +269,28 @@ public class OlderVersionTests : ServiceTest
 
     // B: with a row brought to the centre, its "more" button opens the list screen: the row's
     // category as title, its sub-categories as tabs (from the service's category tree) and its
-    // first page of posters.
-    [Fact]
-    public void MoreButtonOpensTheCategoryList()
+    // first page of posters; with the service gone by then, the no-network toast.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void MoreButtonOpensTheCategoryList(bool serviceGone)
     {
         OpenVideoApp();
         RunUntil(() => HomeManager.Instance.allItem[1].TitleName.text == "360");
         Raise("OnUp");
         RunUntil(() => HomeManager.Instance.More.GetComponent<MoreVideo>().ID == "4");
+        if (serviceGone)
+        {
+            Device.serverUrl = "http://127.0.0.1:1/";
+            NetConstant.setWebServer();
+        }
 
         UICamera.Notify(HomeManager.Instance.More, "OnClick", null);
+        if (serviceGone)
+        {
+            RunUntil(() => Toast() == Constant.TOAST_NO_NETWORK);
+            return;
+        }
         GameObject poster = null;
         RunUntil(() => (poster = GameObject.Find("UI Root/Movie/List/HorizonalList/List1/HoriPoster 1")) != null && poster.GetComponent<PosterControl>().VideoModel != null);
 

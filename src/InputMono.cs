@@ -29,12 +29,12 @@ public class InputMono : MonoBehaviour {
         if (string.IsNullOrEmpty(code_value))
         {
             code_value = this.name;
-            if(code_value == SpecialCodeValue.shift)
-            {
-                // Only the Shift key keeps symSprite; onClick swaps its sprite name, so other keys
-                // must never reach that branch.
-                symSprite = transform.FindChild("Sprite").GetComponent<UISprite>();
-            }
+        }
+        if(code_value == SpecialCodeValue.shift)
+        {
+            // Only the Shift key keeps symSprite; onClick swaps its sprite name, so other keys
+            // must never reach that branch.
+            symSprite = transform.FindChild("Sprite").GetComponent<UISprite>();
         }
         _vec3 = tran.localPosition;
         bgHighLight = transform.FindChild("Sprite/spBg").GetComponent<UISprite>();

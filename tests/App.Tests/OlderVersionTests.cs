@@ -323,16 +323,26 @@ public class OlderVersionTests : ServiceTest
             field.label = Scenes.Child(field.gameObject, "Label").AddComponent<UILabel>();
             KeyBoardManager keyboard = Scenes.Child(root, "KeyBoard").AddComponent<KeyBoardManager>();
             keyboard.inputField = Scenes.Child(keyboard.gameObject, "Input").AddComponent<UIInputDralaVik>();
-            foreach (string key in new[] { "v", "r", "x", "Backspace", "Enter" })
+            keyboard.obj_abc_Area = Scenes.Child(keyboard.gameObject, "abc");
+            keyboard.obj_ABC_Area = Scenes.Child(keyboard.gameObject, "ABC");
+            keyboard.obj_ABC_Area.SetActive(false);
+            foreach (string key in new[] { "v", "r", "x", "Backspace", "Enter", "ShiftKey" })
             {
                 GameObject go = Scenes.Child(keyboard.gameObject, key);
                 Scenes.Child(Scenes.Child(go, "Sprite"), "spBg").AddComponent<UISprite>();
-                go.transform.FindChild("Sprite").gameObject.AddComponent<UISprite>();
-                go.AddComponent<InputMono>();
+                go.transform.FindChild("Sprite").gameObject.AddComponent<UISprite>().spriteName = "shift";
+                if (key != "ShiftKey") { go.AddComponent<InputMono>(); continue; }
+                // The Shift key's code is set on the key (before its Awake), not taken from its name.
+                go.SetActive(false);
+                go.AddComponent<InputMono>().code_value = "Shift";
+                go.SetActive(true);
             }
         });
 
         UICamera.Notify(field.gameObject, "OnClick", null);
+        UICamera.Notify(GameObject.Find("UI Root/KeyBoard/ShiftKey"), "OnClick", null);
+        Assert.Equal("shift_press", GameObject.Find("UI Root/KeyBoard/ShiftKey/Sprite").GetComponent<UISprite>().spriteName);
+        Assert.True(GameObject.Find("UI Root/KeyBoard/ABC").activeSelf);
         foreach (string key in new[] { "v", "r", "x" })
             UICamera.Notify(GameObject.Find("UI Root/KeyBoard/" + key), "OnClick", null);
         GameObject backspace = GameObject.Find("UI Root/KeyBoard/Backspace");

@@ -189,8 +189,8 @@ public class LauncherTests : ServiceTest
     }
 
     // The games of the category come from the service with their pictures, the centre one's details
-    // shown, its first picture's dot lit; play opens the installed game's package. The recent page lists the device's installed
-    // games and asks the service for their latest versions.
+    // shown, its first picture's dot lit; play opens the installed game's package. The recent page
+    // lists the device's installed games and asks the service for their latest versions.
     [Fact]
     public void GamesListTheCategoryAndTheDeviceGamesAndPlayOpensOne()
     {

@@ -330,9 +330,10 @@ public class OlderVersionTests : ServiceTest
             {
                 GameObject go = Scenes.Child(keyboard.gameObject, key);
                 Scenes.Child(Scenes.Child(go, "Sprite"), "spBg").AddComponent<UISprite>();
-                go.transform.FindChild("Sprite").gameObject.AddComponent<UISprite>().spriteName = "shift";
+                UISprite sprite = go.transform.FindChild("Sprite").gameObject.AddComponent<UISprite>();
                 if (key != "ShiftKey") { go.AddComponent<InputMono>(); continue; }
                 // The Shift key's code is set on the key (before its Awake), not taken from its name.
+                sprite.spriteName = "shift";
                 go.SetActive(false);
                 go.AddComponent<InputMono>().code_value = "Shift";
                 go.SetActive(true);
